@@ -1,0 +1,97 @@
+namespace Com.synelix.proto
+{
+
+  #region Enums
+  public enum PurchaseMarket
+  {
+    GooglePlay = 1,
+  }
+
+  public enum MessageProcessingStatus
+  {
+    qued = 1,
+    sent = 2,
+    received = 3,
+    processing = 4,
+    processed = 5,
+  }
+
+  
+  public enum NotificationType
+  {
+    SELF_TROOP_ARRIVAL = 1,
+    SELF_TROOP_RETURN = 2,
+    ALIEN_TROOP_CAMPAIGN = 3,
+    ALIEN_TROOP_CANCEL = 4,
+    ALIEN_TROOP_SPEEDUP = 5,
+    ALIEN_TROOP_ARRIVAL = 6,
+    ALIEN_WAGGON_CAMPAIGN = 7,
+    ALIEN_WAGGON_ARRIVAL = 8,
+    SELF_WAGGON_ARRIVAL = 9,
+    SELF_WAGGON_RETURN = 10,
+    MERCENARY_ARRIVAL = 11,
+    RESEARCH_FINISHED = 12,
+    SCIENCE_FINISHED = 13,
+    CLAN_SCIENCE_FINISHED = 14,
+    BUILDING_BUILT = 15,
+    UPGRADE_FINISHED = 16,
+    SELF_UNIT_DIED = 17,
+    CLAN_ROLE_CHANGED = 18,
+    CLAN_DISBANDED = 19,
+    PARTNERSHIP_CHANGE = 20,
+    SELF_PARTNERSHIP_CHANGE = 21,
+    SELF_NEW_MAIL = 22,
+    SELF_UNIT_BUILT = 23,
+    SELF_TROOP_CAMPAIGN = 24,
+    SELF_SEND_MESSAGE = 25,
+    ALIEN_SEND_MESSAGE = 26,
+    SELF_CITY_DESTROY = 27,
+    SELF_BUILDING_DESTROY = 28,
+    SELF_ROOM_FINISHED = 29,
+    SELF_ROOM_BONUS_EXPIRE = 30,
+    CLAN_SET_ROLE = 31,
+    SELF_CITY_CREATE = 32,
+    SELF_NEW_ACHIVMENT = 33,
+    CLAN_INVITE_ACCEPT = 34,
+    CLAN_NEW_ACHIVMENT = 35,
+    SELF_BUILDING_DAMAGE = 36,
+    SELF_SUBSCRIPTION_EXPIRE = 37,
+    SELF_SETTLERS_COMEBACK = 38,
+    SELF_TAKE_DAILY_BONUS = 39,
+    SELF_BUILDING_START = 40,
+    SELF_CITY_CAPTURED = 41,
+    CLAN_SEND_NEED_HELP = 42,
+    SELF_RESPECT_CONTRACT_FINISHED = 43,
+    SELF_BUILDING_DESTROY_FINISH = 44,
+    SELF_COMPANY_POINT_FINISH = 45,
+    ACCELERATE_BUILDING_CLANMATE = 46,
+    ACCELERATE_SCIENCE_CLANMATE = 47,
+    CLANMATE_BUILDING_FINISH = 48,
+    CLANMATE_SCIENCE_FINISH = 49,
+    SELF_BUILDING_RESTORE = 50,
+    CITY_QUE_BUILDING_CHANGED = 101,
+    NEED_UPDATE_CITY_RESOURCES = 102,
+    EVENT_STATUS_CHANGED = 103,
+  }
+
+  public enum ServerEventStatus {
+    STATUS_UNCKNOWN = 0,
+    STATUS_NEW = 1,
+    STATUS_MODIFIED = 2,
+    STATUS_CANCELED =  3,
+    STATUS_FINISHED =  4,
+    STATUS_FAILED =  5,
+  }
+
+  #endregion
+}
+namespace SilentOrbit.ProtocolBuffers
+{
+  public enum Wire
+  {
+    Varint = 0,
+    Fixed64 = 1,
+    LengthDelimited = 2,
+    Fixed32 = 5
+  }
+}

@@ -1,0 +1,195 @@
+namespace feudals2
+{
+    using System.Collections;
+    using UnityEngine;
+
+    internal class BadConnectionControl : Control
+    {
+        private int type;
+        private string windowText;
+        private string buttonText1;
+        private string buttonText2;
+        private IClick click1;
+        private IClick click2;
+        private string crystalCount;
+        public UILabel windowLabel;
+        private GameObject button;
+        private GameObject button1;
+        private GameObject button2;
+        private GameObject buttonGreen;
+        private GameObject buttonRed;
+        private UILabel buttonLabel;
+        private UILabel button1Label;
+        private UILabel button2Label;
+        private UILabel buttonGreenLabel;
+        private UILabel buttonRedLabel;
+        public int state = 1;
+
+        public BadConnectionControl()
+        {
+            this.cntrl = ControlCollection.getInstance().getNamedGO("BadConnectionWindow");
+            this.windowLabel = this.getChildByName("Label").GetComponent<UILabel>();
+            this.button = this.getChildByName("Button");
+            this.button1 = this.getChildByName("Button1");
+            this.button2 = this.getChildByName("Button2");
+            this.buttonGreen = this.getChildByName("ButtonGreen");
+            this.buttonRed = this.getChildByName("ButtonRed");
+            this.buttonLabel = this.getChildByName("ButtonText").GetComponent<UILabel>();
+            this.button1Label = this.getChildByName("Button1Text").GetComponent<UILabel>();
+            this.button2Label = this.getChildByName("Button2Text").GetComponent<UILabel>();
+            this.buttonGreenLabel = this.getChildByName("ButtonGreenText").GetComponent<UILabel>();
+            this.buttonRedLabel = this.getChildByName("ButtonRedText").GetComponent<UILabel>();
+        }
+
+        public void setState()
+        {
+        }
+
+        public void showNoneButton(string text)
+        {
+            this.type = 5;
+            this.windowText = text;
+            base.show();
+            API.mainThread.StartCoroutine(show1(this));
+        }
+
+        public void showOneButton(string text, string buttonText, IClick click, string windowSID)
+        {
+            this.showOneButton(text, buttonText, click, windowSID, "window_quest_avatar");
+        }
+
+        public void showOneButton(string text, string buttonText, IClick click, string windowSID, string avatarImgName)
+        {
+            this.showOneButton(text, buttonText, click, windowSID, avatarImgName, true);
+        }
+
+        public void showOneButton(string text, string buttonText, IClick click, string windowSID, string avatarImgName, bool animate)
+        {
+            ControlHelper.hideViewPort();
+            IndicatorCollection.hideAllBuildingIndicators();
+            IndicatorCollection.hideAllMapIndicators();
+            this.type = 1;
+            this.windowText = text;
+            this.buttonText1 = buttonText;
+            this.click1 = click;
+            this.windowSID = windowSID;
+            base.show();
+            API.mainThread.StartCoroutine(show1(this));
+        }
+
+        public void showOneButton(string text, string buttonText, IClick click)
+        {
+            this.showOneButton(text, buttonText, click, "default", "window_quest_avatar");
+        }
+
+        public void showTwoButton(string text, string buttonText1, string buttonText2, IClick click1, IClick click2)
+        {
+            this.type = 2;
+            this.windowText = text;
+            this.buttonText1 = buttonText1;
+            this.buttonText2 = buttonText2;
+            this.click1 = click1;
+            this.click2 = click2;
+            base.show();
+            API.mainThread.StartCoroutine(show1(this));
+        }
+
+        public void showGreenRedButton(string text, string buttonText1, string buttonText2, IClick click1, IClick click2)
+        {
+            this.type = 4;
+            this.windowText = text;
+            this.buttonText1 = buttonText1;
+            this.buttonText2 = buttonText2;
+            this.click1 = click1;
+            this.click2 = click2;
+            base.show();
+            API.mainThread.StartCoroutine(show1(this));
+        }
+
+        public static IEnumerator show1(BadConnectionControl ctrl)
+        {
+            yield return true;
+            ctrl.windowLabel.transform.localPosition = new Vector2(ctrl.windowLabel.transform.localPosition.x, 40f);
+            ctrl.getChildByName("Sprite").GetComponent<RunningWindow>().passed = 0.11f;
+            ControlCollection.setOnClick(ctrl.getChildByName("Sprite"), null);
+            switch (ctrl.type)
+            {
+                case 1:
+                    NGUITools.SetActive(ctrl.button, true);
+                    NGUITools.SetActive(ctrl.button1, false);
+                    NGUITools.SetActive(ctrl.button2, false);
+                    NGUITools.SetActive(ctrl.buttonGreen, false);
+                    NGUITools.SetActive(ctrl.buttonRed, false);
+                    break;
+
+                case 2:
+                    NGUITools.SetActive(ctrl.button, false);
+                    NGUITools.SetActive(ctrl.button1, true);
+                    NGUITools.SetActive(ctrl.button2, true);
+                    NGUITools.SetActive(ctrl.buttonGreen, false);
+                    NGUITools.SetActive(ctrl.buttonRed, false);
+                    break;
+
+                case 4:
+                    NGUITools.SetActive(ctrl.button, false);
+                    NGUITools.SetActive(ctrl.button1, false);
+                    NGUITools.SetActive(ctrl.button2, false);
+                    NGUITools.SetActive(ctrl.buttonGreen, true);
+                    NGUITools.SetActive(ctrl.buttonRed, true);
+                    break;
+
+                case 5:
+                    NGUITools.SetActive(ctrl.button, false);
+                    NGUITools.SetActive(ctrl.button1, false);
+                    NGUITools.SetActive(ctrl.button2, false);
+                    NGUITools.SetActive(ctrl.buttonGreen, false);
+                    NGUITools.SetActive(ctrl.buttonRed, false);
+                    ctrl.windowLabel.transform.localPosition = new Vector2(ctrl.windowLabel.transform.localPosition.x, 0f);
+                    bool showNormalState = true;
+                    foreach (Control windowControl in ControlCollection.getInstance().namedControls.Values)
+                    {
+                        if (windowControl.isVisible() && (windowControl != ctrl))
+                        {
+                            showNormalState = false;
+                            break;
+                        }
+                    }
+                    break;
+            }
+            ctrl.update();
+            yield break;
+        }
+
+        public override void hide()
+        {
+            base.hide();
+            this.getChildByName("Sprite").transform.localPosition = new Vector2(-1076.9f, this.getChildByName("Sprite").transform.localPosition.y);
+        }
+
+        public override void update()
+        {
+            this.windowLabel.text = this.windowText;
+            switch (this.type)
+            {
+                case 1:
+                    this.buttonLabel.text = this.buttonText1;
+                    ControlCollection.setOnClick(this.button, this.click1);
+                    break;
+
+                case 2:
+                    this.button1Label.text = this.buttonText1;
+                    this.button2Label.text = this.buttonText2;
+                    ControlCollection.setOnClick(this.button1, this.click1);
+                    ControlCollection.setOnClick(this.button2, this.click2);
+                    break;
+
+                case 4:
+                    this.buttonGreenLabel.text = this.buttonText1;
+                    this.buttonRedLabel.text = this.buttonText2;
+                    ControlCollection.setOnClick(this.buttonGreen, this.click1);
+                    ControlCollection.setOnClick(this.buttonRed, this.click2);
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,3 @@
+    public static class CurrentBundleVersion{
+		public static readonly int version = 12;
+	}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using feudals2;
+using feudals2Exceptions;
+
+namespace feudals2
+{
+    public class IActivateUnionScienceClick : IClick
+    {
+
+        public UnionScience science;
+
+        public IActivateUnionScienceClick(UnionScience science)
+        {
+            this.science = science;
+        }
+
+        public void onClick()
+        {
+            ControlHelper.hideAllControls();
+            ControlHelper.showNormalState();
+            Action_WRAPPER_UNIONSCIENCE_ACTIVATE.create(GameState.currentUser.clan.id, science.id);
+        }
+
+    }
+}

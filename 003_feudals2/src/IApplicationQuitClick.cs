@@ -1,0 +1,18 @@
+using UnityEngine;
+using feudals2;
+using feudals2Exceptions;
+
+namespace feudals2
+{
+    class IApplicationQuitClick : IClick
+    {
+        public IApplicationQuitClick(){}
+
+        public void onClick()
+        {
+            Log.e("EXIT APPLICATION");
+            
+            Application.Quit();
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using UnityEngine;
+
+public class RunningWindow : MonoBehaviour 
+{
+    public enum Type
+	{
+        Right,
+        Left,
+        Down,
+        Up
+	}
+
+    public Type appearence;
+    public Vector2 size;
+    public float full;
+    public float passed;
+    public bool run = false;
+
+    public UIPanel panel;
+
+    float width;
+    bool isUpdate = false;
+
+    private bool showFlag = true;
+
+    void Start()
+    {
+        passed = 0.11f;
+        run = true;
+        isUpdate = false;
+    }
+
+	void Update () 
+    {
+        if (run)
+        {
+            if (full > passed)
+            {
+                passed += Time.deltaTime;
+
+                if (appearence == Type.Right)
+                {
+                    if (passed > full * 0.99f)
+                    {
+                        width = size.x * -0.01f;
+                    }
+                    else
+                    {
+                        width = size.x * ((passed / full) - 1f);
+                    }
+                    gameObject.transform.localPosition = new Vector2(width, gameObject.transform.localPosition.y);
+                }
+            }
+        }
+	}
+
+    public void show()
+    {
+        showFlag = true;
+        run = true;        
+    }
+
+    public void hide()
+    {
+        showFlag = false;
+        run = true;
+    }
+}

@@ -1,0 +1,45 @@
+using System.ComponentModel;
+
+namespace Synelix
+{
+    public class TriggerFactory
+    {
+        public readonly BackgroundWorker TriggerExecutor;
+        internal static TriggerFactory instance;
+
+        internal TriggerFactory(BackgroundWorker executor)
+        {
+            TriggerExecutor = executor;
+        }
+
+        public static BackgroundWorker BackgroundWorker
+        {
+            get
+            {
+                return instance != null ? instance.TriggerExecutor : null;
+            }
+            set
+            {
+                if (instance != null && value != null)
+                    instance = new TriggerFactory(value);
+            }
+        }
+
+
+        public class UndefinedTrigger: DalroTor.AbstractTrigger
+        {
+            public UndefinedTrigger()
+            {
+            }
+        }
+
+
+        public class Trigger: DalroTor.AbstractTrigger
+        {
+            public Trigger(bool initialState)
+                : base(initialState)
+            {
+            }
+        }
+    }
+}
