@@ -1,6 +1,5 @@
 using UnityEngine;
-using Triggers;
-using TriggerFactory;
+using static Synelix.TriggerFactory;
 using feudals2;
 
 namespace Synelix

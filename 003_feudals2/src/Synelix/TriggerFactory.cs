@@ -26,7 +26,7 @@ namespace Synelix
         }
 
 
-        public class UndefinedTrigger: DalroTor.AbstractTrigger
+        public class UndefinedTrigger: Synelix.AbstractTrigger
         {
             public UndefinedTrigger()
             {
@@ -34,7 +34,7 @@ namespace Synelix
         }
 
 
-        public class Trigger: DalroTor.AbstractTrigger
+        public class Trigger: Synelix.AbstractTrigger
         {
             public Trigger(bool initialState)
                 : base(initialState)
