@@ -77,7 +77,10 @@ namespace GameServer
         static async Task Wrapper(HttpContext context)
         {
             var form = await context.Request.ReadFormAsync();
-            string answer = Answer(form, string.Empty);
+            // several requests in one POST (PostWorker): fields "{i}_id" ..., "multi" = their count; the answers as an array
+            string answer = form.ContainsKey("multi")
+                ? "[" + string.Join(",", Enumerable.Range(0, int.Parse(form["multi"])).Select(i => Answer(form, i + "_"))) + "]"
+                : Answer(form, string.Empty);
             context.Response.ContentType = "application/json";
             await context.Response.WriteAsync(answer);
         }

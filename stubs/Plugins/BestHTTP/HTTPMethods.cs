@@ -1,0 +1,8 @@
+// Replacement of BestHTTP (HTTPMethods): the request methods the code uses.
+namespace BestHTTP
+{
+    public enum HTTPMethods
+    {
+        Put
+    }
+}

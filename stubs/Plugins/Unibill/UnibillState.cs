@@ -1,0 +1,5 @@
+// Stand-in of Unibill (in-app purchases, UnibillState): the state onBillerReady reports.
+public enum UnibillState
+{
+    SUCCESS
+}
