@@ -1,15 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.Collections.Generic;
-using org.json;
 using Com.synelix.proto;
-using SynelixCommon;
 using SynelixFeudals;
 
 using UnityEngine;
 
 using feudals2;
-using feudals2.data.markets;
 
 public class API : MonoBehaviour {
 

@@ -1,5 +1,4 @@
 using java.lang;
-using org.json;
 
 namespace feudals2{
     public class Action_WRAPPER_ADD_MAIL_TO_CURRENT_USER : AbstractAction {

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using java.lang;
-using org.json;
 
 using Com.synelix.proto;
 using System;

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Com.synelix.proto;
 using UnityEngine;
-using feudalsproto;
-using BelraLin.ProtocolCommunication;
-using SimpleJSON;
 using FeodalsWebsockets;
 
 namespace feudals2
@@ -97,7 +94,7 @@ namespace feudals2
 				int type = op.baseObject.buildingInfo [op.buildingLevel].buildingId;
 				op.setState (ObjectPosition.DONE);
 				if (type == GameState.tmpBuildingId) {
-					CommonHelper.removeObject (op);
+					GameState.removeObject (op);
 					GameState.currentCity.buildings.Remove (op);
 					CommonHelper.updateUniqueBuildingForCity ();
 				}
@@ -1566,6 +1563,7 @@ namespace feudals2
 				qde.execute ();
 				GameState.isJustLogin = false;
 				API.instance.showLoadscreen = false;
+				ControlHelper.showNormalState ();
 			}
 			if (ThreadedStagedProgress.Instance.Stages.ContainsKey (ThreadedStagedProgress.StageId.fromZeroToMapId)) {
 				ThreadedStagedProgress.Instance.Stages [ThreadedStagedProgress.StageId.fromZeroToMapId].Finish ();

@@ -25,7 +25,7 @@ namespace feudals2
         private UILabel crystalCount;
         private UILabel damnation;
 
-        private FloatingWindow levelProgress;
+        private UIProgress levelProgress;
         private GameObject takeReward;
 
         private UIScrollbarLabel scrollLabel;
@@ -63,7 +63,7 @@ namespace feudals2
             crystalCount = getChildByName("CrystalCount").GetComponent<UILabel>();
             damnation = getChildByName("Damnation").GetComponent<UILabel>();
 
-            levelProgress = getChildByName("Panel").GetComponent<FloatingWindow>();
+            levelProgress = getChildByName("Panel").GetComponent<UIProgress>();
             takeReward = getChildByName("Panel");
 
             scrollLabel = getChildByName("ScrollLabel").GetComponent<UIScrollbarLabel>();
@@ -89,7 +89,7 @@ namespace feudals2
 
             PostHelper.getUserBonuses();
 
-            productivity = -GameState.currentCity.resProductivity[CommonConstants.items[2006]];
+            productivity = -GameState.currentCity.resProductivity.get(CommonConstants.items[2006]);
 
             int altarLevel = (int)altar.buildingLevel;
 

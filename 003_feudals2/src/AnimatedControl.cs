@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Ui.Controll;
 using SynelixFeudals;
 using UnityEngine;
 using UnityEngine.SocialPlatforms.Impl;

@@ -12,6 +12,14 @@ namespace feudals2 {
     public const int SHOW_REMAIN_HEADER = 11;
     public const int SHOW_NOT_ANIMATE = 12;
     public const int SHOW_MOVE_TO_RIGHT = 13;
+    public const int HIDE = HIDE_MOVE_TO_RIGHT;
+    public const int SLIDE_RIGHT = HIDE_MOVE_TO_RIGHT_HIDE_HEADER;
+    public const int SLIDE_LEFT = SHOW_REMAIN_HEADER;
+    public const int CONST_STAY_IN_FUNC = HIDE_FADE_OUT;
+    public const int CONST_CHANGE_TO_OTHER = HIDE_MOVE_TO_RIGHT;
+
+    // ids of the user-profile windows, passed as show types (10..13 as SHOW_*) and as a tooltip position (MAIN)
+    public enum ControlsIDS { MAIN = 0, USER_PROFILE = 10, USER_PROFILE_1 = 11, USER_PROFILE_2 = 12, USER_PROFILE_INFO = 13 }
 
     // хидер. Содержит нижнюю соединительную часть., чтоб ничего не выпирало.
     protected GameObject header;

@@ -236,7 +236,7 @@ namespace feudals2
                     break;
             }
 
-            FloatingWindow progressBar = ControlCollection.getControlChildByName(card, "ProgressBar").GetComponent<FloatingWindow>();
+            UIProgress progressBar = ControlCollection.getControlChildByName(card, "ProgressBar").GetComponent<UIProgress>();
             UICountDown time = ControlCollection.getControlChildByName(card, "Time").GetComponent<UICountDown>();
             GameObject sprite = ControlCollection.getControlChildByName(card, "SpriteTime");
             
@@ -449,7 +449,7 @@ namespace feudals2
             ControlCollection.setOnClick(more, new IOpenTradeMovementDetailWindowClick(carr));
             ControlCollection.setOnClick(card, new IOpenTradeMovementDetailWindowClick(carr));
 
-            FloatingWindow progressBar = ControlCollection.getControlChildByName(card, "ProgressBar").GetComponent<FloatingWindow>();
+            UIProgress progressBar = ControlCollection.getControlChildByName(card, "ProgressBar").GetComponent<UIProgress>();
             UICountDown time = ControlCollection.getControlChildByName(card, "Time").GetComponent<UICountDown>();
             GameObject sprite = ControlCollection.getControlChildByName(card, "SpriteTime");
 

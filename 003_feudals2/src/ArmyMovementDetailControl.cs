@@ -238,7 +238,7 @@ namespace feudals2
             #endregion
 
             #region ProgressBar
-            FloatingWindow viewProgress = ControlCollection.getControlChildByName(cardController, "ProgressBar").GetComponent<FloatingWindow>();
+            UIProgress viewProgress = ControlCollection.getControlChildByName(cardController, "ProgressBar").GetComponent<UIProgress>();
             UICountDown countDown = ControlCollection.getControlChildByName(cardController, "Time").GetComponent<UICountDown>();
             GameObject clockImg = ControlCollection.getControlChildByName(cardController, "SpriteTime");
 
@@ -793,7 +793,7 @@ namespace feudals2
                 }
             }
 
-            FloatingWindow viewProgress = ControlCollection.getControlChildByName(cardController, "ProgressBar").GetComponent<FloatingWindow>();
+            UIProgress viewProgress = ControlCollection.getControlChildByName(cardController, "ProgressBar").GetComponent<UIProgress>();
             UICountDown countDown = ControlCollection.getControlChildByName(cardController, "Time").GetComponent<UICountDown>();
             GameObject clockImg = ControlCollection.getControlChildByName(cardController, "SpriteTime");
 

@@ -348,7 +348,7 @@ namespace feudals2
                             IClick click6 = new IUpgradeBuildingClick(this, this.obj, GameState.currentCity.id, buildingInfo.buildingId, typePosition, true, true, this.forGoldButton);
                             if (GameState.currentUser.moneyEnough(num2 + num3))
                             {
-                                ControlCollection.setOnClick(this.forGoldButton, new IOpenAssistantSmallClick(s, TextConstants.ADD(), TextConstants.CLOSE(), new ICloseClick(controlWithHeader, click6), new ICloseClick(controlWithHeader, false), delBasket: true));
+                                ControlCollection.setOnClick(this.forGoldButton, new IOpenAssistantSmallClick(s, TextConstants.ADD(), TextConstants.CLOSE(), new ICloseClick(controlWithHeader, click6), new ICloseClick(controlWithHeader, false), greenRed: true));
                             }
                             else
                             {
@@ -359,7 +359,7 @@ namespace feudals2
                                 if (GameState.currentUser.moneyEnough(num3))
                                 {
                                     click5 = new IUpgradeBuildingClick(this, this.obj, GameState.currentCity.id, buildingInfo.buildingId, typePosition, false, true, this.forResButton);
-                                    ControlCollection.setOnClick(this.forResButton, new IOpenAssistantSmallClick(s, TextConstants.ADD(), TextConstants.CLOSE(), new ICloseClick(controlWithHeader, click5), new ICloseClick(controlWithHeader, false), delBasket: true));
+                                    ControlCollection.setOnClick(this.forResButton, new IOpenAssistantSmallClick(s, TextConstants.ADD(), TextConstants.CLOSE(), new ICloseClick(controlWithHeader, click5), new ICloseClick(controlWithHeader, false), greenRed: true));
                                 }
                                 else
                                 {
@@ -530,7 +530,7 @@ namespace feudals2
                         {
                             if (GameState.currentUser.moneyEnough(num4))
                             {
-                                ControlCollection.setOnClick(this.forResButton, new IOpenAssistantSmallClick(str2, TextConstants.ADD(), TextConstants.CLOSE(), new ICloseClick(controlWithHeader, okBtn), new ICloseClick(controlWithHeader), delBasket: true));
+                                ControlCollection.setOnClick(this.forResButton, new IOpenAssistantSmallClick(str2, TextConstants.ADD(), TextConstants.CLOSE(), new ICloseClick(controlWithHeader, okBtn), new ICloseClick(controlWithHeader), greenRed: true));
                             }
                             else
                             {
@@ -543,7 +543,7 @@ namespace feudals2
                         }
                         if (GameState.currentUser.moneyEnough(num3 + num4))
                         {
-                            ControlCollection.setOnClick(this.forGoldButton, new IOpenAssistantSmallClick(str2, TextConstants.ADD(), TextConstants.CLOSE(), new ICloseClick(controlWithHeader, click6), new ICloseClick(controlWithHeader), delBasket: true));
+                            ControlCollection.setOnClick(this.forGoldButton, new IOpenAssistantSmallClick(str2, TextConstants.ADD(), TextConstants.CLOSE(), new ICloseClick(controlWithHeader, click6), new ICloseClick(controlWithHeader), greenRed: true));
                         }
                         else
                         {

@@ -28,9 +28,9 @@ namespace feudals2
 		public void show(IClick myClick,IClick parentClick,int showType)
 		{
 			AnimatedControlWithHeader quests = (AnimatedControlWithHeader)ControlCollection.getInstance().getNamedControl("Quests");
-			quests.hide(POP_OUT_RIGHT);
+			quests.hide(HIDE_MOVE_TO_RIGHT);
 			AnimatedControlWithHeader questsComplete = (AnimatedControlWithHeader)ControlCollection.getInstance().getNamedControl("QuestComplete");
-			questsComplete.hide(POP_OUT_RIGHT);
+			questsComplete.hide(HIDE_MOVE_TO_RIGHT);
 
 			AnimatedControlWithHeader armyBuffs = (AnimatedControlWithHeader)ControlCollection.getInstance().getNamedControl("SendArmyChooseBuffs");
 			armyBuffs.hide(3);

@@ -33,13 +33,13 @@ namespace feudals2
 		public void show(IClick myClick, IClick parentClick,int showType)
 		{
 			AnimatedControlWithHeader rooms = (AnimatedControlWithHeader)ControlCollection.getInstance().getNamedControl("Rooms");
-			rooms.hide(POP_OUT_RIGHT);
+			rooms.hide(HIDE_MOVE_TO_RIGHT);
 			
 			AnimatedControlWithHeader buildingInfo = (AnimatedControlWithHeader)ControlCollection.getInstance().getNamedControl("BuildingInfo");
-			buildingInfo.hide(POP_OUT_RIGHT);
+			buildingInfo.hide(HIDE_MOVE_TO_RIGHT);
 			
 			AnimatedControlWithHeader premiumItems = (AnimatedControlWithHeader)ControlCollection.getInstance().getNamedControl("CastleRespectPremiumItems");
-			premiumItems.hide(POP_OUT_RIGHT);
+			premiumItems.hide(HIDE_MOVE_TO_RIGHT);
 			
 			selectedContractId = 1;
 
@@ -135,7 +135,7 @@ namespace feudals2
 			IClick[] clicks = new IClick[4]{new IOpenBuildingInfoClick(parentClick,GameState.currentCity.mainBuilding,11),
 				new IOpenCityRoomClick(parentClick,11),null,new IOpenCastleRespectPremiumItemsClick(parentClick,11)};
 			ControlHelper.setHeader(header,string.Empty,names,clicks);
-			ControlHelper.selectHeader(header,IOpenCastleRespectControl.CLICK_ID);
+			ControlHelper.selectHeader(header,IOpenCastleRespectContractsClick.CLICK_ID);
 			for(int i=1;i<=contractCount;i++)
 			{
 				RespectContract rc=GameState.respectContracts[i];

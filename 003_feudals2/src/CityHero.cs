@@ -1,6 +1,9 @@
 namespace feudals2 {
     public class CityHero
     {
+        public const int noHero = 0;
+        public const int hasHero = 1;
+        public const int inProgress = 2;
 		public HeroInfo heroInfo;
         public int heroId;
         public int armyId = -1;

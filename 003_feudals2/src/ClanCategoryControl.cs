@@ -1,5 +1,4 @@
 using UnityEngine;
-using feudals.data;
 
 namespace feudals2
 {

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Collections.Generic;
 
 using UnityEngine;
-using UnityTest;
 
 namespace feudals2 {
     public class ClanClanhallAttacks : AnimatedControlWithHeader {

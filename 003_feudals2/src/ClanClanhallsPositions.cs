@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using UnityEngine;
-using UnityTest;
 
 namespace feudals2 {
     public class ClanClanhallsPositions : AnimatedControlWithHeader {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityTest;
 
 namespace feudals2 {
 	public class ClanCreateControl : Control {

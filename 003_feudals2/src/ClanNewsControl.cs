@@ -1,7 +1,4 @@
 using UnityEngine;
-using Feudals.Util;
-using synelix_common;
-using synelix_common.Thrift;
 
 namespace feudals2
 {

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Feudals.Util;
-using synelix_common;
-using synelix_common.Thrift;
 
 namespace feudals2
 {
@@ -19,7 +16,7 @@ namespace feudals2
             recordPrefab = ControlCollection.getInstance().getNamedGO("ClanRatingCard");
         }
 
-        public override void show(Control.IClick myClick, Control.IClick parentClick)
+        public override void show(IClick myClick, IClick parentClick)
         {
             ControlHelper.hideAllControls();
             base.show(myClick, parentClick);

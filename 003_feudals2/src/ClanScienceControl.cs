@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Feudals.Util;
-using synelix_common;
-using synelix_common.Thrift;
 
 namespace feudals2
 {

@@ -1,7 +1,4 @@
 using UnityEngine;
-using Feudals.Util;
-using synelix_common.Thrift;
-using synelix_common;
 
 namespace feudals2
 {

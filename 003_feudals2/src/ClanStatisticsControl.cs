@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using Feudals.Util;
-using synelix_common.Thrift;
-using synelix_common;
 
 namespace feudals2
 {

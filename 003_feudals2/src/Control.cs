@@ -26,6 +26,11 @@ namespace feudals2
         //id-контрола, для работы с группами контролов
         protected String windowSID = "default";
 
+        public const int HIDE_TO_BACK = AnimatedControlWithHeader.SHOW_REMAIN_HEADER;
+        public const int HIDE_TO_BACK_AND_DESTROY = AnimatedControlWithHeader.HIDE_MOVE_TO_RIGHT;
+        protected static UnityEngine.Object Instantiate(UnityEngine.Object original) { return UnityEngine.Object.Instantiate(original); }
+        protected static void Destroy(UnityEngine.Object obj) { UnityEngine.Object.Destroy(obj); }
+
         #region Инкапсуляция
 
         public String getWindowSID()

@@ -228,19 +228,19 @@ namespace feudals2
                         && tile.settledObject.Any())
                         || (myBuildingTiles.Contains(tile) && !tile.canBuild) || (myBuildingTiles.Contains(tile) && tile.locationNum != GameState.flagObjectMoving.baseObject.buildingInfo[GameState.flagObjectMoving.buildingLevel].locationType))
                         {
-                            obj = new ObjectPosition(ImageSet.get("tile_red.png"),
+                            obj = new ObjectPosition(IDrawableObjectCollection.getMapObjectFromImage("tile_red.png"),
                                              new Vector3(tile.positionX, tile.positionY),
                                              GameState.flagObjectMoving.z,
                                              GameState.flagObjectMoving.isBindedToGrid,
-                                             GameState.flagObjectMoving.startingObject);
+                                             GameState.flagObjectMoving.startingObject, true);
                         }
                     else
                         {
-                            obj = new ObjectPosition(ImageSet.get("tile_green.png"),
+                            obj = new ObjectPosition(IDrawableObjectCollection.getMapObjectFromImage("tile_green.png"),
                                              new Vector3(tile.positionX, tile.positionY),
                                              GameState.flagObjectMoving.z,
                                              GameState.flagObjectMoving.isBindedToGrid,
-                                             GameState.flagObjectMoving.startingObject);
+                                             GameState.flagObjectMoving.startingObject, true);
                         }
                         obj.isMoving = true;
                         GameState.buildingTiles.Add(obj);
@@ -767,7 +767,7 @@ namespace feudals2
             {
                 AssistantSmallControl cntrl = (AssistantSmallControl)ControlCollection.getInstance().getNamedControl("AssistantSmallWindow");
                 cntrl.showTwoButton(TextConstants.NOT_ENOUGH_CRYSTALS(), TextConstants.OK(), TextConstants.CLOSE(),
-                new IOpenBankClick(), new ICloseClick(cntrl, false));
+                new IOpenBankClick(null), new ICloseClick(cntrl, false));
             }
             else
             {

@@ -1,6 +1,5 @@
 namespace feudals2
 {
-    using Aurora;
 
     public class DelayedAccomplishConditionEvent : GameEvent
     {

@@ -1,7 +1,6 @@
 namespace feudals2
 {
     using System;
-    using Aurora;
 
     public class DeletingConditionLink : GameEvent
     {

@@ -1,10 +1,4 @@
 using UnityEngine;
-using feudals.help;
-using feudals.consts;
-using feudals;
-using feudals.client;
-using helpers;
-using feudals2.releasesystem;
 namespace feudals2
 {
 	public class	EnterCityNameWindowControl : Control

@@ -1,5 +1,4 @@
 using UnityEngine;
-using feudals.consts;
 
 namespace feudals2
 {

@@ -1,9 +1,4 @@
 using UnityEngine;
-using feudals.help;
-using feudals.consts;
-using feudals;
-using feudals.client;
-using feudals.feudals;
 namespace feudals2
 {
 	class  ErrorReportControl : Control

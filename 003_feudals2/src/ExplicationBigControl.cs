@@ -1,12 +1,6 @@
 using UnityEngine;
-using feudals.help;
 using System.Collections.Generic;
-using feudals.consts;
-using feudals;
-using feudals.client;
-using helpers;
 using System.Collections;
-using feudals2.releasesystem;
 namespace feudals2
 {
 	public class ExplicationBigControl : Control

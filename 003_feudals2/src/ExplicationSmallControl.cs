@@ -1,11 +1,6 @@
 using UnityEngine;
-using feudals.help;
 using System.Collections.Generic;
-using feudals.consts;
-using feudals;
-using feudals.client;
 using System.Collections;
-using feudals2.releasesystem;
 namespace feudals2
 {
 	class ExplicationSmallControl : Control

@@ -4,7 +4,6 @@ namespace feudals2
 	using System.Collections;
 	using UnityEngine;
 	using System.Collections.Generic;
-	using feudals_proto;
 	
 	using DataChangeType = System.Int32;
 	

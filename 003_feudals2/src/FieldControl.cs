@@ -2,7 +2,6 @@ namespace feudals2
 {
 	using System;
 	using UnityEngine;
-	using feudals_proto;
 	
 	public class FieldControl : Control
 	{

@@ -22,6 +22,7 @@ namespace feudals2
 
         public static int countFailLoadTex = 0;
         public static string faqUrl = "file:///android_res/raw/index.html";
+        public const string CONTROL_LOUPE = "Loupe";
 
         public static bool dontMoveObjectWithViewport = false;
 
@@ -332,7 +333,7 @@ namespace feudals2
         public static int addQueueFactor = 2;
         public static WorldMapTile tmpMapTile;
 
-        public static GDictionary<string, long> cityDefenceFailTime = new GDictionary<string, long>();
+        public static Dictionary<string, long> cityDefenceFailTime = new Dictionary<string, long>();
         public static int maxResourceBuildingCount = 25;
 
         public static int clanChangeRole = -1;

@@ -16,7 +16,7 @@ namespace feudals2
         public String description;
         public float probability;
 
-        public static GDictionary<int, Gem> gems = new GDictionary<int, Gem>();
+        public static System.Collections.Generic.Dictionary<int, Gem> gems = new System.Collections.Generic.Dictionary<int, Gem>();
 
         public Gem(global::Com.synelix.proto.Gem gem)
         {

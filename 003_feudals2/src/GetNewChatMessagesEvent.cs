@@ -4,6 +4,7 @@ namespace feudals2
 {
 	public class GetNewChatMessagesEvent : GameEvent
 	{
+		public const long DELTA_TIME = 10000;
 		public GetNewChatMessagesEvent(long finishTime) : base(finishTime)
 		{
 		}

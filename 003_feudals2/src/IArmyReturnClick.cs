@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using feudals2;
-using feudals2Exceptions;
 
 namespace feudals2
 {

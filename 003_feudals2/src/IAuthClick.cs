@@ -1,6 +1,5 @@
 using System;
 using feudals2;
-using feudals2.synelix.types;
 using Synelix;
 
 namespace feudals2

@@ -1,4 +1,3 @@
-using Assets.Scripts.Ui.Controll;
 using SynelixFeudals;
 using UnityEngine;
 namespace feudals2

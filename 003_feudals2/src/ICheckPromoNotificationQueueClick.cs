@@ -1,6 +1,5 @@
 using UnityEngine;
 using feudals2;
-using feudals2Exceptions;
 
 namespace feudals2
 {

@@ -1,4 +1,3 @@
-using Synelix.Common;
 using UnityEngine;
 using feudals2;
 

@@ -1,5 +1,7 @@
 namespace feudals2 {
 	public class IOpenCampaignGlobalMapClick : IClick {
+		// вкладка заголовка окон квестов
+		public const int CLICK_ID = 3;
 		private IClick parentClick;
 		private int showType;
 

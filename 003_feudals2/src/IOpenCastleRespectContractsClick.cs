@@ -1,5 +1,7 @@
 namespace feudals2 {
 	class IOpenCastleRespectContractsClick : IClick {
+		// вкладка окна CastleRespect
+		public const int CLICK_ID = 3;
 		private IClick parentClick;
 		private int showType;
 		

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.adobe.serialization.json;
 using UnityEngine;
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.adobe.serialization.json;
 
 namespace feudals2
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.adobe.serialization.json;
 
 namespace feudals2
 {

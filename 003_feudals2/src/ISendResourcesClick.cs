@@ -1,4 +1,3 @@
-using com.adobe.serialization.json;
 using UnityEngine;
 
 namespace feudals2

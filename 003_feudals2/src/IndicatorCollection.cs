@@ -58,7 +58,7 @@ namespace feudals2
 			gameObject.transform.localPosition = vector;
 			ObjectPosition objectPosition = new ObjectPosition();
 			objectPosition.visible = true;
-			objectPosition.baseObject = ImageSet.get("1x1_alfa.png");
+			objectPosition.baseObject = IDrawableObjectCollection.getMapObjectFromImage("1x1_alfa.png");
 			ArrowIndicator arrowIndicator = new ArrowIndicator(objectPosition, gameObject, arrowType);
 			arrowIndicators.Add(arrowIndicator);
 			objectPosition.arrowIndicator = arrowIndicator;

@@ -58,7 +58,7 @@ namespace feudals2
 
 					if (mo == null)
 					{
-                        mo = ImageSet.get(ImageName2 + ".png");
+                        mo = IDrawableObjectCollection.getMapObjectFromImage(ImageName2 + ".png");
 					}
 				}
 				LightMapTileObject LMTObject = null;
@@ -198,7 +198,7 @@ namespace feudals2
 
 								if (mo == null)
 								{
-									mo = ImageSet.get(ImageName + ".png");
+									mo = IDrawableObjectCollection.getMapObjectFromImage(ImageName + ".png");
 								}
 							}
 							if (mo != null && LMTObject.layers != null)

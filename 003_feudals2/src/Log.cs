@@ -25,7 +25,7 @@ namespace feudals2
             Debug.Log("tag: " + tag + "; \nmsg: " + msg);
         }
 
-        public static void v(String tag, String msg, System.Runtime.InteropServices._Exception ex)
+        public static void v(String tag, String msg, Exception ex)
         {
             Debug.Log("tag: " + tag + "; \nmsg: " + msg + "; \nerrmessage: "
                     + ((ex != null) ? ex.Message : "null") + "; \ntrace: " + ((ex != null) ? ex.StackTrace : "null"));
@@ -46,7 +46,7 @@ namespace feudals2
             Debug.Log("tag: " + tag + "; \nmsg: " + msg);
         }
 
-        public static void d(String tag, String msg, System.Runtime.InteropServices._Exception ex)
+        public static void d(String tag, String msg, Exception ex)
         {
             Debug.Log("tag: " + tag + "; \nmsg: " + msg + "; \nerrmessage: "
                     + ((ex != null) ? ex.Message : "null") + "; \ntrace: " + ((ex != null) ? ex.StackTrace : "null"));
@@ -62,7 +62,7 @@ namespace feudals2
             Debug.Log("tag: " + tag + "; \nmsg: " + msg);
         }
 
-        public static void i(String tag, String msg, System.Runtime.InteropServices._Exception ex)
+        public static void i(String tag, String msg, Exception ex)
         {
             Debug.Log("tag: " + tag + "; \nmsg: " + msg + "; \nerrmessage: "
                     + ((ex != null) ? ex.Message : "null") + "; \ntrace: " + ((ex != null) ? ex.StackTrace : "null"));
@@ -78,7 +78,7 @@ namespace feudals2
             Debug.LogWarning("tag: " + tag + "; \nmsg: " + msg);
         }
 
-        public static void w(String tag, String msg, System.Runtime.InteropServices._Exception ex)
+        public static void w(String tag, String msg, Exception ex)
         {
             Debug.LogWarning("tag: " + tag + "; \nmsg: " + msg + "; \nerrmessage: "
                     + ((ex != null) ? ex.Message : "null") + "; \ntrace: " + ((ex != null) ? ex.StackTrace : "null"));
@@ -94,7 +94,7 @@ namespace feudals2
             Debug.LogError("tag: " + tag + "; \nmsg: " + msg);
         }
 
-        public static void e(String tag, String msg, System.Runtime.InteropServices._Exception ex)
+        public static void e(String tag, String msg, Exception ex)
         {
             Debug.LogError("tag: " + tag + "; \nmsg: " + msg + "; \nerrmessage: "
                     + ((ex != null) ? ex.Message : "null") + "; \ntrace: " + ((ex != null) ? ex.StackTrace : "null"));
@@ -110,7 +110,7 @@ namespace feudals2
             Debug.LogError("tag: " + tag + "; \nmsg: " + msg);
         }
 
-        public static void wtf(String tag, String msg, System.Runtime.InteropServices._Exception ex)
+        public static void wtf(String tag, String msg, Exception ex)
         {
             Debug.LogError("tag: " + tag + "; \nmsg: " + msg + "; \nerrmessage: "
                     + ((ex != null) ? ex.Message : "null") + "; \ntrace: " + ((ex != null) ? ex.StackTrace : "null"));
@@ -139,7 +139,7 @@ namespace feudals2
             return true;
         }
 
-        public static void stackTraceThrowable(System.Runtime.InteropServices._Exception tr)
+        public static void stackTraceThrowable(Exception tr)
         {
             Debug.Log(tr.StackTrace);
         }

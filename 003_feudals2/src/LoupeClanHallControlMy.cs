@@ -1,4 +1,3 @@
-using SyneLix.Core;
 using UnityEngine;
 
 namespace feudals2

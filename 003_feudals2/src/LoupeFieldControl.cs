@@ -2,7 +2,6 @@ using UnityEngine;
 using feudals2;
 using feudals2.proto.Entity;
 using feudals2.proto.Response;
-using Common.Utils.Collection;
 using Entity=feudals2.proto.Entity;
 
 namespace feudals2

@@ -3,7 +3,6 @@ using feudals2;
 using feudals2.proto.Entity;
 using feudals2.proto.Response;
 using Entity=feudals2.proto.Entity;
-using Common.Utils.Collection;
 
 namespace feudals2
 {

@@ -7,6 +7,9 @@ namespace feudals2
 {
     public class MapObject : BaseDrawableObject
     {
+        public const int WLL = Actions.OBJECT_TYPE_WALL;
+        public const int SPT = 32;
+        public const int GAR = 34;
         public int? id;
         public string name;
         private int objectType;

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Synelix.Feudals2;
-using AssemblyCSharp;
-using Point = feudals2.Point;
 
 namespace feudals2
 {

@@ -1,4 +1,3 @@
-using Common.Utils.Collection;
 using feudals2.proto;
 using System.Collections;
 using UnityEngine;

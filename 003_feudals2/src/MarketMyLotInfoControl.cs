@@ -13,7 +13,7 @@ namespace feudals2
         private UILabel priceForOne;
         private UILabel sum;
         private UILabel carriages;
-        private UITimer timer;
+        private UICountDown timer;
         private TradeLot tradeLot;
 
         public MarketMyLotInfoControl()
@@ -26,7 +26,7 @@ namespace feudals2
             this.resLabel = getChildByName("ResCount").GetComponent<UILabel>();
             this.priceForOne = getChildByName("Price").GetComponent<UILabel>();
             this.sum = getChildByName("Sum").GetComponent<UILabel>();
-            this.timer = getChildByName("Time").GetComponent<UITimer>();
+            this.timer = getChildByName("Time").GetComponent<UICountDown>();
             this.carriages = getChildByName("Carriages").GetComponent<UILabel>();
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
 using UnityEngine;
-using feudals_proto;
 
 namespace feudals2
 {
@@ -81,6 +80,9 @@ namespace feudals2
 		
 		public long createTime;                                   // Server time of object creation
 		public int state;                                         // Current state of the building
+		public const int DONE = 0;
+		public const int IN_PROGRESS = 1;
+		public const int WALL_DESTROY = 6;
 		public int timeToDel = -1;                                // Time before deletion (in seconds). -1 if in action or finished
 		
 		public bool buildForGold;                                 // Was building built for gold
@@ -473,7 +475,7 @@ namespace feudals2
 				}
         		
         		if(isBindedToGrid){
-        			IsometricHelper.tileFToPixelF(position.x, position.y, pixelsPosition);
+        			IsometricHelper.tileFToPixelF(position.x, position.y, ref pixelsPosition);
         			if(baseObject.GetType().Equals(typeof(MapObject))){
         				pixelsPosition.x += baseObject.offset.x - baseObject.size.x;
         				pixelsPosition.y += baseObject.offset.y;
@@ -528,7 +530,7 @@ namespace feudals2
 				}
         		
         		if(isBindedToGrid){
-        			IsometricHelper.tileFToPixelF(position.x, position.y, pixelsPosition);
+        			IsometricHelper.tileFToPixelF(position.x, position.y, ref pixelsPosition);
         			if(baseObject.GetType().Equals(typeof(MapObject))){
         				pixelsPosition.x -= baseObject.offset.x;
         				pixelsPosition.y += baseObject.offset.y;
@@ -607,11 +609,11 @@ namespace feudals2
                                     || (objectTiles.Contains(tile) && !tile.canBuild
                                         || objectTiles.Contains(tile) && tile.locationNum != baseObject.buildingInfo[buildingLevel].locationType))
                                 {
-                                    tileImage = ImageSet.get("tile_red.png");
+                                    tileImage = IDrawableObjectCollection.getMapObjectFromImage("tile_red.png");
                                 }
                                 else
                                 {
-                                    tileImage = ImageSet.get("tile_green.png");
+                                    tileImage = IDrawableObjectCollection.getMapObjectFromImage("tile_green.png");
                                 }
                                 tileMarker.position = new Vector3((float)tile.positionX, (float)tile.positionY);
                                 tileMarker.pixelsPosition = IsometricHelper.tileFToPixelF(tileMarker.position);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SharedCore;
 
 namespace feudals2 {
 	public class PostHelper {

@@ -651,7 +651,7 @@ namespace feudals2
 					}
 				}
 
-				foreach (global::Carriage ca in GameState.carriageMovement)
+				foreach (Carriage ca in GameState.carriageMovement)
 				{
 					int fullTime = (int)(ca.moveFinish - ca.moveStart);
 					int passedTime = (int)(ServerTimer.CurrentServerTimeInSecond - ca.moveStart);

@@ -37,7 +37,7 @@ namespace feudals2
 			this.promo = promo;
 			base.show (myClick, parentClick);
 
-			ControlCollection.setOnClick (PromoNotification_Button, new ICloseClick (this, new IOpenBankClick (null), new IRemoveFromPromoNotificationQueueClick (false)));
+			ControlCollection.setOnClick (PromoNotification_Button, new ICloseClick (this, new IOpenBankClick (null), new IRemoveFromPromoNotificationQueueClick (false), false));
 			ControlCollection.setOnClick(Close, new ICloseClick(this, new IRemoveFromPromoNotificationQueueClick(true)));
 
 			update ();

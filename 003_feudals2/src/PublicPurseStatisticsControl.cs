@@ -197,7 +197,7 @@ namespace feudals2
 			}
 			
 			userLabel.text = CommonHelper.getRomeNumerals(userInfo.rang) + " " + userInfo.userName;
-			ControlCollection.setOnClick(card,new IOpenPublicPurseStatisticsClick(parentClick, userInfo.userId, Control.HIDE_TO_COLLAPSE));
+			ControlCollection.setOnClick(card,new IOpenPublicPurseStatisticsClick(parentClick, userInfo.userId, SHOW_NOT_ANIMATE));
 
 			return card;
 		}		

@@ -335,10 +335,11 @@ namespace feudals2 {
                 else
                 {
                     //Нападающий
+                    GameObject backDefenseGO;
                     foreach (ReportBattle iReportBattle in report.battleDetails)
                     {
                         GameObject resourceBlock_Battle = Instantiate(attackFail) as GameObject;
-                        GameObject backDefenseGO = slider.addBlock(resourceBlock_Battle, "defenceWin");
+                        backDefenseGO = slider.addBlock(resourceBlock_Battle, "defenceWin");
 
                         ControlCollection.setControlImage(ControlCollection.getControlChildByName(backDefenseGO, "Avatar"), iReportBattle.attackerUserAvatar);
 
@@ -367,7 +368,7 @@ namespace feudals2 {
                     
                     //Защищающийся
                     GameObject resourceBlock_Def = Instantiate(defenceWin) as GameObject;
-                    GameObject backDefenseGO = slider.addBlock(resourceBlock_Def, "defenceWin");
+                    backDefenseGO = slider.addBlock(resourceBlock_Def, "defenceWin");
 
                     ControlCollection.setControlImage(ControlCollection.getControlChildByName(backDefenseGO, "Avatar"), battleReport.defencerUserAvatar);
 

@@ -2,15 +2,13 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using com.synelix.feodals2.UI.clicks;
-using synelix_common;
-using protocol.game;
 
 namespace feudals2
 {
     class ReportReconnoitreControl : Control
     {
 
-        private DTO.Report rep;
+        private Report rep;
 
         private GameObject  cntrl1;
         private GameObject  loseClose;
@@ -134,7 +132,7 @@ namespace feudals2
             CommonHelper.aspectRatioResizePanel(go.GetComponent<UIPanel>(), 2);
         }
 
-        public void show(DTO.Report rep)
+        public void show(Report rep)
         {
             ControlCollection.setOnClick(loseClose, new ICloseClick(this));
             ControlCollection.setOnClick(winClose, new ICloseClick(this));
@@ -183,8 +181,8 @@ namespace feudals2
             }
             
             //установка аватаров
-            ControlCollection.setOnClick(loseAttackAvatar, new IOpenUserProfileClick(null, repBattle.attackerId));
-            ControlCollection.setOnClick(loseDefAvatar, new IOpenUserProfileClick(null, repBattle.defencerId));
+            ControlCollection.setOnClick(loseAttackAvatar, new IOpenUserProfileClick(null, repBattle.attackerId, 10));
+            ControlCollection.setOnClick(loseDefAvatar, new IOpenUserProfileClick(null, repBattle.defencerId, 10));
             ControlCollection.setControlImage(loseAttackAvatar, repBattle.attackerUserAvatar);
             ControlCollection.setControlImage(loseDefAvatar, repBattle.defencerUserAvatar);
  
@@ -227,7 +225,7 @@ namespace feudals2
             loseAttackKilledCount.text = TextConstants.UNKNOWN();
             loseAttackWoundedCount.text = TextConstants.UNKNOWN();
 
-            foreach (DTO.ReportBattleTroop a in repBattle.attackerTroops)
+            foreach (ReportBattleTroop a in repBattle.attackerTroops)
             {
                 if (a.troopId == 9)
                 {
@@ -237,7 +235,7 @@ namespace feudals2
                 }
             }
 
-            foreach (DTO.ReportBattleTroop d in repBattle.defencerTroops)
+            foreach (ReportBattleTroop d in repBattle.defencerTroops)
             {
                 if (d.troopId == 9)
                 {
@@ -345,14 +343,14 @@ namespace feudals2
 
             winAttackAvatar = ControlCollection.getControlChildByName(attack, "Avatar");
             ControlCollection.setControlImage(winAttackAvatar, repBattle.attackerUserAvatar);
-            ControlCollection.setOnClick(winAttackAvatar, new IOpenUserProfileClick(null, repBattle.attackerId));            
+            ControlCollection.setOnClick(winAttackAvatar, new IOpenUserProfileClick(null, repBattle.attackerId, 10));            
             ControlCollection.setOnClick(ControlCollection.getControlChildByName(attack, "CityName"),
                 new IOpenAssistantSmallClick(repBattle.attackerCityName + " (" + attCityX + ":" + attCityY + ")", "Перейти", "Отмена", new com.synelix.feodals2.UI.clicks.IOpenCityLoupe(attCityX, attCityY, repBattle.attackerCityId),
             new ICloseClick(dialog)));
 
             winDefAvatar = ControlCollection.getControlChildByName(defence, "Avatar");
             ControlCollection.setControlImage(winDefAvatar, repBattle.defencerUserAvatar);
-            ControlCollection.setOnClick(winDefAvatar, new IOpenUserProfileClick(null, repBattle.defencerId));
+            ControlCollection.setOnClick(winDefAvatar, new IOpenUserProfileClick(null, repBattle.defencerId, 10));
             
             ControlCollection.setOnClick(ControlCollection.getControlChildByName(defence, "CityName"),
                 new IOpenAssistantSmallClick(repBattle.defencerCityName + " (" + defCityX + ":" + defCityY + ")", "Перейти", "Отмена", new com.synelix.feodals2.UI.clicks.IOpenCityLoupe(defCityX, defCityY, repBattle.defencerCityId),
@@ -426,7 +424,7 @@ namespace feudals2
 
             bool flag = false;
 
-            foreach (DTO.ReportBattleTroop a in repBattle.attackerTroops)
+            foreach (ReportBattleTroop a in repBattle.attackerTroops)
             {
                 if (a.troopId == 9)
                 {
@@ -445,7 +443,7 @@ namespace feudals2
 
             flag = false;
 
-            foreach (DTO.ReportBattleTroop d in repBattle.defencerTroops)
+            foreach (ReportBattleTroop d in repBattle.defencerTroops)
             {
                 if (d.troopId == 9)
                 {
@@ -463,7 +461,7 @@ namespace feudals2
             }
 
             int communicationCenterLevel = 0;
-            foreach (DTO.ObjectPosition builds in GameState.currentCity.buildings)
+            foreach (ObjectPosition builds in GameState.currentCity.buildings)
             {
                 if (builds.baseObject.type == 28)
                 {
@@ -522,7 +520,7 @@ namespace feudals2
                 int i = 0;
                 int allTroops = 0;
 
-                foreach (DTO.ReportBattleTroop troopInfo in repBattle.defencerTroops)
+                foreach (ReportBattleTroop troopInfo in repBattle.defencerTroops)
                 {
                     allTroops += troopInfo.troopCount;
                     if ((i % 6) == 0)
@@ -589,7 +587,7 @@ namespace feudals2
                 {
                     GameObject goReportUnitBuildingCard = null;
                     int i = 0;
-                    foreach (DTO.ReportScoutInfo.ScoutBuildingInfo buildingInfo in repBattle.scoutInfo.buildingsInfo)
+                    foreach (ReportScoutInfo.ScoutBuildingInfo buildingInfo in repBattle.scoutInfo.buildingsInfo)
                     {
                         BuildingInfo a = CommonHelper.getBuildingInfoByLevelAndType(buildingInfo.buildingLevel, buildingInfo.buildingType);
                         if ((i % 6) == 0)
@@ -617,7 +615,7 @@ namespace feudals2
                 else
                 {
                     Dictionary<int, int> buildings = new Dictionary<int, int>();
-                    foreach (DTO.ReportScoutInfo.ScoutBuildingInfo buildingInfo in repBattle.scoutInfo.buildingsInfo)
+                    foreach (ReportScoutInfo.ScoutBuildingInfo buildingInfo in repBattle.scoutInfo.buildingsInfo)
                     {
                         if (buildings.ContainsKey(buildingInfo.buildingType))
                         {
@@ -676,7 +674,7 @@ namespace feudals2
 
                 GameObject goReportUnitBuildingCard = null;
                 int i = 0;
-                foreach (DTO.ReportScoutInfo.ScoutScienceInfo sinceInfo in repBattle.scoutInfo.sciencesInfo)
+                foreach (ReportScoutInfo.ScoutScienceInfo sinceInfo in repBattle.scoutInfo.sciencesInfo)
                 {
                     if ((i % 6) == 0)
                     {

@@ -7,6 +7,9 @@ namespace feudals2
 
 	public class Research
 	{
+		public const int STATE_COMPLETE = 0;
+		public const int STATE_IN_PROGRESS = 1;
+		public const int STATE_DESTROYED = 6;
 		public int id;
 		public int type;
 		public int data;

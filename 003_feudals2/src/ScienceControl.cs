@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using com.belveno.synelix.common.response;
 
 namespace feudals2
 {
@@ -552,7 +551,7 @@ namespace feudals2
 				NGUITools.SetActive(footerFree, false);
 				
 				Science sc = GameState.currentCity.scienceEvents.Keys.First();
-				BuildScienceEvent bScEv = GameState.currentCity.scienceEvents[sc];
+				BuildScienceEvent bScEv = (BuildScienceEvent)GameState.currentCity.scienceEvents[sc];
 				
 				progress.full = (int)(bScEv.finishTime - bScEv.startTime) / 1000;
 				progress.passed = (int)(ServerTimer.getCurrentServerTime() - bScEv.startTime)/1000;

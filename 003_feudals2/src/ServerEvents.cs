@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts;
-using Com.Threerings.Util;
-using Com.Synelix.Javelin;
-using Assets;
-using Assets.Scripts;
-using Assets.Scripts.Map;
 
 namespace feudals2
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using feudals2.model;
 
 namespace feudals2
 {

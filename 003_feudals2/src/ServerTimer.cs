@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using feudals2.api;
 
 namespace feudals2
 {

@@ -1,4 +1,3 @@
-using Assets.Scripts.Map;
 using UnityEngine;
 
 namespace feudals2

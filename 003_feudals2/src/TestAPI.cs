@@ -123,6 +123,7 @@ public class TestAPI : MonoBehaviour {
 		GameState.authData = new AuthData();
 		if (GameState.authData.State == 0) {
 			// регистрируем анонимного игрока
+			ControlCollection.getInstance().getNamedControl("EnterNameWindow").show();
 			PostHelper.createGlobalUser("anon", SystemInfo.deviceUniqueIdentifier, 1, true);
 		} else {
 			// логинимся на сервере

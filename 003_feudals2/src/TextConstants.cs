@@ -7,6 +7,7 @@ namespace feudals2
 {
 	public class TextConstants
 	{
+		public enum FaqID { BUILDINGS_AND_RESEARCHES = 3 } // FAQ window page of rooms (FAQControl type 3)
 		public const string locale_RU = "ru";
 		public const string locale_EN = "en";
 		

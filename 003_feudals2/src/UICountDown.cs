@@ -6,6 +6,7 @@ using UnityEngine;
 [RequireComponent(typeof(UILabel))]
 public class UICountDown : MonoBehaviour
 {
+    public const int getStatusPromoBonusMainWindow = CommonConstants.REQUEST_FINISHED_TUTORIAL;
     [SerializeField]
     private double _time;
     [SerializeField]

@@ -133,7 +133,7 @@ public class UserBonusControl : Control
 		}
 		return false;
 	}
-	private GameObject createButtonBonus(string imgName, string subimage, float amount, long endOfBonusTime, int id, BonusNew.BonusType bt)
+	private GameObject createButtonBonus(string imgName, string subimage, float amount, long endOfBonusTime, int id, BonusType bt)
 	{
 		GameObject go=UnityEngine.Object.Instantiate(OneButtonBonus) as GameObject;
 		if(imgName!=null)

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Ui.Controll;
-using SynelixCommon;
 using SynelixFeudals;
 using UnityEngine;
 namespace feudals2
@@ -11,6 +9,11 @@ namespace feudals2
 	/// </summary>
 	public class ViewPortBottom : Control
 	{
+		public const int ACTIVITY_BUILDING = 1;
+		public const int ACTIVITY_SCIENCE = 3;
+		public const int ACTIVITY_ARMY_MOVEMENT = 4;
+		public const int ACTIVITY_CARRIAGE = 4;
+		public const int ACTIVITY_ARMY_PRODUCT = 6;
 		//Особые кнопки блоков снизу, опоторые могут повлиять на состояние кнопок армий
 		private GameObject armyButton;
 		private GameObject unitsButton;

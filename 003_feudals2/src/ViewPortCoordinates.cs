@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Ui.Controll;
-using SynelixCommon;
 using SynelixFeudals;
 using UnityEngine;
 namespace feudals2

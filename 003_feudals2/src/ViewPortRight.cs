@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Ui.Controll;
-using SynelixCommon;
 using SynelixFeudals;
 using UnityEngine;
 namespace feudals2
@@ -190,7 +188,7 @@ namespace feudals2
 			}
 
 			ControlCollection.setOnClick(ctrl.mapBtn, new ISwitchMapClick());
-			ControlCollection.setOnClick(ctrl.mailBtn, new IOpenReportsClick(10));
+			ControlCollection.setOnClick(ctrl.mailBtn, new IOpenReportsClick(0, 1, 10));
 
 			ControlCollection.setOnClick(ctrl.clanBtn, new IOpenClanCategoryClick(null, 10));
 			ControlCollection.setOnClick(ctrl.armyBtn, new IOpenArmyCategoryWindowClick(null));

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Ui.Controll;
 using UnityEngine;
 using SynelixFeudals;
 namespace feudals2

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Ui.Controll;
-using SynelixCommon;
 using SynelixFeudals;
 using UnityEngine;
 namespace feudals2

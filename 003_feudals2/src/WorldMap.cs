@@ -62,17 +62,17 @@ namespace feudals2
 			bgAnimImages = new ObjectPosition[0];
 
 			images = new Dictionary<string, MapObject> ();
-			images.Add ("default", ImageSet.get ("grass_03.png"));
-			images.Add ("endOfMap", ImageSet.get ("grass_04.png"));
-			images.Add ("army", ImageSet.get ("map_hero_2.png"));
-			images.Add ("armyBig", ImageSet.get ("map_hero.png"));
-			images.Add ("armyBlue", ImageSet.get ("indicator_player_movement_on_the_map_blue.png"));
-			images.Add ("armyGreen", ImageSet.get ("indicator_player_movement_on_the_map_green.png"));
-			images.Add ("armyRed", ImageSet.get ("indicator_player_movement_on_the_map_red.png"));
-			images.Add ("armyYellow", ImageSet.get ("indicator_player_movement_on_the_map_yellow.png"));
-			images.Add ("marker", ImageSet.get ("const_button_white.png"));
-			images.Add ("marker-green", ImageSet.get ("marker-green.png"));
-			images.Add ("marker-red", ImageSet.get ("marker-red.png"));
+			images.Add ("default", IDrawableObjectCollection.getMapObjectFromImage ("grass_03.png"));
+			images.Add ("endOfMap", IDrawableObjectCollection.getMapObjectFromImage ("grass_04.png"));
+			images.Add ("army", IDrawableObjectCollection.getMapObjectFromImage ("map_hero_2.png"));
+			images.Add ("armyBig", IDrawableObjectCollection.getMapObjectFromImage ("map_hero.png"));
+			images.Add ("armyBlue", IDrawableObjectCollection.getMapObjectFromImage ("indicator_player_movement_on_the_map_blue.png"));
+			images.Add ("armyGreen", IDrawableObjectCollection.getMapObjectFromImage ("indicator_player_movement_on_the_map_green.png"));
+			images.Add ("armyRed", IDrawableObjectCollection.getMapObjectFromImage ("indicator_player_movement_on_the_map_red.png"));
+			images.Add ("armyYellow", IDrawableObjectCollection.getMapObjectFromImage ("indicator_player_movement_on_the_map_yellow.png"));
+			images.Add ("marker", IDrawableObjectCollection.getMapObjectFromImage ("const_button_white.png"));
+			images.Add ("marker-green", IDrawableObjectCollection.getMapObjectFromImage ("marker-green.png"));
+			images.Add ("marker-red", IDrawableObjectCollection.getMapObjectFromImage ("marker-red.png"));
 		}
 
 		public static WorldMap instance ()
@@ -205,7 +205,7 @@ namespace feudals2
 			Vector3 coords = GameState.currentCity.cellCoordinates;
 
 
-			MapObject mapShadow = ImageSet.get("tile_shadow.png");
+			MapObject mapShadow = IDrawableObjectCollection.getMapObjectFromImage("tile_shadow.png");
 
 			Vector3 region = IsometricHelper.tileFToPixelF ((float)Math.Round(coords.x - 1), ((float)Math.Round(coords.y - 1)));
 			if (GameState.armyDistance1 == null) {
@@ -307,7 +307,7 @@ namespace feudals2
 
 		public virtual void drawGrid() {
 			Vector3 center = IsometricHelper.pixelToTileF (ScreenHelper.ViewportCenter);
-			MapObject gridMap = ImageSet.get ("grid_map.png");
+			MapObject gridMap = IDrawableObjectCollection.getMapObjectFromImage ("grid_map.png");
 			if (GameState.mapGrid == null) {
 				GameState.mapGrid = new ObjectPosition (gridMap, 
 					new Vector3 (center.x, center.y), 4, true, false, true);

@@ -117,7 +117,7 @@ namespace feudals2
                 moveObjectsFromVisibleAreaToDrawed();
             }
 
-            if ((!GameState.mapInertialScrollFlag) && (ScreenHelper.movingForward == 0) && (WorldMap.instance().currentAction == WorldMapAction.NONE))
+            if ((!GameState.mapInertialScrollFlag) && (ScreenHelper.movingForward == 0) && (WorldMap.instance().currentAction == UserAction.NONE))
             {
                 if ((!areaIsUpdated) || ((Math.Abs(ScreenHelper.centerX - centerX) > maxOffsetX) || (Math.Abs(ScreenHelper.centerY - centerY) > maxOffsetY))
                     && ((Math.Abs(GameState.mapScrollInertion.x) < 1)

@@ -31,7 +31,7 @@ namespace feudals2
 
             if ((image != null) && (!image.Equals(String.Empty)))
             {
-                mobj = ImageSet.get(image + ".png");
+                mobj = IDrawableObjectCollection.getMapObjectFromImage(image + ".png");
             }
             this.img = new ObjectPosition(this.mobj, new Vector3(this.x, -this.y), 0, false, false, true);
 

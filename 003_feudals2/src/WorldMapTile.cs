@@ -220,18 +220,18 @@ namespace feudals2
             {
                 if (userId == GameState.currentUser.id)
                 {
-                    this.chipImg = ImageSet.get("indicator_player_movement_on_the_map_yellow.png");
+                    this.chipImg = IDrawableObjectCollection.getMapObjectFromImage("indicator_player_movement_on_the_map_yellow.png");
                 }
                 switch (relation)
                 {
                     case 0:
-                        this.chipImg = ImageSet.get("indicator_player_movement_on_the_map_violet.png");
+                        this.chipImg = IDrawableObjectCollection.getMapObjectFromImage("indicator_player_movement_on_the_map_violet.png");
                         break;
                     case 1:
-                        this.chipImg = ImageSet.get("indicator_player_movement_on_the_map_green.png");
+                        this.chipImg = IDrawableObjectCollection.getMapObjectFromImage("indicator_player_movement_on_the_map_green.png");
                         break;
                     case 2:
-                        this.chipImg = ImageSet.get("indicator_player_movement_on_the_map_red.png");
+                        this.chipImg = IDrawableObjectCollection.getMapObjectFromImage("indicator_player_movement_on_the_map_red.png");
                         break;
                 }
                 this.chip = new ObjectPosition(this.chipImg, new Vector3(positionX - 0.6f, positionY + 0.5f), 4, true, false, false);
@@ -270,20 +270,20 @@ namespace feudals2
             {
                 if (userId == GameState.currentUser.id)
                 {
-                    this.chipImg = ImageSet.get("indicator_player_movement_on_the_map_yellow.png");
+                    this.chipImg = IDrawableObjectCollection.getMapObjectFromImage("indicator_player_movement_on_the_map_yellow.png");
                 }
                 else
                 {
                     switch (relation)
                     {
                         case 1:
-                            this.chipImg = ImageSet.get("indicator_player_movement_on_the_map_green.png");
+                            this.chipImg = IDrawableObjectCollection.getMapObjectFromImage("indicator_player_movement_on_the_map_green.png");
                             break;
                         case 2:
-                            this.chipImg = ImageSet.get("indicator_player_movement_on_the_map_red.png");
+                            this.chipImg = IDrawableObjectCollection.getMapObjectFromImage("indicator_player_movement_on_the_map_red.png");
                             break;
                         default:
-                            this.chipImg = ImageSet.get("indicator_player_movement_on_the_map_violet.png");
+                            this.chipImg = IDrawableObjectCollection.getMapObjectFromImage("indicator_player_movement_on_the_map_violet.png");
                             break;
                     }
                 }
@@ -297,7 +297,7 @@ namespace feudals2
             {
                 if (value == true)
                 {
-                    this.markerImg = ImageSet.get("marker-red.png");
+                    this.markerImg = IDrawableObjectCollection.getMapObjectFromImage("marker-red.png");
 
                     if (this.buildingType > 0 && this.level > 0)
                     {
@@ -316,14 +316,14 @@ namespace feudals2
                         }
                         if (GameState.currentUser.exploreCoords.Contains(coords) || alert || this.userId == GameState.currentUser.id)
                         {
-                            this.markerImg = ImageSet.get("marker-green.png");
+                            this.markerImg = IDrawableObjectCollection.getMapObjectFromImage("marker-green.png");
                         }
                     }
                     else
                     {
                         if (this.state == 5 && userId == GameState.currentUser.id)
                         {
-                            this.markerImg = ImageSet.get("marker-green.png");
+                            this.markerImg = IDrawableObjectCollection.getMapObjectFromImage("marker-green.png");
                         }
                     }
 

@@ -28,7 +28,7 @@ namespace com.synelix.feodals2.UI.clicks
                 feudals2.CommonHelper.buildCancel(feudals2.GameState.flagObjectMoving);
                 feudals2.IsometricHelper.tileSizes = feudals2.CommonConstants.WORLD_MAP_TILE_SIZE;
                 feudals2.IsometricHelper.halfTileSizes = new Vector3(Convert.ToSingle(feudals2.IsometricHelper.tileSizes.x / 2f), Convert.ToSingle(feudals2.IsometricHelper.tileSizes.y / 2f));
-                feudals2.ScreenHelper.possibleViewport = new feudals2.Rectangle(-100000000, 100000000, 100000000, -100000000, new feudals2.Color(0, 0, 1, 1));
+                feudals2.ScreenHelper.possibleViewport = new feudals2.Rectangle(-100000000, 100000000, 100000000, -100000000, new UnityEngine.Color(0, 0, 1, 1));
                 feudals2.ScreenHelper.maxScale = feudals2.ScreenHelper.maxMapScale;
                 feudals2.ScreenHelper.minScale = feudals2.ScreenHelper.minMapScale;
                 feudals2.GameState.getMapAreaFlag = true;

@@ -1,0 +1,53 @@
+namespace feudals2
+{
+	// wrapper id 63 (guess: DataLinks 63 (rooms, roomEvents, money, premiumItems, room bonus))
+	public class Action_WRAPPER_ROOM_ACCELERATE : AbstractAction
+	{
+		public const int WRAPPER_ID = 63;
+
+		internal int cityId;
+		internal long id;
+		internal int timerId;
+		internal int forGold;
+
+		internal Action_WRAPPER_ROOM_ACCELERATE(int cityId, long id, int timerId, int forGold) : base(WRAPPER_ID)
+		{
+			this.cityId = cityId;
+			this.id = id;
+			this.timerId = timerId;
+			this.forGold = forGold;
+		}
+
+		public static bool create(int cityId, long id, int timerId, int forGold)
+		{
+			AbstractAction action = new Action_WRAPPER_ROOM_ACCELERATE(cityId, id, timerId, forGold);
+			if (!action.registered)
+			{
+				action.processEventFailed();
+				return false;
+			}
+			action.RequestKey = PostHelper.queRequest(action.WrapperId, cityId + "", id + "", timerId + "", forGold + "");
+			if (action.RequestKey < 1)
+			{
+				action.processEventFailed();
+				return false;
+			}
+			return true;
+		}
+
+		public override void eventFinish()
+		{
+			PostHelper.getRoomQueue();
+			PostHelper.getCityRooms();
+			PostHelper.getCityResources(cityId);
+			PostHelper.getUserPremiumItems(GameState.currentUser.id);
+			CommonHelper.hideWaitSpinner();
+		}
+
+		public override void eventFailed()
+		{
+			Log.e("Action_WRAPPER_ROOM_ACCELERATE", "failed");
+			CommonHelper.hideWaitSpinner();
+		}
+	}
+}

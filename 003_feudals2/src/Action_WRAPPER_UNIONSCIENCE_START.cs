@@ -1,0 +1,44 @@
+namespace feudals2
+{
+	// wrapper id 81 (guess: DataLinks 81 (unionScience progress))
+	public class Action_WRAPPER_UNIONSCIENCE_START : AbstractAction
+	{
+		public const int WRAPPER_ID = 81;
+
+		internal int clanId;
+		internal int scienceId;
+
+		internal Action_WRAPPER_UNIONSCIENCE_START(int clanId, int scienceId) : base(WRAPPER_ID)
+		{
+			this.clanId = clanId;
+			this.scienceId = scienceId;
+		}
+
+		public static bool create(int clanId, int scienceId)
+		{
+			AbstractAction action = new Action_WRAPPER_UNIONSCIENCE_START(clanId, scienceId);
+			if (!action.registered)
+			{
+				action.processEventFailed();
+				return false;
+			}
+			action.RequestKey = PostHelper.queRequest(action.WrapperId, clanId + "", scienceId + "");
+			if (action.RequestKey < 1)
+			{
+				action.processEventFailed();
+				return false;
+			}
+			return true;
+		}
+
+		public override void eventFinish()
+		{
+			PostHelper.getUnionScienceExists(clanId, scienceId);
+		}
+
+		public override void eventFailed()
+		{
+			Log.e("Action_WRAPPER_UNIONSCIENCE_START", "failed");
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace feudals2
+{
+    public class NomalizeConstants
+    {
+        public const string SLASH = "/";
+    }
+}

@@ -1,0 +1,7 @@
+namespace feudals2
+{
+    public enum ScienceName
+    {
+        HIDEOUT_BUILD = 1
+    }
+}

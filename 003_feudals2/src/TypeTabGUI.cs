@@ -1,0 +1,4 @@
+// The tab shown by TestAPI's debug GUI
+public enum TypeTabGUI
+{
+}
