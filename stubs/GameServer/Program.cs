@@ -113,7 +113,9 @@ namespace GameServer
                         ? Encoding.UTF8.GetString(buffer, 0, got.Count) : got.Count + " bytes"));
                 }
             });
-            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            // the pong carries the server's time in milliseconds: the clock of the data's 2001.json where there is one
+            string clock = Path.Combine(dataDir, "2001.json");
+            long now = File.Exists(clock) ? (long)JsonNode.Parse(File.ReadAllText(clock))["time"] : DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             await Send(socket, ProtoJson.ToBytes("Server", JsonNode.Parse("{\"Pong\":" + now + "}")));
             string pushDir = Path.Combine(dataDir, "push");
             while (socket.State == WebSocketState.Open && !reading.IsCompleted)
