@@ -750,6 +750,7 @@ namespace feudals2
 			BadConnectionControl badConnect = (BadConnectionControl)ControlCollection.getInstance ().getNamedControl ("BadConnectionWindow");
 			if (badConnect.isVisible ()) {
 				badConnect.hide ();
+				ControlHelper.showNormalState ();
 			}
 			if (ThreadedStagedProgress.Instance.Stages.ContainsKey (ThreadedStagedProgress.StageId.fromZeroToMapId)) {
 				ThreadedStagedProgress.Instance.Stages [ThreadedStagedProgress.StageId.fromZeroToMapId].ReportCurrentProgress (0.1f);

@@ -18,7 +18,7 @@ namespace feudals2
             if (windowName != null)
             {
                 Control cntrl = ControlCollection.getInstance().getNamedControl(windowName);
-                cntrl.show(this, parentClick);
+                cntrl.show();
             }
         }
     }

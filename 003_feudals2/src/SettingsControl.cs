@@ -56,6 +56,8 @@ namespace feudals2
 			ControlCollection.setOnClick(levels.gameObject, new IChangeSettingsClick("levels",levels));
 			ControlCollection.setOnClick(building.gameObject, new IChangeSettingsClick("building",building));
 			ControlCollection.setOnClick(battles.gameObject, new IChangeSettingsClick("battles",battles));
+			ControlCollection.setOnClick(changePassword, new IOpenEnterPasswordClick());
+			ControlCollection.setOnClick(bindEmail, new IOpenWindowClick(null, "EnterNameWindowPartner"));
 			
 			messages.setCondition(GameState.currentUser.settings.Messages);
 			music.setCondition(GameState.currentUser.settings.Music);
