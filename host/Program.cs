@@ -1,6 +1,6 @@
 // host/: does Unity's part for the Feudals 2 client. It builds the scene's script objects, runs frames with the
 // engine's stand-in, and takes the user's commands from standard input, one a line:
-//   click <path>   type <path> <text>   key <KeyCode>   tap <x> <y>   wait <seconds>   screen   quit
+//   click <path>   type <path> <text>   slide <path> <0..1>   key <KeyCode>   tap <x> <y>   wait <seconds>   screen   quit
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -75,6 +75,7 @@ public static class Host
         uiRoot.AddComponent<UIRoot>();
         GameObject.Find("UI Root/Loadscreen/Footer/ProgressFrame/Progress");
         GameObject.Find("UI Root/Camera").AddComponent<Camera>();
+        GameObject.Find("UI Root/ResourcesGridTime/Time");   // the resource grids' time label (found from the grid, not made)
         GameObject.Find("PhpServerData").AddComponent<PhpServerData>();
         GameObject.Find("GameWorker").AddComponent<GameWorker>();
         GameObject.Find("DatabaseMapHelper").AddComponent<DatabaseMapHelper>();
@@ -107,6 +108,17 @@ public static class Host
                     if (input == null) { output.WriteLine("no input at " + rest); return 0; }
                     input.value = cut < 0 ? string.Empty : rest.Substring(cut + 1);
                     input.Submit();
+                    return 0.2;
+                }
+            case "slide":
+                {
+                    // drags a slider to a value; the slider is the scene's object at that path (its last name a child)
+                    int cut = rest.LastIndexOf(' '), slash = cut < 0 ? -1 : rest.LastIndexOf('/', cut);
+                    GameObject parent = slash < 0 ? null : Lookup(rest.Substring(0, slash));
+                    Transform bar = parent == null ? null : parent.transform.Find(rest.Substring(slash + 1, cut - slash - 1));
+                    UISlider slider = bar == null ? null : bar.GetComponent<UISlider>();
+                    if (slider == null) { output.WriteLine("no slider at " + rest); return 0; }
+                    slider.value = float.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture);
                     return 0.2;
                 }
             case "key":

@@ -71,6 +71,12 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c.gameObject = this;
             components.Add(c);
+            // the scene's serialized lists and arrays are empty, not null (as the scene's loading leaves them)
+            if (scene)
+                foreach (FieldInfo f in componentType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeFieldAttribute), true)) && !f.IsNotSerialized && f.GetValue(c) == null
+                        && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+                        f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)
             {

@@ -18,10 +18,25 @@ public class UIProgressBar : MonoBehaviour
 			float v = Mathf.Clamp01(value);
 			if (amount == v) return;
 			amount = v;
+			if (!enabled || !gameObject.activeInHierarchy) return;   // a hidden bar tells no one
 			UIProgressBar before = current;
 			current = this;
 			EventDelegate.Execute(onChange);
+			sceneOnChange();
 			current = before;
 		}
+	}
+
+	// The scene wired each scroll bar's onChange to UIScrollbarLabel.onUpdateScrollbar of the label beside it:
+	// the first one under the bar's nearest ancestor that holds one.
+	void sceneOnChange()
+	{
+		for (Transform t = transform.parent; t != null; t = t.parent)
+			foreach (MonoBehaviour label in t.gameObject.GetComponentsInChildren<MonoBehaviour>(true))
+				if (label.GetType().Name == "UIScrollbarLabel")
+				{
+					label.gameObject.SendMessage("onUpdateScrollbar");
+					return;
+				}
 	}
 }
