@@ -76,6 +76,7 @@ namespace feudals2
                 WorldMap.instance().drawGround();
                 PostHelper.getArmyMovement();
                 PostHelper.getUserMarkers();
+                PostHelper.getArmyDistance();
                 PostHelper.queRequest(2126, GameState.currentCity.id.ToString());
 
                 IndicatorCollection.hideAllBuildingIndicators();

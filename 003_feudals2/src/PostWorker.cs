@@ -147,6 +147,7 @@ namespace feudals2
             { 3002, AfterGetHelper.afterGetPromo },
             { 3008, AfterGetHelper.afterGetRespectContractsEvents },
             { 3009, AfterGetHelper.afterGetUserRespect },
+            { 3011, jso => ControlHelper.updateSendArmyFinalValues(jso.getLong("time"), jso.getInt("attack"), jso.getInt("capacity")) },
             { 3013, AfterGetHelper.afterGetLastCampaignPoint },
             { 3015, AfterGetHelper.afterGetUserSettings },
             { 3017, AfterGetHelper.afterGetGooglePurchase },
