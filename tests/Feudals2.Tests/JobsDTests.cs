@@ -43,5 +43,35 @@ namespace Feudals2.Tests
             Assert.Contains("getter 120 1 2 2 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", log);
             Assert.Contains("getter 2160 1", log);
         }
+        // D6: bookmark the rival's city from its Loupe (201 with the tile x*10000+y, the name the window proposes, the
+        // image of a level-3 city), then the marks list shows what the server keeps; go to a mark (its tile opens the field's
+        // Loupe); delete a mark (200).
+        [Fact]
+        public void BookmarksOfTheMap()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 768 296", "wait 1", "click UI Root/Loupe46713/Mark");
+            host.WaitForScreen("Coord \"52:50\"", "LabelName \"520050_Rival Town\"");
+            host.Do("click UI Root/MarkerName/TakeMark", "wait 1");
+            Assert.Contains("getter 201 520050 520050_Rival Town city_1", WaitForLog(run, "getter 201 "));
+
+            File.WriteAllText(Path.Combine(run.Data, "2121.json"), "{\"mass\": [{\"map_cell\": 500052, \"title\": \"Wood field\", " +
+                "\"image\": \"icon_fieldwood\"}, {\"map_cell\": 520050, \"title\": \"520050_Rival Town\", \"image\": \"city_1\"}]}");
+            host.Do("click UI Root/ViewportRight/Marks", "wait 1");
+            host.WaitForScreen("card500052", "Description \"Wood field\"", "card520050", "Coord \"52:50\"");
+            host.Do("click UI Root/Marks/card500052/GoTo", "wait 2", "tap 640 360", "wait 1");   // the map now centres the mark
+            host.WaitForScreen("PROFILE_OF_FIELD", "COORDINATES: 50:52");
+            host.Do("click UI Root/Loupe46713", "wait 1");
+            host.Do("click UI Root/ViewportRight/Marks", "wait 1", "click UI Root/Marks/card520050/Delete", "wait 1");
+            Assert.Contains("getter 200 520050", WaitForLog(run, "getter 200 "));
+        }
+
+        // The server's log once it holds the text (at most 20 s).
+        static string WaitForLog(ProgramRun run, string text)
+        {
+            for (int i = 0; i < 40 && !run.ServerLog.Contains(text); i++) System.Threading.Thread.Sleep(500);
+            return run.ServerLog;
+        }
     }
 }
