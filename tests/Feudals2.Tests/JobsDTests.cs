@@ -1,0 +1,77 @@
+using System.IO;
+using Xunit;
+
+namespace Feudals2.Tests
+{
+    // Jobs D (army and world map), run as host/ joins them: the world map of map.json (the own city at 50:50, "Rival Town"
+    // of "Rival" at 52:50), a tap on a tile opens the Loupe of its kind; from the enemy's Loupe the army is sent.
+    [Collection("PostWorker")]
+    public class JobsDTests
+    {
+        // D1 + D2 + D5: map, tap the free tile, the own city, the enemy city; attack → type → units → buffs → final → send;
+        // the army shows in the movements. Error paths on the way: massacre of a low-level city, no unit chosen.
+        [Fact]
+        public void BrowseTheMapThenPlunderTheRivalAndTrackTheArmy()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 384", "wait 1");
+            host.WaitForScreen("[Loupe1]", "COORDINATES: 49:51");
+            host.Do("tap 768 336", "wait 1");   // one tile right-down of 49:51: the own city
+            host.WaitForScreen("[Loupe3]", "OWNER: Player", "COORDINATES: 50:50");
+            host.Do("tap 768 296", "wait 1");
+            host.WaitForScreen("[Loupe46713]", "CityName \"Rival Town\"", "OWNER: Rival");
+
+            host.Do("click UI Root/Loupe46713/Attack", "wait 1", "click UI Root/SendArmyAttackType/Mission1Button",
+                "click UI Root/SendArmyAttackTypeHeader/NextButton", "wait 1");
+            host.WaitForScreen("TO_LOW_LEVEL_MAIN_BUILDING");
+            host.Do("click UI Root/AssistantSmallWindow/Button", "click UI Root/SendArmyAttackType/Mission2Button",
+                "click UI Root/SendArmyAttackTypeHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseUnitsHeader/NextButton");
+            host.WaitForScreen("NEED_SELECT_ARMY", "TroopsCount \"0/100\"");
+            host.Do("click UI Root/AssistantSmallWindow/Button", "click UI Root/SendArmyChooseUnits/SelectAll", "wait 1");
+            host.WaitForScreen("TroopsCount \"25/100\"", "ChosenCount \"12\"");
+            host.Do("click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
+            host.WaitForScreen("City2Name \"Rival Town", "Time \"00:06:00\"", "CapacityCount \"520\"");
+            Assert.Contains("getter 3011 1 2 2 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", run.ServerLog);
+
+            int from = run.ServerLog.Length;
+            host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 2");
+            // the send leaves no window nor HUD (ICloseClick without normal state); closing a Loupe brings the HUD back
+            host.Do("tap 640 360", "wait 1", "click UI Root/Loupe46713", "wait 1", "click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/ArmyMovement");
+            host.WaitForScreen("ArmyMovements", "User2City \"Rival Town", "MISSION_TYPE_PLUNDER");
+            string log = run.ServerLog.Substring(from);
+            Assert.Contains("getter 120 1 2 2 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", log);
+            Assert.Contains("getter 2160 1", log);
+        }
+        // D6: bookmark the rival's city from its Loupe (201 with the tile x*10000+y, the name the window proposes, the
+        // image of a level-3 city), then the marks list shows what the server keeps; go to a mark (its tile opens the field's
+        // Loupe); delete a mark (200).
+        [Fact]
+        public void BookmarksOfTheMap()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 768 296", "wait 1", "click UI Root/Loupe46713/Mark");
+            host.WaitForScreen("Coord \"52:50\"", "LabelName \"520050_Rival Town\"");
+            host.Do("click UI Root/MarkerName/TakeMark", "wait 1");
+            Assert.Contains("getter 201 520050 520050_Rival Town city_1", WaitForLog(run, "getter 201 "));
+
+            File.WriteAllText(Path.Combine(run.Data, "2121.json"), "{\"mass\": [{\"map_cell\": 500052, \"title\": \"Wood field\", " +
+                "\"image\": \"icon_fieldwood\"}, {\"map_cell\": 520050, \"title\": \"520050_Rival Town\", \"image\": \"city_1\"}]}");
+            host.Do("click UI Root/ViewportRight/Marks", "wait 1");
+            host.WaitForScreen("card500052", "Description \"Wood field\"", "card520050", "Coord \"52:50\"");
+            host.Do("click UI Root/Marks/card500052/GoTo", "wait 2", "tap 640 360", "wait 1");   // the map now centres the mark
+            host.WaitForScreen("PROFILE_OF_FIELD", "COORDINATES: 50:52");
+            host.Do("click UI Root/Loupe46713", "wait 1");
+            host.Do("click UI Root/ViewportRight/Marks", "wait 1", "click UI Root/Marks/card520050/Delete", "wait 1");
+            Assert.Contains("getter 200 520050", WaitForLog(run, "getter 200 "));
+        }
+
+        // The server's log once it holds the text (at most 20 s).
+        static string WaitForLog(ProgramRun run, string text)
+        {
+            for (int i = 0; i < 40 && !run.ServerLog.Contains(text); i++) System.Threading.Thread.Sleep(500);
+            return run.ServerLog;
+        }
+    }
+}
