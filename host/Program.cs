@@ -101,8 +101,10 @@ public static class Host
                 }
             case "type":
                 {
-                    int cut = rest.IndexOf(' ');
-                    GameObject go = Lookup(cut < 0 ? rest : rest.Substring(0, cut));
+                    int cut = rest.IndexOf(' ', rest.IndexOf('/') + 1);   // the path's first name may hold a space ("UI Root")
+                    string path = cut < 0 ? rest : rest.Substring(0, cut);
+                    // a field the code has not looked up yet: the scene holds it all the same
+                    GameObject go = Lookup(path) ?? (path.StartsWith("UI Root/") ? GameObject.Find(path) : null);
                     UIInput input = go == null ? null : go.GetComponent<UIInput>();
                     if (input == null) { output.WriteLine("no input at " + rest); return 0; }
                     input.value = cut < 0 ? string.Empty : rest.Substring(cut + 1);

@@ -55,6 +55,7 @@ namespace feudals2
 				case (int)REPORT.ATTACK:
 				case (int)REPORT.ALLIED_ATTACK:
 				case (int)REPORT.DEFENCE:
+				case (int)REPORT.RECON:
 					ReportBattle battle = new ReportBattle(data);
 					detail = battle;
 					battleDetails.Add(battle);

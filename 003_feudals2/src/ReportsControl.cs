@@ -130,6 +130,22 @@ namespace feudals2
 			NGUITools.SetActive(header,false);
 		}
 		
+		public override void update()
+		{
+			grid.clear();
+			string[] sTexts = { TextConstants.DIALOGS(), TextConstants.ATTACK(), TextConstants.DEFENCE(), TextConstants.REPORT_TYPE_TRADE() };
+			IClick[] iClicks = { new IOpenReportsClick(0, 1, 11), new IOpenReportsClick(1, 1, 11), new IOpenReportsClick(2, 1, 11), new IOpenReportsClick(3, 1, 11) };
+			ControlHelper.setHeader(header, TextConstants.MAIL(), sTexts, iClicks);
+			ControlHelper.selectHeader(header, category + 1);
+			switch (category)
+			{
+				case 0: makeDialogsSlider(); break;
+				case 1: makeAttakeSlider(); break;
+				case 2: makeDeffenceSlider(); break;
+				case 3: makeTradeSlider(); break;
+			}
+		}
+		
 		private void makeDialogsSlider() 
 		{
             if (GameState.currentUser.dialogs.Count > 0)

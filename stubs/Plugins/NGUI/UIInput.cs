@@ -9,6 +9,8 @@ public class UIInput : MonoBehaviour
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public bool isSelected;
+	// the label that shows the value (the scene's; else a label on the same object)
+	public UILabel label;
 
 	string text = "";
 
@@ -20,6 +22,8 @@ public class UIInput : MonoBehaviour
 			if (value == null) value = "";
 			if (text == value) return;
 			text = value;
+			if (label == null && gameObject.GetComponents<UILabel>().Length > 0) label = gameObject.GetComponents<UILabel>()[0];
+			if (label != null) label.text = text;
 			Notify(onChange);
 		}
 	}
