@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -64,9 +65,10 @@ namespace Feudals2.Tests
         }
 
         // E3: the HUD's chat strip → the global chat with the last messages (2401); an empty message is not sent, a typed
-        // one is (240); the open chat polls 2402, whose new message shows. Clan tab without a clan: the "join a clan" card.
+        // one is (240); the open chat polls 2402, whose new message shows. Clan tab without a clan: the "join a clan" card;
+        // with one (the user's clan_id in the login frame): the clan's chat.
         [Fact]
-        public void ChatsInTheGlobalChat()
+        public void ChatsInTheGlobalAndTheClanChat()
         {
             using var run = new ProgramRun();
             var host = run.StartHost();
@@ -83,6 +85,20 @@ namespace Feudals2.Tests
             Assert.Contains("getter 2402 1499999500 0", run.ServerLog);
             host.Do("click UI Root/Chat/ClanChat1");
             host.WaitForScreen("ClanBenefit\n    [Join]");
+            Assert.True(host.Quit());
+
+            // a member of clan 7: its tab shows the clan's messages only, and sends to the clan
+            string user = File.ReadAllText(Path.Combine(run.Data, "2010.json"));
+            File.WriteAllText(Path.Combine(run.Data, "2010.json"), new Regex("\"id\": 1,").Replace(user, "\"id\": 1, \"clan_id\": 7,", 1));
+            File.WriteAllText(Path.Combine(run.Data, "2401.json"), "{\"mass\": [{\"id\": 4, \"sender_id\": 5, \"sender_name\": \"Squire\", " +
+                "\"clan_id\": 7, \"message\": \"Clan meets at dusk.\", \"time\": 1499999600}, {\"id\": 5, \"sender_id\": 2, \"sender_name\": \"Robber\", " +
+                "\"clan_id\": 0, \"message\": \"Anyone?\", \"time\": 1499999700}]}");
+            host = run.StartHost();
+            host.Do("click UI Root/Chat", "wait 1", "click UI Root/Chat/ClanChat1");
+            string screen = host.WaitForScreen("Text \"Squire: Clan meets at dusk.\"");
+            Assert.DoesNotContain("Anyone?", screen);
+            host.Do("type UI Root/Chat/EnterMessage For the clan!", "click UI Root/Chat/Send");
+            WaitFor(() => run.ServerLog.Contains("getter 240 For the clan! 7"));
             Assert.True(host.Quit());
         }
 
