@@ -14,6 +14,7 @@ namespace feudals2 {
 			buttonCancel = getChildByName("Cancel");
 			input		 = getChildByName("Input").GetComponent<UIInput>();
 			inputLabel   = getChildByName("InputLabel").GetComponent<UIInputLabel>();
+			input.onChange.Add(new EventDelegate(inputLabel.onUpdateInput)); // the scene's part: the field tells its label
 		}
 
 		public override void show() {
