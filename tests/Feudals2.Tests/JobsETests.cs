@@ -44,9 +44,10 @@ namespace Feudals2.Tests
         }
 
         // E2: Mail → the dialog with Robber → Correspond shows the chain (2103); an empty message is not sent; a typed one
-        // goes out as 90 to the opponent. E4: a "new mail" note (pushed) makes the code ask 2101: the new sender's dialog shows.
+        // goes out as 90 to the opponent. E4: a "new mail" note (pushed) makes the code ask 2101: the new sender's dialog shows;
+        // a clanmate's call for help (pushed) asks 2191 and shows the assistant's message.
         [Fact]
-        public void ReadsAndWritesMail()
+        public void ReadsAndWritesMailAndHearsNotes()
         {
             using var run = new ProgramRun(new Dictionary<string, string> { { "2101.json",
                 "{\"mass\": [{\"id\": 21, \"sender_id\": 4, \"sender_name\": \"Herald\", \"receiver_id\": 1, \"message\": \"Come to court.\", \"time\": 1500000000, \"receiver_read\": 0}]}" } });
@@ -61,6 +62,10 @@ namespace Feudals2.Tests
             host.Do("click UI Root/Correspond/Close", "wait 1");
             run.Push("mail", "{\"Notes\": [{\"Type\": \"ALIEN_SEND_MESSAGE\"}]}");
             host.WaitForScreen("UserName \"Herald\"", "Unreads \"1\"");
+            run.Push("help", "{\"Notes\": [{\"Type\": \"CLAN_SEND_NEED_HELP\", \"Data\": \"{\\\"coord\\\": 480051, \\\"userId\\\": 3, " +
+                "\\\"login\\\": \\\"Ally\\\", \\\"name\\\": \\\"Ally Hold\\\"}\"}]}");
+            host.WaitForScreen("AssistantSmallWindow\n  Label \"REINFORCEMENT_NEED\"", "ButtonText \"OK\"");
+            Assert.Contains("getter 2191 0", run.ServerLog);
             Assert.True(host.Quit());
         }
 
