@@ -76,6 +76,9 @@ public static class Host
         GameObject.Find("UI Root/Loadscreen/Footer/ProgressFrame/Progress");
         GameObject.Find("UI Root/Camera").AddComponent<Camera>();
         GameObject.Find("UI Root/ResourcesGridTime/Time");   // the resource grids' time label (found from the grid, not made)
+        GameObject tumbler = GameObject.Find("UI Root/CityArmy/UnitCard/tumbler");   // the unit card's check box, off
+        tumbler.AddComponent<UITumbler>();
+        tumbler.SetActive(false);
         GameObject.Find("PhpServerData").AddComponent<PhpServerData>();
         GameObject.Find("GameWorker").AddComponent<GameWorker>();
         GameObject.Find("DatabaseMapHelper").AddComponent<DatabaseMapHelper>();

@@ -4,19 +4,25 @@ using Xunit;
 
 namespace Feudals2.Tests
 {
-    // Jobs C, troops, run as the user runs them: HUD Armies → ArmyCategory → UnitBuy, UnitInfo, UnitBuyQueue.
+    // Jobs C, troops, run as the user runs them: HUD Armies → ArmyCategory → UnitBuy, UnitInfo, UnitBuyQueue, UnitUpgrade;
+    // HUD Constr → BuildingAgregator → the hospital → Hospital; UnitBuy → CityArmy (garrison, shelter).
     [Collection("PostWorker")]
     public class JobsCTests
     {
-        // The city's data with wood 10: less than one spearman costs.
-        static Dictionary<string, string> LittleWood()
+        // The city's data with wood 10 (less than one spearman costs) and 20000 wounded spearmen (their heal is not free).
+        static Dictionary<string, string> PoorCity()
         {
             var files = new Dictionary<string, string>();
             foreach (string name in new[] { "2010.json", "2011.json" })
                 files[name] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", name))
                     .Replace("\"store_wood\": 1234", "\"store_wood\": 10");
+            files["2055.json"] = "{\"city_id\": 1, \"mass\": [{\"troop_id\": 1, \"troop_count\": 20000}]}";
             return files;
         }
+
+        const string OpenHospital = "click UI Root/ViewportRight/Constr|wait 1|click UI Root/BuildingCategory/Agregator|wait 1|"
+            + "click UI Root/Header4/Tab4|wait 1|click UI Root/BuildingAgregator/1503|wait 1|click UI Root/BuildingAgregator/1503|wait 1|"
+            + "click UI Root/Header2/Tab2";
 
         // C1: two "+" of 61 spearmen the resources allow make 2 (wood 2 × 20); hiring sends the barracks, the troop and
         // the count; the queue then shows the city's training; a second click on a card opens its unit info.
@@ -40,16 +46,57 @@ namespace Feudals2.Tests
             host.WaitForScreen("Title \"Horseman\"", "AttackCount \"25\"", "TROOP_TRAIN_IS_COMING Spearman(5 SHT)");
         }
 
-        // C1's check: with less wood than one spearman costs, hiring shows the message and sends nothing.
+        // C2: the War Academy's upgrades of the chosen unit with their cost; the upgrade sends the academy and the research,
+        // then the academy's queue shows its progress.
         [Fact]
-        public void HiringWithoutTheResourcesShowsTheMessage()
+        public void UpgradeAUnit()
         {
-            using var run = new ProgramRun(LittleWood());
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/Upgrade", "wait 1",
+                "click UI Root/UnitUpgrade/Horseman");
+            host.WaitForScreen("Title \"Horseman\"", "Silver \"80\"", "Iron \"150\"", "Time \"00:15:00\"");
+            host.Do("click UI Root/UnitUpgrade/DefButton");
+            host.WaitForScreen("ProgressFrame");
+            Assert.Contains("getter 70 1502 1504", run.ServerLog);
+        }
+
+        // C3 then C4: the hospital's wounded, half the spearmen healed for resources (free below 10000 wounded); the heal
+        // brings the city's troops, and the garrison's archers are sent to the shelter.
+        [Fact]
+        public void HealWoundedThenShelterTroops()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do(OpenHospital.Split('|'));
+            host.WaitForScreen("UnitName \"Archer\"", "FullCount \"4\"");
+            host.Do("slide UI Root/Hospital/1/ScrollBar 0.5");
+            host.WaitForScreen("ChosenCount \"4\"", "FullCount \"3\"", "ForResCost \"4\"", "2002Need \"0\"");
+            host.Do("click UI Root/Hospital/ForResButtonSmall", "wait 2", "click UI Root/Header2/Close", "wait 1",
+                "click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/UnitBuy", "wait 1", "click UI Root/Header3/Tab2");
+            host.WaitForScreen("UnitName \"Archer\"", "UnitCount \"8\"", "AtkCount \"405\"", "[SendToShelter]");
+            Assert.Contains("getter 103 1 1503 0 {\"1\":4,\"3\":0}", run.ServerLog);
+            host.Do("click UI Root/CityArmy/SendToShelter", "wait 0.5", "click UI Root/CityArmy/troop3/tumbler", "click UI Root/CityArmy/Send", "wait 1");
+            host.WaitForScreen("[SendToShelter]");
+            Assert.Contains("getter 102 1 1 [3]", run.ServerLog);
+        }
+
+        // The checks: hiring with less wood than a unit costs, and a heal for crystals the user has not, show their messages
+        // and send nothing.
+        [Fact]
+        public void TooFewResourcesOrCrystalsShowTheirMessages()
+        {
+            using var run = new ProgramRun(PoorCity());
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/UnitBuy", "wait 1",
                 "click UI Root/UnitBuy/BuyButton");
             host.WaitForScreen("2002Have \"10\"", "Label \"NOT_ENOUGH_RES_GO_TO_PREMIUM\"");
+            host.Do("click UI Root/Header3/Close", "wait 1");
+            host.Do(OpenHospital.Split('|'));
+            host.Do("wait 1", "slide UI Root/Hospital/1/ScrollBar 0.5", "click UI Root/Hospital/ForGoldButtonSmall");
+            host.WaitForScreen("Cost \"300\"", "Label \"NOT_ENOUGH_CRYSTALS\"");
             Assert.DoesNotContain("getter 100 ", run.ServerLog);
+            Assert.DoesNotContain("getter 103 ", run.ServerLog);
         }
     }
 }
