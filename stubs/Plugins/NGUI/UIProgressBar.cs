@@ -21,17 +21,16 @@ public class UIProgressBar : MonoBehaviour
 			if (!enabled || !gameObject.activeInHierarchy) return;   // a hidden bar tells no one
 			UIProgressBar before = current;
 			current = this;
-			EventDelegate.Execute(onChange);
-			sceneOnChange();
+			if (onChange.Count > 0) EventDelegate.Execute(onChange); else sceneOnChange();
 			current = before;
 		}
 	}
 
-	// The scene wired each scroll bar's onChange to UIScrollbarLabel.onUpdateScrollbar of the label beside it:
-	// the first one under the bar's nearest ancestor that holds one.
+	// Where nothing else is wired, the scene wired the bar's onChange to UIScrollbarLabel.onUpdateScrollbar of the label
+	// beside it: the first one under the bar itself or its nearest ancestor that holds one.
 	void sceneOnChange()
 	{
-		for (Transform t = transform.parent; t != null; t = t.parent)
+		for (Transform t = transform; t != null; t = t.parent)
 			foreach (MonoBehaviour label in t.gameObject.GetComponentsInChildren<MonoBehaviour>(true))
 				if (label.GetType().Name == "UIScrollbarLabel")
 				{
