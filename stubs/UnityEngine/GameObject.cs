@@ -94,14 +94,7 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             // the scene would have held it
             if (scene && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour) && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-            {
-                Component made = AddComponent(type);
-                // its serialized lists, as the scene's loading leaves them: empty, not null
-                foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
-                    if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(made) == null)
-                        f.SetValue(made, Activator.CreateInstance(f.FieldType));
-                return made;
-            }
+                return AddComponent(type);
             return null;
         }
 
