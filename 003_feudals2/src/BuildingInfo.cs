@@ -77,6 +77,7 @@ namespace feudals2
 				}
 				buildingObject.buildingInfo[level] = this;
 				buildingObject.type = buildingType;
+				buildingObject.buildingName = buildingName;
 			}
 			GameState.ServerBuildingList[buildingId] = this;
 		}

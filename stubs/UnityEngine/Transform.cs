@@ -52,7 +52,7 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
-        // Finds a child by name or path ("a/b"), inactive ones too. Under an object the scene holds, a child that
+        // Finds a child by name or path ("a/b"), inactive ones too. Under an object the scene holds (or its parent does), a child that
         // is not there yet is made on the spot; a new direct child of "UI Root" (a window) starts hidden.
         public Transform Find(string name)
         {
@@ -66,7 +66,8 @@ namespace UnityEngine
         {
             foreach (Transform child in children)
                 if (child.gameObject.name == name && !child.gameObject.destroyed) return child;
-            if (!gameObject.scene) return null;
+            // an object the code made and put into the scene's tree (a grid of prefab copies) is held by the scene too
+            if (!gameObject.scene && (_parent == null || !_parent.gameObject.scene)) return null;
             GameObject go = new GameObject(name);
             go.scene = true;
             if (gameObject.name == "UI Root") go.SetActive(false);
