@@ -179,15 +179,15 @@ namespace feudals2
 
         #region coordinates
 
-        // a cell address x * 10000 + y
+        // a cell address y * 10000 + x (as the cities' cell_coordinates, City.cs, and WorldMap.getTileByAddress)
         public static Vector3 coordsToPoint(long coords)
         {
-            return new Vector3(coords / 10000, coords % 10000);
+            return new Vector3(coords % 10000, coords / 10000);
         }
 
         public static long pointToCoords(Vector3 point)
         {
-            return (long)point.x * 10000 + (long)point.y;
+            return (long)point.y * 10000 + (long)point.x;
         }
 
         public static bool inRect(Vector3 size, Vector3 point)

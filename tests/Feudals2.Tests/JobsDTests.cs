@@ -67,6 +67,22 @@ namespace Feudals2.Tests
             Assert.Contains("getter 200 520050", WaitForLog(run, "getter 200 "));
         }
 
+        // D10: the own second city's Loupe (Loupe2) → SendRes: the recipient, the armory's tax, each resource's most
+        // (the stock, within 2 carriages) computed from the data; Send sends 130 from city 1 to city 4.
+        [Fact]
+        public void SendResourcesToTheOwnSecondCity()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 424", "wait 1");
+            host.WaitForScreen("[Loupe2]", "CityName \"Second Town\"", "OWNER: Player");
+            host.Do("click UI Root/Loupe2/SendRes", "wait 1");
+            string screen = host.WaitForScreen("Recipient \"Second Town (48:50)\"", "Tax \"20%:\"", "Carriage \"0 / 2\"");
+            Assert.Contains("FoodCard\n    FullCount \"4567\"", screen.Replace("\r", ""));
+            host.Do("click UI Root/SendRes/Button", "wait 1");
+            Assert.Contains("getter 130 1 4 0 {\"food\":\"0\"", WaitForLog(run, "getter 130 "));
+        }
+
         // The server's log once it holds the text (at most 20 s).
         static string WaitForLog(ProgramRun run, string text)
         {
