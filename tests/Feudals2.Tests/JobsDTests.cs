@@ -83,6 +83,18 @@ namespace Feudals2.Tests
             Assert.Contains("getter 130 1 4 0 {\"food\":\"0\"", WaitForLog(run, "getter 130 "));
         }
 
+        // D5: the city's army stationed in its second city (2043): defence and upkeep summed from the troops' data; recall (121).
+        [Fact]
+        public void ReinforcementsAndTheirRecall()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/Reinforce", "wait 1");
+            host.WaitForScreen("REINFORCEMENTS", "Defence \"DEFENCE_COLON 270\"", "Upkeep \"UPKEEP_COLON 6\"");
+            host.Do("click UI Root/Reinforces/card/Return", "wait 1");
+            Assert.Contains("getter 121 9", WaitForLog(run, "getter 121 "));
+        }
+
         // The server's log once it holds the text (at most 20 s).
         static string WaitForLog(ProgramRun run, string text)
         {
