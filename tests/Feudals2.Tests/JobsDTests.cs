@@ -95,6 +95,24 @@ namespace Feudals2.Tests
             Assert.Contains("getter 121 9", WaitForLog(run, "getter 121 "));
         }
 
+        // D4: the wood field's Loupe (Loupe6 on the GO Loupe46713) and profile from 2330; capture it with the whole army
+        // (120 from city 1 to field 3, mission 6).
+        [Fact]
+        public void CaptureTheWoodField()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 296", "wait 1");
+            host.WaitForScreen("PROFILE_OF_FIELD", "COORDINATES: 50:52", "UserName \"IS_FREE\"", "Label \"CAPTURE\"");
+            host.Do("click UI Root/Loupe46713/CityProfile", "wait 1");
+            host.WaitForScreen("Title \"Wood field\"", "gather up to 500 wood", "2002 \"500\"");
+            host.Do("click UI Root/Field/Footer/Button", "wait 1", "click UI Root/SendArmyChooseUnits/SelectAll", "wait 1",
+                "click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
+            host.WaitForScreen("Title \"FIELD_CAPTURE\"", "UserAvatar2 sprite fieldwood_100x85");
+            host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
+            Assert.Contains("getter 120 1 3 6 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 120 "));
+        }
+
         // The server's log once it holds the text (at most 20 s).
         static string WaitForLog(ProgramRun run, string text)
         {
