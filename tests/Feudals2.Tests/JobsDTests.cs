@@ -113,6 +113,25 @@ namespace Feudals2.Tests
             Assert.Contains("getter 120 1 3 6 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 120 "));
         }
 
+        // D7: teleport the city to a free cell with the premium item 26: without one the window offers to buy it; with one
+        // (2036) it moves the city: 34 with the item, the city and the cell (y*10000+x), then the city anew (2011).
+        [Fact]
+        public void TeleportTheCityToAFreeCell()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 384", "wait 1", "click UI Root/Loupe1/Teleport", "wait 1");
+            host.WaitForScreen("RollName \"Teleport\"", "OkLabel \"BUY\"");
+            File.WriteAllText(Path.Combine(run.Data, "2036.json"), "{\"mass\": [{\"id\": 1, \"user_id\": 1, \"item_id\": 26, \"item_count\": 1}]}");
+            host.Do("click UI Root/Teleport/Cancel", "wait 1", "tap 640 360", "wait 1", "click UI Root/Loupe1/Teleport", "wait 1");
+            host.WaitForScreen("COORDINATES: 49:51", "OkLabel \"MOVE\"");
+            int from = run.ServerLog.Length;
+            host.Do("click UI Root/Teleport/Ok", "wait 2");
+            string log = WaitForLog(run, "getter 2011 ").Substring(from);
+            Assert.Contains("getter 34 26 1 510049", log);
+            Assert.Contains("getter 2011 1", log);
+        }
+
         // The server's log once it holds the text (at most 20 s).
         static string WaitForLog(ProgramRun run, string text)
         {
