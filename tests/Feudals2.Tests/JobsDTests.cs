@@ -120,7 +120,9 @@ namespace Feudals2.Tests
         {
             using var run = new ProgramRun();
             var host = run.StartHost();
-            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 384", "wait 1", "click UI Root/Loupe1/Teleport", "wait 1");
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 384", "wait 1", "click UI Root/Loupe1/FoundCity", "wait 1");
+            host.WaitForScreen("CANT_CREATE_CITY_EXPL");   // D8: the Loupe's only answer to founding a city
+            host.Do("click UI Root/AssistantSmallWindow/Button", "click UI Root/Loupe1/Teleport", "wait 1");
             host.WaitForScreen("RollName \"Teleport\"", "OkLabel \"BUY\"");
             File.WriteAllText(Path.Combine(run.Data, "2036.json"), "{\"mass\": [{\"id\": 1, \"user_id\": 1, \"item_id\": 26, \"item_count\": 1}]}");
             host.Do("click UI Root/Teleport/Cancel", "wait 1", "tap 640 360", "wait 1", "click UI Root/Loupe1/Teleport", "wait 1");
@@ -130,6 +132,25 @@ namespace Feudals2.Tests
             string log = WaitForLog(run, "getter 2011 ").Substring(from);
             Assert.Contains("getter 34 26 1 510049", log);
             Assert.Contains("getter 2011 1", log);
+        }
+
+        // D9: the campaign from the Quests' third tab: region and point of the static data, the current point (3013);
+        // attack it with the whole army (125 from city 1 to point 1), then the campaign maps show again.
+        [Fact]
+        public void AttackTheCampaignPoint()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Quests", "wait 1", "click UI Root/Header3/Tab3", "wait 2");
+            host.WaitForScreen("Label \"Misty Vale 0/1\"");
+            host.Do("click UI Root/CampaignGlobalMap/Location1", "wait 1");
+            host.WaitForScreen("CampaignLocalMap", "Icon sprite bandit_camp");
+            host.Do("click UI Root/CampaignLocalMap/Point1/Attack", "wait 1", "click UI Root/SendArmyChooseUnits/SelectAll", "wait 1",
+                "click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
+            host.WaitForScreen("SendArmyAttack", "MissionTypeIcon sprite massacre_green");
+            host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
+            Assert.Contains("getter 125 1 1 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 125 "));
+            host.WaitForScreen("CampaignLocalMap", "Point1");
         }
 
         // The server's log once it holds the text (at most 20 s).
