@@ -67,6 +67,92 @@ namespace Feudals2.Tests
             Assert.Contains("getter 200 520050", WaitForLog(run, "getter 200 "));
         }
 
+        // D10: the own second city's Loupe (Loupe2) → SendRes: the recipient, the armory's tax, each resource's most
+        // (the stock, within 2 carriages) computed from the data; Send sends 130 from city 1 to city 4.
+        [Fact]
+        public void SendResourcesToTheOwnSecondCity()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 424", "wait 1");
+            host.WaitForScreen("[Loupe2]", "CityName \"Second Town\"", "OWNER: Player");
+            host.Do("click UI Root/Loupe2/SendRes", "wait 1");
+            string screen = host.WaitForScreen("Recipient \"Second Town (48:50)\"", "Tax \"20%:\"", "Carriage \"0 / 2\"");
+            Assert.Contains("FoodCard\n    FullCount \"4567\"", screen.Replace("\r", ""));
+            host.Do("click UI Root/SendRes/Button", "wait 1");
+            Assert.Contains("getter 130 1 4 0 {\"food\":\"0\"", WaitForLog(run, "getter 130 "));
+        }
+
+        // D5: the city's army stationed in its second city (2043): defence and upkeep summed from the troops' data; recall (121).
+        [Fact]
+        public void ReinforcementsAndTheirRecall()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/Reinforce", "wait 1");
+            host.WaitForScreen("REINFORCEMENTS", "Defence \"DEFENCE_COLON 270\"", "Upkeep \"UPKEEP_COLON 6\"");
+            host.Do("click UI Root/Reinforces/card/Return", "wait 1");
+            Assert.Contains("getter 121 9", WaitForLog(run, "getter 121 "));
+        }
+
+        // D4: the wood field's Loupe (Loupe6 on the GO Loupe46713) and profile from 2330; capture it with the whole army
+        // (120 from city 1 to field 3, mission 6).
+        [Fact]
+        public void CaptureTheWoodField()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 296", "wait 1");
+            host.WaitForScreen("PROFILE_OF_FIELD", "COORDINATES: 50:52", "UserName \"IS_FREE\"", "Label \"CAPTURE\"");
+            host.Do("click UI Root/Loupe46713/CityProfile", "wait 1");
+            host.WaitForScreen("Title \"Wood field\"", "gather up to 500 wood", "2002 \"500\"");
+            host.Do("click UI Root/Field/Footer/Button", "wait 1", "click UI Root/SendArmyChooseUnits/SelectAll", "wait 1",
+                "click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
+            host.WaitForScreen("Title \"FIELD_CAPTURE\"", "UserAvatar2 sprite fieldwood_100x85");
+            host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
+            Assert.Contains("getter 120 1 3 6 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 120 "));
+        }
+
+        // D7: teleport the city to a free cell with the premium item 26: without one the window offers to buy it; with one
+        // (2036) it moves the city: 34 with the item, the city and the cell (y*10000+x), then the city anew (2011).
+        [Fact]
+        public void TeleportTheCityToAFreeCell()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 384", "wait 1", "click UI Root/Loupe1/FoundCity", "wait 1");
+            host.WaitForScreen("CANT_CREATE_CITY_EXPL");   // D8: the Loupe's only answer to founding a city
+            host.Do("click UI Root/AssistantSmallWindow/Button", "click UI Root/Loupe1/Teleport", "wait 1");
+            host.WaitForScreen("RollName \"Teleport\"", "OkLabel \"BUY\"");
+            File.WriteAllText(Path.Combine(run.Data, "2036.json"), "{\"mass\": [{\"id\": 1, \"user_id\": 1, \"item_id\": 26, \"item_count\": 1}]}");
+            host.Do("click UI Root/Teleport/Cancel", "wait 1", "tap 640 360", "wait 1", "click UI Root/Loupe1/Teleport", "wait 1");
+            host.WaitForScreen("COORDINATES: 49:51", "OkLabel \"MOVE\"");
+            int from = run.ServerLog.Length;
+            host.Do("click UI Root/Teleport/Ok", "wait 2");
+            string log = WaitForLog(run, "getter 2011 ").Substring(from);
+            Assert.Contains("getter 34 26 1 510049", log);
+            Assert.Contains("getter 2011 1", log);
+        }
+
+        // D9: the campaign from the Quests' third tab: region and point of the static data, the current point (3013);
+        // attack it with the whole army (125 from city 1 to point 1), then the campaign maps show again.
+        [Fact]
+        public void AttackTheCampaignPoint()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Quests", "wait 1", "click UI Root/Header3/Tab3", "wait 2");
+            host.WaitForScreen("Label \"Misty Vale 0/1\"");
+            host.Do("click UI Root/CampaignGlobalMap/Location1", "wait 1");
+            host.WaitForScreen("CampaignLocalMap", "Icon sprite bandit_camp");
+            host.Do("click UI Root/CampaignLocalMap/Point1/Attack", "wait 1", "click UI Root/SendArmyChooseUnits/SelectAll", "wait 1",
+                "click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
+            host.WaitForScreen("SendArmyAttack", "MissionTypeIcon sprite massacre_green");
+            host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
+            Assert.Contains("getter 125 1 1 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 125 "));
+            host.WaitForScreen("CampaignLocalMap", "Point1");
+        }
+
         // The server's log once it holds the text (at most 20 s).
         static string WaitForLog(ProgramRun run, string text)
         {
