@@ -1,6 +1,6 @@
 // host/: does Unity's part for the Feudals 2 client. It builds the scene's script objects, runs frames with the
 // engine's stand-in, and takes the user's commands from standard input, one a line:
-//   click <path>   type <path> <text>   key <KeyCode>   tap <x> <y>   wait <seconds>   screen   quit
+//   click <path>   type <path> <text>   slide <path> <0..1>   key <KeyCode>   tap <x> <y>   wait <seconds>   screen   quit
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -107,6 +107,19 @@ public static class Host
                     if (input == null) { output.WriteLine("no input at " + rest); return 0; }
                     input.value = cut < 0 ? string.Empty : rest.Substring(cut + 1);
                     input.Submit();
+                    return 0.2;
+                }
+            case "slide":
+                {
+                    int cut = rest.LastIndexOf(' ');
+                    GameObject go = cut < 0 ? null : Lookup(rest.Substring(0, cut));
+                    UIProgressBar bar = go == null ? null : go.GetComponents<UIProgressBar>().FirstOrDefault();
+                    if (bar == null) { output.WriteLine("no scroll bar at " + rest); return 0; }
+                    // the scene's wiring of a scroll bar: its change tells the UIScrollbarLabel on it or under it
+                    if (bar.onChange.Count == 0)
+                        foreach (UIScrollbarLabel label in go.GetComponentsInChildren<UIScrollbarLabel>(true))
+                            bar.onChange.Add(new EventDelegate(label.onUpdateScrollbar));
+                    bar.value = float.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture);
                     return 0.2;
                 }
             case "key":
