@@ -117,13 +117,14 @@ public static class Host
                 }
             case "slide":
                 {
-                    // drags a slider to a value; the slider is the scene's object at that path (its last name a child)
+                    // a scroll bar or slider at that path (the scene holds it even where the code has not looked it up yet)
                     int cut = rest.LastIndexOf(' '), slash = cut < 0 ? -1 : rest.LastIndexOf('/', cut);
-                    GameObject parent = slash < 0 ? null : Lookup(rest.Substring(0, slash));
-                    Transform bar = parent == null ? null : parent.transform.Find(rest.Substring(slash + 1, cut - slash - 1));
-                    UISlider slider = bar == null ? null : bar.GetComponent<UISlider>();
-                    if (slider == null) { output.WriteLine("no slider at " + rest); return 0; }
-                    slider.value = float.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture);
+                    GameObject go = cut < 0 ? null : Lookup(rest.Substring(0, cut));
+                    GameObject parent = go != null || slash < 0 ? null : Lookup(rest.Substring(0, slash));
+                    if (parent != null) go = parent.transform.Find(rest.Substring(slash + 1, cut - slash - 1)).gameObject;
+                    UIProgressBar bar = go == null ? null : go.GetComponents<UIProgressBar>().FirstOrDefault() ?? go.GetComponent<UISlider>();
+                    if (bar == null) { output.WriteLine("no slider at " + rest); return 0; }
+                    bar.value = float.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture);
                     return 0.2;
                 }
             case "key":
