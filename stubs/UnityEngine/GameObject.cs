@@ -69,6 +69,10 @@ namespace UnityEngine
         {
             if (componentType == typeof(Transform)) return _transform;
             Component c = (Component)Activator.CreateInstance(componentType, true);
+            // Unity's serializer leaves no public list of a script null: an empty one
+            foreach (FieldInfo f in componentType.GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null)
+                    f.SetValue(c, Activator.CreateInstance(f.FieldType));
             c.gameObject = this;
             components.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;
