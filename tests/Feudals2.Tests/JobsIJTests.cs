@@ -1,0 +1,64 @@
+using Xunit;
+
+namespace Feudals2.Tests
+{
+    // Jobs I and J through the program as host/ joins it: quests and their rewards, achievements, the profile,
+    // ratings and settings (and the map's grid toggle), each from the HUD's "More" bar, with the shipped data.
+    [Collection("PostWorker")]
+    public class JobsIJTests
+    {
+        [Fact]
+        public void QuestsAchievementsAndProfile()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/More", "wait 1", "click UI Root/ViewportRight/Quests", "wait 1",
+                "click UI Root/Quests/quest2", "wait 1");
+            host.WaitForScreen("RecommendedQuest \"A second farm\"", "Label \"First recruits\"",
+                "Ttitle \"Train ten spearmen to guard the castle.\"", "IronRew \"60\"", "FoodRew \"120\"");
+            host.Do("click UI Root/Header3/Tab2", "wait 1", "click UI Root/QuestComplete/Take_1", "wait 1");
+            host.WaitForScreen("Ttitle \"Build a second farm to feed the growing city.\"", "WoodRew \"100\"", "StoneRew \"80\"");
+            host.Do("click UI Root/QuestTakeReward/takeBTN", "wait 2");
+            host.WaitForScreen("[Take_2]");
+            Assert.Contains("getter 230 1 ", run.ServerLog);
+
+            host.Do("click UI Root/Header3/Close", "wait 1", "click UI Root/ViewportRight/More", "wait 1",
+                "click UI Root/ViewportRight/Achievements", "wait 1");
+            host.WaitForScreen("Title \"Builder (1 LVL)\"", "Description \"Buildings built: 7\"", "Title \"Warrior (NOT_ACHIEVED)\"");
+
+            host.Do("click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportRight/More", "wait 1",
+                "click UI Root/ViewportRight/Profile", "wait 3");
+            host.WaitForScreen("About input \"Lord of Stand-in Town\"", "Progress3Title \"DEVELOPMENT 50%\"");
+            host.Do("type UserProfile1/About Hello from the test", "click UI Root/UserProfile1/Edit", "wait 1",
+                "click UI Root/Header2/Tab2", "wait 2");
+            host.WaitForScreen("UserProfile2", "Name \"Stand-in Town\"", "Position \"50:50\"");
+            Assert.Contains("getter 20 0 Hello from the test", run.ServerLog);
+            Assert.Contains("getter 2021 1", run.ServerLog);
+        }
+
+        [Fact]
+        public void SettingsAndRatings()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 4", "click UI Root/ViewportMapLeftTop/Grid", "wait 1",
+                "click UI Root/ViewportRight/City", "wait 4", "click UI Root/ViewportRight/More", "wait 1",
+                "click UI Root/ViewportRight/Settings", "wait 1", "click UI Root/Settings/Music", "wait 1");
+            host.WaitForScreen("Title \"SETTINGS\"");
+            Assert.Contains("\"music\":true,\"quests\":true,\"sound\":true,\"levels\":true,\"building\":true,\"battles\":true,\"grid\":false", run.ServerLog);
+            Assert.Contains("\"music\":false,\"quests\":true,\"sound\":true,\"levels\":true,\"building\":true,\"battles\":true,\"grid\":false", run.ServerLog);
+
+            host.Do("click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportRight/More", "wait 1",
+                "click UI Root/ViewportRight/Rating", "wait 1", "click UI Root/RatingCategory/User", "wait 2");
+            host.WaitForScreen("Name \"Baron\"", "Clan \"Knights\"", "Points \"900\"", "PageNum \"1/1\"");
+            host.Do("click UI Root/Header4/Tab2", "wait 2");
+            host.WaitForScreen("Name \"Baron\"");
+            Assert.Contains("getter 2130 1 10 0 Player", run.ServerLog);
+            Assert.Contains("getter 2130 2 10 0 Player", run.ServerLog);
+            host.Do("click UI Root/Header4/Close", "wait 1", "click UI Root/ViewportRight/More", "wait 1",
+                "click UI Root/ViewportRight/Rating", "wait 1", "click UI Root/RatingCategory/Clan", "wait 2");
+            host.WaitForScreen("Title \"CLAN_RATING\"", "Name \"Knights\"", "Clan \"Baron\"", "Points \"5000\"");
+            Assert.Contains("getter 2131 1 10 0", run.ServerLog);
+        }
+    }
+}
