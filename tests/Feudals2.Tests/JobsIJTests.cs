@@ -21,6 +21,7 @@ namespace Feudals2.Tests
             host.Do("click UI Root/QuestTakeReward/takeBTN", "wait 2");
             host.WaitForScreen("[Take_2]");
             Assert.Contains("getter 230 1 ", run.ServerLog);
+            Assert.Contains("getter 28 ", run.ServerLog);   // the tutorial (Resources/quests_en_US): Quests shown, quest checked, finished
 
             host.Do("click UI Root/Header3/Close", "wait 1", "click UI Root/ViewportRight/More", "wait 1",
                 "click UI Root/ViewportRight/Achievements", "wait 1");
