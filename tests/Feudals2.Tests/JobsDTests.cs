@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -151,6 +152,23 @@ namespace Feudals2.Tests
             host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
             Assert.Contains("getter 125 1 1 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 125 "));
             host.WaitForScreen("CampaignLocalMap", "Point1");
+        }
+
+        // D3: reinforce the own second city from its Loupe: choose the sending city, all its units; 120 mission 3 to city 4.
+        // The stand-in answers one city per getter: here 2040 is the second city's.
+        [Fact]
+        public void ReinforceTheOwnSecondCity()
+        {
+            using var run = new ProgramRun(new Dictionary<string, string> { ["2040.json"] =
+                "{\"id\": 4, \"user_id\": 1, \"name\": \"Second Town\", \"level\": 1, \"cell_coordinates\": 500048, \"state\": 1}" });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 424", "wait 1", "click UI Root/Loupe2/Reinforce", "wait 1");
+            host.WaitForScreen("Title \"REINFORCEMENT\"", "[citycardStand-in Town]");
+            host.Do("click UI Root/SendArmyChooseUnits/citycardStand-in Town", "wait 1", "click UI Root/SendArmyChooseUnits/SelectAll",
+                "wait 1", "click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
+            host.WaitForScreen("MissionType \"REINFORCEMENT\"", "City2Name \"Second Town\n(48, 50)\"".Replace("\n", System.Environment.NewLine));
+            host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
+            Assert.Contains("getter 120 1 4 3 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 120 "));
         }
 
         // The server's log once it holds the text (at most 20 s).
