@@ -19,6 +19,7 @@ namespace feudals2
             messageLabel = getChildByName("MesLabel").GetComponent<UILabel>();
             
             messageInput = getChildByName("Memo").GetComponent<UIInput>();
+            messageInput.onChange.Add(new EventDelegate(delegate { messageLabel.text = messageInput.value; })); // the scene's part: the memo writes into its label
         }
 
         public override void show()

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+namespace Feudals2.Tests
+{
+    // Jobs F, the clan, through the program as its user runs it (host/ with the shipped data of the server's stand-in).
+    [Collection("PostWorker")]
+    public class JobsFTests
+    {
+        // F1: HUD Clan -> ClanJoin -> the list of clans (2196) -> a clan's card -> join (157); the server's event
+        // CLAN_INVITE_ACCEPT shows the clan joined with its leader and clan hall (2181, 2013); then Info -> More -> leave (142).
+        [Fact]
+        public void FindJoinThenLeaveAClan()
+        {
+            using var run = new ProgramRun(new Dictionary<string, string> { ["142.json"] = "{}" });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/ClanJoin/joinClan", "wait 2");
+            host.WaitForScreen("name \"Iron Wolves\"", "leader \"Wolfgang\"", "points \"4200\"", "JoinLabel \"REQUEST_JOIN_CLAN\"");
+            host.Do("click UI Root/ListOfClan/5", "wait 1", "click UI Root/ListOfClan/5/join", "wait 2");
+            host.WaitForScreen("ViewportRight");
+            Assert.Contains("getter 157 5 ", run.ServerLog);
+
+            run.Push("accept", "{\"Notes\":[{\"Type\":\"CLAN_INVITE_ACCEPT\",\"Data\":\"{\\\"clanId\\\":5,\\\"clanName\\\":\\\"Iron Wolves\\\"}\"}]}");
+            host.WaitForScreen("ClanJoinSucccessful", "Name \"Iron Wolves\"", "LEADER_CLAN_COLON Wolfgang", "CLAN_CITADEL_COLON Wolf Keep");
+            host.Do("click UI Root/ClanJoinSucccessful/Sprite", "wait 1", "click UI Root/ViewportRight/Clan", "wait 2",
+                "click UI Root/CategoryClan/Info", "wait 2");
+            host.WaitForScreen("Members \"3/20\"", "About \"We hunt together.\"");
+            host.Do("click UI Root/ClanInfo/More", "wait 1", "click UI Root/ClanInfo/PopupUser/LeaveClan", "wait 1");
+            host.WaitForScreen("Label \"ASK_LEAVE_CLAN\"");
+            host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 2");
+            host.WaitForScreen("ClanJoin", "[joinClan]");   // out of the clan: Clan opens the join window again
+            Assert.Contains("getter 142 1 ", run.ServerLog);
+        }
+
+        // F2: ClanJoin -> create: the name field greys "Next" while empty (IChangeClanCreateInput), then an avatar and
+        // create send the name and the chosen avatar (140).
+        [Fact]
+        public void CreateAClan()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/ClanJoin/createClan", "wait 1",
+                "type ClanCreate/Input Lions", "type ClanCreate/Input", "wait 1");
+            host.WaitForScreen("[Next] sprite button_small_inactive", "Input input \"\"");
+            host.Do("type ClanCreate/Input Lions", "wait 1");
+            host.WaitForScreen("[Next] sprite button_blue_small", "Input input \"Lions\"");
+            host.Do("click UI Root/ClanCreate/Next", "wait 1", "click UI Root/AvatarChange/avatar_2", "wait 1");
+            host.WaitForScreen("[avatar_2] sprite avatar_clan_3", "[BlueButton] sprite button_blue_small");
+            host.Do("click UI Root/AvatarChange/BlueButton", "wait 3");
+            for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 2020 1 "); i++) System.Threading.Thread.Sleep(500);
+            Assert.Contains("getter 140 Lions  2 ", run.ServerLog);
+            Assert.Contains("getter 2020 1 ", run.ServerLog);   // the clan made, the user's info again
+        }
+            // F3-F5 as the clan's leader (the login frame with the clan, 2181 with the user as leader, 2182 with rank X):
+        // the description (147), privacy (161), rename: too few crystals for the item, then with the
+        // item (144); news: an empty text sends nothing, a text is added (146), one deleted (166); members: rank up (149),
+        // battle role (155); F6 a union science: too little silver in the clan hall, then started (81); disband (141).
+        [Fact]
+        public void LeadAClan()
+        {
+            string login = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
+                .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Lions\", ");
+            using var run = new ProgramRun(new Dictionary<string, string>
+            {
+                ["2010.json"] = login,
+                ["2181.json"] = "{\"id\": 5, \"name\": \"Lions\", \"leader\": 1, \"leader_name\": \"Player\", \"level\": 1, \"member_count\": 2, \"citadel_id\": 50}",
+                ["2182.json"] = "{\"mass\": [{\"user_id\": 1, \"clan_id\": 5, \"user_name\": \"Player\", \"rang\": 10, \"battle_role\": 1}," +
+                    " {\"user_id\": 9, \"clan_id\": 5, \"user_name\": \"Hilda\", \"rang\": 2, \"battle_role\": 1}]}"
+            });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Info", "wait 2");
+            host.WaitForScreen("Leader \"Player\"", "[Edit]");
+            host.Do("type ClanInfo/FooterInClan/About New rules.", "click UI Root/ClanInfo/FooterInClan/Edit", "wait 2",
+                "click UI Root/ClanInfo/More", "click UI Root/ClanInfo/PopupLeader/OpenClose", "wait 1",
+                "click UI Root/ClanInfo/PopupLeader/RenameClan", "wait 2", "click UI Root/ChangeClanName/Buy", "wait 1");
+            host.WaitForScreen("Label \"NOT_ENOUGH_CRYSTALS\"", "Cost \"100\"");
+
+            File.WriteAllText(Path.Combine(run.Data, "2036.json"), "{\"mass\": [{\"item_id\": 31, \"item_count\": 1}]}");
+            host.Do("click UI Root/AssistantSmallWindow/Button2", "click UI Root/ChangeClanName/Cancel", "wait 1",
+                "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/Info", "wait 1", "click UI Root/ClanInfo/More",
+                "click UI Root/ClanInfo/PopupLeader/RenameClan", "wait 2", "type ChangeClanName/Input Prides",
+                "click UI Root/ChangeClanName/Change", "wait 1",
+                "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/News", "wait 2",
+                "click UI Root/ClanNews/Add", "wait 1", "click UI Root/AddClanNew/Ok", "wait 1");
+            host.WaitForScreen("MesLabel \"ENTER_MESSAGE_TEXT\"", "Text \"Gather at the keep at dawn.\"");
+            host.Do("type AddClanNew/Memo Muster at noon", "click UI Root/AddClanNew/Ok", "wait 1",
+                "click UI Root/ClanNews/21/Delete", "wait 1", "click UI Root/Header1/Back", "wait 1",
+                "click UI Root/CategoryClan/Clanlist", "wait 2");
+            host.WaitForScreen("Name \"Hilda\"", "Rank \"II\"", "Rank \"X\"");
+            host.Do("click UI Root/ClanList/9", "wait 1", "click UI Root/ClanList/9/RankUp",
+                "wait 1", "click UI Root/ClanList/9", "wait 1", "click UI Root/ClanList/9/Status", "wait 1", "click UI Root/Header1/Back",
+                "wait 1", "click UI Root/CategoryClan/Sciences", "wait 2");
+            host.WaitForScreen("Name \"War cry\"", "Cost \"2K\"", "Restriction \"NOT_ENOUGH_RESOURSE\"");   // the clan hall's 90 silver
+
+            File.WriteAllText(Path.Combine(run.Data, "2013.json"), File.ReadAllText(Path.Combine(run.Data, "2013.json"))
+                .Replace("\"store_silver\": 90", "\"store_silver\": 5000"));
+            host.Do("click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/Sciences", "wait 2",
+                "click UI Root/ClanSciences/unionScience501/StudyButton", "wait 2", "click UI Root/ViewportRight/Clan",
+                "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/ClanInfo/More",
+                "click UI Root/ClanInfo/PopupLeader/DisbandClan", "wait 1");
+            host.WaitForScreen("Button2Text \"DISBAND_CLAN\"");
+            host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 2");
+            for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 141 5 "); i++) System.Threading.Thread.Sleep(500);
+            string log = run.ServerLog;
+            Assert.Contains("getter 147 5 New rules. ", log);
+            Assert.Contains("getter 161 5 1 ", log);
+            Assert.Contains("getter 144 5 Prides ", log);
+            Assert.Equal(1, log.Split("getter 146 ").Length - 1);
+            Assert.Contains("getter 146 5 Muster at noon ", log);
+            Assert.Contains("getter 166 5 21 ", log);
+            Assert.Contains("getter 149 5 9 3 ", log);
+            Assert.Contains("getter 155 5 9 2 ", log);
+            Assert.Contains("getter 81 5 501 ", log);
+            Assert.Contains("getter 141 5 ", log);
+        }
+    }
+}
