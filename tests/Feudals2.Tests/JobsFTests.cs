@@ -9,7 +9,8 @@ namespace Feudals2.Tests
     public class JobsFTests
     {
         // F1: HUD Clan -> ClanJoin -> the list of clans (2196) -> a clan's card -> join (157); the server's event
-        // CLAN_INVITE_ACCEPT shows the clan joined with its leader and clan hall (2181, 2013); then Info -> More -> leave (142).
+        // CLAN_INVITE_ACCEPT shows the clan joined with its leader and clan hall (2181, 2013); F7 Help speeds up a clan-mate's
+        // building (2195, 59) within the rank's daily limit; then Info -> More -> leave (142).
         [Fact]
         public void FindJoinThenLeaveAClan()
         {
@@ -24,10 +25,13 @@ namespace Feudals2.Tests
             run.Push("accept", "{\"Notes\":[{\"Type\":\"CLAN_INVITE_ACCEPT\",\"Data\":\"{\\\"clanId\\\":5,\\\"clanName\\\":\\\"Iron Wolves\\\"}\"}]}");
             host.WaitForScreen("ClanJoinSucccessful", "Name \"Iron Wolves\"", "LEADER_CLAN_COLON Wolfgang", "CLAN_CITADEL_COLON Wolf Keep");
             host.Do("click UI Root/ClanJoinSucccessful/Sprite", "wait 1", "click UI Root/ViewportRight/Clan", "wait 2",
-                "click UI Root/CategoryClan/Info", "wait 2");
+                "click UI Root/CategoryClan/Help", "wait 2");
+            host.WaitForScreen("Column1 \"Hilda\"", "Column2 \"Sawmill 2 LVL\"", "Column3 \"1/5\"", "Limit \"LIMIT: 0/3\"");
+            host.Do("click UI Root/ClanHelp/11/Help", "wait 1", "click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/Info", "wait 2");
             host.WaitForScreen("Members \"3/20\"", "About \"We hunt together.\"");
             host.Do("click UI Root/ClanInfo/More", "wait 1", "click UI Root/ClanInfo/PopupUser/LeaveClan", "wait 1");
             host.WaitForScreen("Label \"ASK_LEAVE_CLAN\"");
+            Assert.Contains("getter 59 [{\"user_id\":9,\"queue_id\":77}] ", run.ServerLog);
             host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 2");
             host.WaitForScreen("ClanJoin", "[joinClan]");   // out of the clan: Clan opens the join window again
             Assert.Contains("getter 142 1 ", run.ServerLog);
