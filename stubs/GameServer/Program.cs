@@ -50,7 +50,9 @@ namespace GameServer
         static string Answer(IFormCollection form, string prefix)
         {
             string id = form[prefix + "id"];
-            string file = Path.Combine(dataDir, id + ".json");
+            // N_<param1>.json, where the data has one, answers that param1 (e.g. one user's info); else N.json
+            string file = Path.Combine(dataDir, id + "_" + form[prefix + "param1"] + ".json");
+            if (!File.Exists(file)) file = Path.Combine(dataDir, id + ".json");
             Console.Error.WriteLine("GameServer: getter " + id + " " + string.Join(" ",
                 new[] { "param1", "param2", "param3", "param4" }.Select(p => form[prefix + p].ToString())));
             if (!File.Exists(file)) return "{\"error\":\"no data for getter " + id + "\"}";
