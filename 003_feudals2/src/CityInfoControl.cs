@@ -329,6 +329,7 @@ namespace feudals2
        
             if (curCity.id == GameState.currentCity.id)
             {
+                curCity = GameState.currentCity;
                 foodCount.text = Math.Max(0,(long)curCity.getFloatStoredResource(CommonConstants.items.get(2005))) + string.Empty;
                 foodProductivity.text = curCity.resProductivity.get(CommonConstants.items.get(2005)) + string.Empty;
                 stoneCount.text = (long)curCity.getFloatStoredResource(CommonConstants.items.get(2003)) + string.Empty;

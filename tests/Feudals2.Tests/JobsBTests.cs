@@ -69,6 +69,22 @@ namespace Feudals2.Tests
             host.WaitForScreen("WoodCount] \"2000\"");
         }
 
+        // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
+        // the typed name, then the city's name (2056) and list (2021).
+        [Fact]
+        public void ShowsCityInfoAndRenamesTheCity()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportLeftTop/cityInfo");
+            host.WaitForScreen("Title \"Stand-in Town\"", "Coord \"COORDINATES - 50:50\"", "WoodCount \"1234\"");
+            host.Do("click UI Root/CityInfo1/Edit", "wait 1", "click UI Root/CityInfo1/Popup/info", "wait 1");
+            host.WaitForScreen("EnterCityNameWindow", "[Enter]");
+            host.Do("type EnterCityNameWindow/Input New Town", "click UI Root/EnterCityNameWindow/Enter");
+            WaitForLog(run, "getter 42 1 New Town[\\s\\S]*getter 2021 1");
+            Assert.DoesNotContain("EnterCityNameWindow", host.WaitForScreen("CityName \"Stand-in Town\""));
+        }
+
         // Too few resources: the shop's and the agregator's "for resources" show the code's message instead of building.
         [Fact]
         public void TooFewResourcesShowTheirMessage()

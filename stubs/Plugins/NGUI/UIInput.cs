@@ -20,6 +20,10 @@ public class UIInput : MonoBehaviour
 			if (value == null) value = "";
 			if (text == value) return;
 			text = value;
+			// it shows its text in its label (the child "Label" of the prefab)
+			Transform child = transform.Find("Label");
+			UILabel shown = child != null ? child.GetComponent<UILabel>() : null;
+			if (shown != null) shown.text = text;
 			Notify(onChange);
 		}
 	}
