@@ -13,6 +13,8 @@ namespace feudals2
 
         public void onClick()
         {
+            // the accelerate window's restore page (type 7) takes the destroyed building's object id
+            new IOpenAccelerateWindowClick(null, 7, buildingId).onClick();
         }
     }
 }
