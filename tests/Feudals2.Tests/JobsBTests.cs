@@ -55,8 +55,14 @@ namespace Feudals2.Tests
                 ", \"start_time\": 1500000000, \"finish_time\": 1500000600, \"building_id\": 11}"));
             host.Do("wait 2", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("BuildProgress" + location, "\"Sawmill (1 LEVEL)\"");
+
+            // B6: its accelerate window offers the one-hour timer for 10 crystals; buying it asks 52 for queue element 5
+            host.Do("click UI Root/ProgressAgregator/Accelerate");
+            host.WaitForScreen("Description \"Finishes a construction one hour sooner.\"", "[Buy_1]", "Cost \"10\"");
+            host.Do("click UI Root/Accelerate/Buy_1");
+            WaitForLog(run, "getter 52 1 5 1 1");
             run.Push("done", QueuePush(""));
-            host.Do("wait 2", "click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportBottom/Build");
+            host.Do("wait 2", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("NoProgress \"NOTHING_BUILD\"");
 
             // B9: the resources window; the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
@@ -85,13 +91,16 @@ namespace Feudals2.Tests
             Assert.DoesNotContain("EnterCityNameWindow", host.WaitForScreen("CityName \"Stand-in Town\""));
         }
 
-        // Too few resources: the shop's and the agregator's "for resources" show the code's message instead of building.
+        // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
+        // "buy" show the code's message instead of asking the server.
         [Fact]
         public void TooFewResourcesShowTheirMessage()
         {
             string city = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
                 .Replace("\"store_wood\": 1234", "\"store_wood\": 10");
-            using var run = new ProgramRun(new Dictionary<string, string> { { "2010.json", city } });
+            string statics = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "10001.json"))
+                .Replace("\"Amount\": 3600, \"Cost\": 10,", "\"Amount\": 3600, \"Cost\": 100,");
+            using var run = new ProgramRun(new Dictionary<string, string> { { "2010.json", city }, { "10001.json", statics } });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Shop", "wait 1",
                 "click UI Root/ShopWindow/cardwoodcutter_hut/ForRes");
@@ -99,7 +108,13 @@ namespace Feudals2.Tests
             host.Do("click UI Root/AssistantSmallWindow/Sprite", "wait 1", "click UI Root/Header4/Back", "wait 1",
                 "click UI Root/BuildingCategory/Agregator", "wait 1", "click UI Root/BuildingAgregator/ForResButtonSmall");
             host.WaitForScreen("NOT_ENOUGH_RES_GO_TO_PREMIUM", "2002Have \"10\"");
+            run.Push("queue", QueuePush("{\"id\": 6, \"location_id\": 560056, \"start_time\": 1500000000, \"finish_time\": 1500003600, \"building_id\": 12}"));
+            host.Do("click UI Root/AssistantSmallWindow/Sprite", "wait 1", "click UI Root/Header4/Back", "wait 1",
+                "click UI Root/Header1/Close", "wait 2", "click UI Root/ViewportBottom/Build", "wait 1",
+                "click UI Root/ProgressAgregator/Accelerate", "wait 1", "click UI Root/Accelerate/Buy_1");
+            host.WaitForScreen("NOT_ENOUGH_CRYSTALS");
             Assert.DoesNotContain("getter 50 ", run.ServerLog);
+            Assert.DoesNotContain("getter 52 ", run.ServerLog);
         }
     }
 }
