@@ -66,8 +66,8 @@ namespace UnityEngine
         {
             foreach (Transform child in children)
                 if (child.gameObject.name == name && !child.gameObject.destroyed) return child;
-            // an object the code made and put into the scene's tree (a grid of prefab copies) is held by the scene too
-            if (!gameObject.scene && (_parent == null || !_parent.gameObject.scene)) return null;
+            // an object the code made to hold prefab copies (a grid), or put into the scene's tree, is held by the scene too
+            if (!gameObject.scene && (_parent == null || !_parent.gameObject.scene) && !children.Exists(c => c.gameObject.scene)) return null;
             GameObject go = new GameObject(name);
             go.scene = true;
             if (gameObject.name == "UI Root") go.SetActive(false);

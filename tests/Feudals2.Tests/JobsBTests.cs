@@ -76,9 +76,9 @@ namespace Feudals2.Tests
         }
 
         // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
-        // the typed name, then the city's name (2056) and list (2021).
+        // the typed name, then the city's name (2056) and list (2021). B7: a castle room.
         [Fact]
-        public void ShowsCityInfoAndRenamesTheCity()
+        public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
         {
             using var run = new ProgramRun();
             var host = run.StartHost();
@@ -89,6 +89,12 @@ namespace Feudals2.Tests
             host.Do("type EnterCityNameWindow/Input New Town", "click UI Root/EnterCityNameWindow/Enter");
             WaitForLog(run, "getter 42 1 New Town[\\s\\S]*getter 2021 1");
             Assert.DoesNotContain("EnterCityNameWindow", host.WaitForScreen("CityName \"Stand-in Town\""));
+
+            // B7: the castle's rooms offer the hall with its costs; building it for resources asks 60 (city, room, type, not for gold)
+            host.Do("click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle");
+            host.WaitForScreen("Name \"Hall\"", "2002Need \"30\"", "Time \"00:01:00\"");
+            host.Do("click UI Root/Rooms/ForRes");
+            WaitForLog(run, "getter 60 1 1 1 0");
         }
 
         // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
