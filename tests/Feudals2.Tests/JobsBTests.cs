@@ -76,7 +76,7 @@ namespace Feudals2.Tests
         }
 
         // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
-        // the typed name, then the city's name (2056) and list (2021). B7: a castle room.
+        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract.
         [Fact]
         public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
         {
@@ -95,6 +95,12 @@ namespace Feudals2.Tests
             host.WaitForScreen("Name \"Hall\"", "2002Need \"30\"", "Time \"00:01:00\"");
             host.Do("click UI Root/Rooms/ForRes");
             WaitForLog(run, "getter 60 1 1 1 0");
+
+            // B11: the castle's respect contracts with their times and respect; the second one started asks 250 for it
+            host.Do("click UI Root/Header4Respect/Tab3", "wait 1", "click UI Root/CastleRespect/Contract2");
+            host.WaitForScreen("Description \"Serve the lord.\"", "Time \"00:20:00\"", "Honor \"60\"");
+            host.Do("click UI Root/CastleRespect/ActivateButton");
+            WaitForLog(run, "getter 250 2");
         }
 
         // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
