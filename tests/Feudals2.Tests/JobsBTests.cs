@@ -76,7 +76,7 @@ namespace Feudals2.Tests
         }
 
         // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
-        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract.
+        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract; B8: a science.
         [Fact]
         public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
         {
@@ -101,6 +101,13 @@ namespace Feudals2.Tests
             host.WaitForScreen("Description \"Serve the lord.\"", "Time \"00:20:00\"", "Honor \"60\"");
             host.Do("click UI Root/CastleRespect/ActivateButton");
             WaitForLog(run, "getter 250 2");
+
+            // B8: the university's sciences; the first one researched for resources asks 80 (university 5, science 1)
+            host.Do("click UI Root/Header4Respect/Back", "wait 1", "click UI Root/Header1/Close", "wait 1",
+                "click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Sciences", "wait 1", "click UI Root/ScienceWindow/scienceCard1");
+            host.WaitForScreen("Name \"Agriculture\"", "Description \"More food from the farms.\"", "TimeCount \"00:02:00\"");
+            host.Do("click UI Root/ScienceWindow/ForResButtonSmall");
+            WaitForLog(run, "getter 80 5 1 0");
         }
 
         // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
