@@ -55,8 +55,14 @@ namespace Feudals2.Tests
                 ", \"start_time\": 1500000000, \"finish_time\": 1500000600, \"building_id\": 11}"));
             host.Do("wait 2", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("BuildProgress" + location, "\"Sawmill (1 LEVEL)\"");
+
+            // B6: its accelerate window offers the one-hour timer for 10 crystals; buying it asks 52 for queue element 5
+            host.Do("click UI Root/ProgressAgregator/Accelerate");
+            host.WaitForScreen("Description \"Finishes a construction one hour sooner.\"", "[Buy_1]", "Cost \"10\"");
+            host.Do("click UI Root/Accelerate/Buy_1");
+            WaitForLog(run, "getter 52 1 5 1 1");
             run.Push("done", QueuePush(""));
-            host.Do("wait 2", "click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportBottom/Build");
+            host.Do("wait 2", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("NoProgress \"NOTHING_BUILD\"");
 
             // B9: the resources window; the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
@@ -69,13 +75,51 @@ namespace Feudals2.Tests
             host.WaitForScreen("WoodCount] \"2000\"");
         }
 
-        // Too few resources: the shop's and the agregator's "for resources" show the code's message instead of building.
+        // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
+        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract; B8: a science.
+        [Fact]
+        public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportLeftTop/cityInfo");
+            host.WaitForScreen("Title \"Stand-in Town\"", "Coord \"COORDINATES - 50:50\"", "WoodCount \"1234\"");
+            host.Do("click UI Root/CityInfo1/Edit", "wait 1", "click UI Root/CityInfo1/Popup/info", "wait 1");
+            host.WaitForScreen("EnterCityNameWindow", "[Enter]");
+            host.Do("type EnterCityNameWindow/Input New Town", "click UI Root/EnterCityNameWindow/Enter");
+            WaitForLog(run, "getter 42 1 New Town[\\s\\S]*getter 2021 1");
+            Assert.DoesNotContain("EnterCityNameWindow", host.WaitForScreen("CityName \"Stand-in Town\""));
+
+            // B7: the castle's rooms offer the hall with its costs; building it for resources asks 60 (city, room, type, not for gold)
+            host.Do("click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle");
+            host.WaitForScreen("Name \"Hall\"", "2002Need \"30\"", "Time \"00:01:00\"");
+            host.Do("click UI Root/Rooms/ForRes");
+            WaitForLog(run, "getter 60 1 1 1 0");
+
+            // B11: the castle's respect contracts with their times and respect; the second one started asks 250 for it
+            host.Do("click UI Root/Header4Respect/Tab3", "wait 1", "click UI Root/CastleRespect/Contract2");
+            host.WaitForScreen("Description \"Serve the lord.\"", "Time \"00:20:00\"", "Honor \"60\"");
+            host.Do("click UI Root/CastleRespect/ActivateButton");
+            WaitForLog(run, "getter 250 2");
+
+            // B8: the university's sciences; the first one researched for resources asks 80 (university 5, science 1)
+            host.Do("click UI Root/Header4Respect/Back", "wait 1", "click UI Root/Header1/Close", "wait 1",
+                "click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Sciences", "wait 1", "click UI Root/ScienceWindow/scienceCard1");
+            host.WaitForScreen("Name \"Agriculture\"", "Description \"More food from the farms.\"", "TimeCount \"00:02:00\"");
+            host.Do("click UI Root/ScienceWindow/ForResButtonSmall");
+            WaitForLog(run, "getter 80 7 1 0");
+        }
+
+        // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
+        // "buy" show the code's message instead of asking the server.
         [Fact]
         public void TooFewResourcesShowTheirMessage()
         {
             string city = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
                 .Replace("\"store_wood\": 1234", "\"store_wood\": 10");
-            using var run = new ProgramRun(new Dictionary<string, string> { { "2010.json", city } });
+            string statics = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "10001.json"))
+                .Replace("\"Amount\": 3600, \"Cost\": 10,", "\"Amount\": 3600, \"Cost\": 100,");
+            using var run = new ProgramRun(new Dictionary<string, string> { { "2010.json", city }, { "10001.json", statics } });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Shop", "wait 1",
                 "click UI Root/ShopWindow/cardwoodcutter_hut/ForRes");
@@ -83,7 +127,13 @@ namespace Feudals2.Tests
             host.Do("click UI Root/AssistantSmallWindow/Sprite", "wait 1", "click UI Root/Header4/Back", "wait 1",
                 "click UI Root/BuildingCategory/Agregator", "wait 1", "click UI Root/BuildingAgregator/ForResButtonSmall");
             host.WaitForScreen("NOT_ENOUGH_RES_GO_TO_PREMIUM", "2002Have \"10\"");
+            run.Push("queue", QueuePush("{\"id\": 6, \"location_id\": 560056, \"start_time\": 1500000000, \"finish_time\": 1500003600, \"building_id\": 12}"));
+            host.Do("click UI Root/AssistantSmallWindow/Sprite", "wait 1", "click UI Root/Header4/Back", "wait 1",
+                "click UI Root/Header1/Close", "wait 2", "click UI Root/ViewportBottom/Build", "wait 1",
+                "click UI Root/ProgressAgregator/Accelerate", "wait 1", "click UI Root/Accelerate/Buy_1");
+            host.WaitForScreen("NOT_ENOUGH_CRYSTALS");
             Assert.DoesNotContain("getter 50 ", run.ServerLog);
+            Assert.DoesNotContain("getter 52 ", run.ServerLog);
         }
     }
 }

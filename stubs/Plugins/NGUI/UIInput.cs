@@ -24,6 +24,10 @@ public class UIInput : MonoBehaviour
 			text = value;
 			if (label == null && gameObject.GetComponents<UILabel>().Length > 0) label = gameObject.GetComponents<UILabel>()[0];
 			if (label != null) label.text = text;
+			// else in the child "Label" of the prefab
+			Transform child = label != null ? null : transform.Find("Label");
+			UILabel shown = child != null ? child.GetComponent<UILabel>() : null;
+			if (shown != null) shown.text = text;
 			Notify(onChange);
 		}
 	}
