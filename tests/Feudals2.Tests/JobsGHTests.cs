@@ -27,7 +27,7 @@ namespace Feudals2.Tests
             host.Do("click UI Root/MarketLotInfo/Buy", "wait 1", "click UI Root/Header4/Tab3", "wait 1",
                 "slide UI Root/MarketSend/WoodCard 0.5", "slide UI Root/MarketSend/SilverCard 0.2");
             // 1234 wood, half of it at 1 silver each, less the market's 10% tax
-            host.WaitForScreen("SellCount \"617\"", "SellPrice \"617\"", "Profit \"555\"", "Carriage \"1 / 5\"");
+            host.WaitForScreen("SellCount \"617\"", "SellPrice \"617\"", "Profit \"555\"", "Carriage \"1 / 2\"");
             host.Do("click UI Root/MarketSend/MakeLot", "wait 1", "click UI Root/Header4/Tab4", "wait 1", "click UI Root/MarketMyLots/8", "wait 1");
             host.WaitForScreen("MarketLotInfoMy", "ResCount \"200\"", "Sum \"50\"");
             host.Do("click UI Root/MarketLotInfoMy/TakeOff", "wait 2");
