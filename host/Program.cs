@@ -75,6 +75,10 @@ public static class Host
         uiRoot.AddComponent<UIRoot>();
         GameObject.Find("UI Root/Loadscreen/Footer/ProgressFrame/Progress");
         GameObject.Find("UI Root/Camera").AddComponent<Camera>();
+        GameObject.Find("UI Root/ResourcesGridTime/Time");   // the resource grids' time label (found from the grid, not made)
+        GameObject tumbler = GameObject.Find("UI Root/CityArmy/UnitCard/tumbler");   // the unit card's check box, off
+        tumbler.AddComponent<UITumbler>();
+        tumbler.SetActive(false);
         GameObject.Find("PhpServerData").AddComponent<PhpServerData>();
         GameObject.Find("GameWorker").AddComponent<GameWorker>();
         GameObject.Find("DatabaseMapHelper").AddComponent<DatabaseMapHelper>();
@@ -101,8 +105,10 @@ public static class Host
                 }
             case "type":
                 {
-                    int cut = rest.IndexOf(' ');
-                    GameObject go = Lookup(cut < 0 ? rest : rest.Substring(0, cut));
+                    int cut = rest.IndexOf(' ', rest.IndexOf('/') + 1);   // the path's first name may hold a space ("UI Root")
+                    string path = cut < 0 ? rest : rest.Substring(0, cut);
+                    // a field the code has not looked up yet: the scene holds it all the same
+                    GameObject go = Lookup(path) ?? (path.StartsWith("UI Root/") ? GameObject.Find(path) : null);
                     UIInput input = go == null ? null : go.GetComponent<UIInput>();
                     if (input == null) { output.WriteLine("no input at " + rest); return 0; }
                     input.value = cut < 0 ? string.Empty : rest.Substring(cut + 1);
@@ -111,14 +117,13 @@ public static class Host
                 }
             case "slide":
                 {
-                    int cut = rest.LastIndexOf(' ');
+                    // a scroll bar or slider at that path (the scene holds it even where the code has not looked it up yet)
+                    int cut = rest.LastIndexOf(' '), slash = cut < 0 ? -1 : rest.LastIndexOf('/', cut);
                     GameObject go = cut < 0 ? null : Lookup(rest.Substring(0, cut));
-                    UIProgressBar bar = go == null ? null : go.GetComponents<UIProgressBar>().FirstOrDefault();
-                    if (bar == null) { output.WriteLine("no scroll bar at " + rest); return 0; }
-                    // the scene's wiring of a scroll bar: its change tells the UIScrollbarLabel on it or under it
-                    if (bar.onChange.Count == 0)
-                        foreach (UIScrollbarLabel label in go.GetComponentsInChildren<UIScrollbarLabel>(true))
-                            bar.onChange.Add(new EventDelegate(label.onUpdateScrollbar));
+                    GameObject parent = go != null || slash < 0 ? null : Lookup(rest.Substring(0, slash));
+                    if (parent != null) go = parent.transform.Find(rest.Substring(slash + 1, cut - slash - 1)).gameObject;
+                    UIProgressBar bar = go == null ? null : go.GetComponents<UIProgressBar>().FirstOrDefault() ?? go.GetComponent<UISlider>();
+                    if (bar == null) { output.WriteLine("no slider at " + rest); return 0; }
                     bar.value = float.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture);
                     return 0.2;
                 }

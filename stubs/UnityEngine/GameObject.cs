@@ -69,8 +69,18 @@ namespace UnityEngine
         {
             if (componentType == typeof(Transform)) return _transform;
             Component c = (Component)Activator.CreateInstance(componentType, true);
+            // Unity's serializer leaves no public list of a script null: an empty one
+            foreach (FieldInfo f in componentType.GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null)
+                    f.SetValue(c, Activator.CreateInstance(f.FieldType));
             c.gameObject = this;
             components.Add(c);
+            // the scene's serialized lists and arrays are empty, not null (as the scene's loading leaves them)
+            if (scene)
+                foreach (FieldInfo f in componentType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeFieldAttribute), true)) && !f.IsNotSerialized && f.GetValue(c) == null
+                        && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+                        f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)
             {

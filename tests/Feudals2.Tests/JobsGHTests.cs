@@ -26,8 +26,8 @@ namespace Feudals2.Tests
             host.WaitForScreen("City \"Harbour (48:52)\"", "ResCount \"300\"", "Sum \"60\"", "Time \"00:10:00\"");
             host.Do("click UI Root/MarketLotInfo/Buy", "wait 1", "click UI Root/Header4/Tab3", "wait 1",
                 "slide UI Root/MarketSend/WoodCard 0.5", "slide UI Root/MarketSend/SilverCard 0.2");
-            // 1234 wood, half of it at 1 silver each, less the market's 10% tax
-            host.WaitForScreen("SellCount \"617\"", "SellPrice \"617\"", "Profit \"555\"", "Carriage \"1 / 2\"");
+            // 1234 wood, half of it at 1 silver each, less the tax of the market building (20%)
+            host.WaitForScreen("SellCount \"617\"", "SellPrice \"617\"", "Profit \"494\"", "Carriage \"1 / 2\"");
             host.Do("click UI Root/MarketSend/MakeLot", "wait 1", "click UI Root/Header4/Tab4", "wait 1", "click UI Root/MarketMyLots/8", "wait 1");
             host.WaitForScreen("MarketLotInfoMy", "ResCount \"200\"", "Sum \"50\"");
             host.Do("click UI Root/MarketLotInfoMy/TakeOff", "wait 2");

@@ -18,10 +18,24 @@ public class UIProgressBar : MonoBehaviour
 			float v = Mathf.Clamp01(value);
 			if (amount == v) return;
 			amount = v;
+			if (!enabled || !gameObject.activeInHierarchy) return;   // a hidden bar tells no one
 			UIProgressBar before = current;
 			current = this;
-			EventDelegate.Execute(onChange);
+			if (onChange.Count > 0) EventDelegate.Execute(onChange); else sceneOnChange();
 			current = before;
 		}
+	}
+
+	// Where nothing else is wired, the scene wired the bar's onChange to UIScrollbarLabel.onUpdateScrollbar of the label
+	// beside it: the first one under the bar itself or its nearest ancestor that holds one.
+	void sceneOnChange()
+	{
+		for (Transform t = transform; t != null; t = t.parent)
+			foreach (MonoBehaviour label in t.gameObject.GetComponentsInChildren<MonoBehaviour>(true))
+				if (label.GetType().Name == "UIScrollbarLabel")
+				{
+					label.gameObject.SendMessage("onUpdateScrollbar");
+					return;
+				}
 	}
 }

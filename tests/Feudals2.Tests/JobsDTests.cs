@@ -1,0 +1,163 @@
+using System.IO;
+using Xunit;
+
+namespace Feudals2.Tests
+{
+    // Jobs D (army and world map), run as host/ joins them: the world map of map.json (the own city at 50:50, "Rival Town"
+    // of "Rival" at 52:50), a tap on a tile opens the Loupe of its kind; from the enemy's Loupe the army is sent.
+    [Collection("PostWorker")]
+    public class JobsDTests
+    {
+        // D1 + D2 + D5: map, tap the free tile, the own city, the enemy city; attack → type → units → buffs → final → send;
+        // the army shows in the movements. Error paths on the way: massacre of a low-level city, no unit chosen.
+        [Fact]
+        public void BrowseTheMapThenPlunderTheRivalAndTrackTheArmy()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 384", "wait 1");
+            host.WaitForScreen("[Loupe1]", "COORDINATES: 49:51");
+            host.Do("tap 768 336", "wait 1");   // one tile right-down of 49:51: the own city
+            host.WaitForScreen("[Loupe3]", "OWNER: Player", "COORDINATES: 50:50");
+            host.Do("tap 768 296", "wait 1");
+            host.WaitForScreen("[Loupe46713]", "CityName \"Rival Town\"", "OWNER: Rival");
+
+            host.Do("click UI Root/Loupe46713/Attack", "wait 1", "click UI Root/SendArmyAttackType/Mission1Button",
+                "click UI Root/SendArmyAttackTypeHeader/NextButton", "wait 1");
+            host.WaitForScreen("TO_LOW_LEVEL_MAIN_BUILDING");
+            host.Do("click UI Root/AssistantSmallWindow/Button", "click UI Root/SendArmyAttackType/Mission2Button",
+                "click UI Root/SendArmyAttackTypeHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseUnitsHeader/NextButton");
+            host.WaitForScreen("NEED_SELECT_ARMY", "TroopsCount \"0/100\"");
+            host.Do("click UI Root/AssistantSmallWindow/Button", "click UI Root/SendArmyChooseUnits/SelectAll", "wait 1");
+            host.WaitForScreen("TroopsCount \"25/100\"", "ChosenCount \"12\"");
+            host.Do("click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
+            host.WaitForScreen("City2Name \"Rival Town", "Time \"00:06:00\"", "CapacityCount \"520\"");
+            Assert.Contains("getter 3011 1 2 2 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", run.ServerLog);
+
+            int from = run.ServerLog.Length;
+            host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 2");
+            // the send leaves no window nor HUD (ICloseClick without normal state); closing a Loupe brings the HUD back
+            host.Do("tap 640 360", "wait 1", "click UI Root/Loupe46713", "wait 1", "click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/ArmyMovement");
+            host.WaitForScreen("ArmyMovements", "User2City \"Rival Town", "MISSION_TYPE_PLUNDER");
+            string log = run.ServerLog.Substring(from);
+            Assert.Contains("getter 120 1 2 2 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", log);
+            Assert.Contains("getter 2160 1", log);
+        }
+        // D6: bookmark the rival's city from its Loupe (201 with the tile x*10000+y, the name the window proposes, the
+        // image of a level-3 city), then the marks list shows what the server keeps; go to a mark (its tile opens the field's
+        // Loupe); delete a mark (200).
+        [Fact]
+        public void BookmarksOfTheMap()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 768 296", "wait 1", "click UI Root/Loupe46713/Mark");
+            host.WaitForScreen("Coord \"52:50\"", "LabelName \"520050_Rival Town\"");
+            host.Do("click UI Root/MarkerName/TakeMark", "wait 1");
+            Assert.Contains("getter 201 520050 520050_Rival Town city_1", WaitForLog(run, "getter 201 "));
+
+            File.WriteAllText(Path.Combine(run.Data, "2121.json"), "{\"mass\": [{\"map_cell\": 500052, \"title\": \"Wood field\", " +
+                "\"image\": \"icon_fieldwood\"}, {\"map_cell\": 520050, \"title\": \"520050_Rival Town\", \"image\": \"city_1\"}]}");
+            host.Do("click UI Root/ViewportRight/Marks", "wait 1");
+            host.WaitForScreen("card500052", "Description \"Wood field\"", "card520050", "Coord \"52:50\"");
+            host.Do("click UI Root/Marks/card500052/GoTo", "wait 2", "tap 640 360", "wait 1");   // the map now centres the mark
+            host.WaitForScreen("PROFILE_OF_FIELD", "COORDINATES: 50:52");
+            host.Do("click UI Root/Loupe46713", "wait 1");
+            host.Do("click UI Root/ViewportRight/Marks", "wait 1", "click UI Root/Marks/card520050/Delete", "wait 1");
+            Assert.Contains("getter 200 520050", WaitForLog(run, "getter 200 "));
+        }
+
+        // D10: the own second city's Loupe (Loupe2) → SendRes: the recipient, the armory's tax, each resource's most
+        // (the stock, within 2 carriages) computed from the data; Send sends 130 from city 1 to city 4.
+        [Fact]
+        public void SendResourcesToTheOwnSecondCity()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 424", "wait 1");
+            host.WaitForScreen("[Loupe2]", "CityName \"Second Town\"", "OWNER: Player");
+            host.Do("click UI Root/Loupe2/SendRes", "wait 1");
+            string screen = host.WaitForScreen("Recipient \"Second Town (48:50)\"", "Tax \"20%:\"", "Carriage \"0 / 2\"");
+            Assert.Contains("FoodCard\n    FullCount \"4567\"", screen.Replace("\r", ""));
+            host.Do("click UI Root/SendRes/Button", "wait 1");
+            Assert.Contains("getter 130 1 4 0 {\"food\":\"0\"", WaitForLog(run, "getter 130 "));
+        }
+
+        // D5: the city's army stationed in its second city (2043): defence and upkeep summed from the troops' data; recall (121).
+        [Fact]
+        public void ReinforcementsAndTheirRecall()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/Reinforce", "wait 1");
+            host.WaitForScreen("REINFORCEMENTS", "Defence \"DEFENCE_COLON 270\"", "Upkeep \"UPKEEP_COLON 6\"");
+            host.Do("click UI Root/Reinforces/card/Return", "wait 1");
+            Assert.Contains("getter 121 9", WaitForLog(run, "getter 121 "));
+        }
+
+        // D4: the wood field's Loupe (Loupe6 on the GO Loupe46713) and profile from 2330; capture it with the whole army
+        // (120 from city 1 to field 3, mission 6).
+        [Fact]
+        public void CaptureTheWoodField()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 296", "wait 1");
+            host.WaitForScreen("PROFILE_OF_FIELD", "COORDINATES: 50:52", "UserName \"IS_FREE\"", "Label \"CAPTURE\"");
+            host.Do("click UI Root/Loupe46713/CityProfile", "wait 1");
+            host.WaitForScreen("Title \"Wood field\"", "gather up to 500 wood", "2002 \"500\"");
+            host.Do("click UI Root/Field/Footer/Button", "wait 1", "click UI Root/SendArmyChooseUnits/SelectAll", "wait 1",
+                "click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
+            host.WaitForScreen("Title \"FIELD_CAPTURE\"", "UserAvatar2 sprite fieldwood_100x85");
+            host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
+            Assert.Contains("getter 120 1 3 6 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 120 "));
+        }
+
+        // D7: teleport the city to a free cell with the premium item 26: without one the window offers to buy it; with one
+        // (2036) it moves the city: 34 with the item, the city and the cell (y*10000+x), then the city anew (2011).
+        [Fact]
+        public void TeleportTheCityToAFreeCell()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 384", "wait 1", "click UI Root/Loupe1/FoundCity", "wait 1");
+            host.WaitForScreen("CANT_CREATE_CITY_EXPL");   // D8: the Loupe's only answer to founding a city
+            host.Do("click UI Root/AssistantSmallWindow/Button", "click UI Root/Loupe1/Teleport", "wait 1");
+            host.WaitForScreen("RollName \"Teleport\"", "OkLabel \"BUY\"");
+            File.WriteAllText(Path.Combine(run.Data, "2036.json"), "{\"mass\": [{\"id\": 1, \"user_id\": 1, \"item_id\": 26, \"item_count\": 1}]}");
+            host.Do("click UI Root/Teleport/Cancel", "wait 1", "tap 640 360", "wait 1", "click UI Root/Loupe1/Teleport", "wait 1");
+            host.WaitForScreen("COORDINATES: 49:51", "OkLabel \"MOVE\"");
+            int from = run.ServerLog.Length;
+            host.Do("click UI Root/Teleport/Ok", "wait 2");
+            string log = WaitForLog(run, "getter 2011 ").Substring(from);
+            Assert.Contains("getter 34 26 1 510049", log);
+            Assert.Contains("getter 2011 1", log);
+        }
+
+        // D9: the campaign from the Quests' third tab: region and point of the static data, the current point (3013);
+        // attack it with the whole army (125 from city 1 to point 1), then the campaign maps show again.
+        [Fact]
+        public void AttackTheCampaignPoint()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Quests", "wait 1", "click UI Root/Header3/Tab3", "wait 2");
+            host.WaitForScreen("Label \"Misty Vale 0/1\"");
+            host.Do("click UI Root/CampaignGlobalMap/Location1", "wait 1");
+            host.WaitForScreen("CampaignLocalMap", "Icon sprite bandit_camp");
+            host.Do("click UI Root/CampaignLocalMap/Point1/Attack", "wait 1", "click UI Root/SendArmyChooseUnits/SelectAll", "wait 1",
+                "click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
+            host.WaitForScreen("SendArmyAttack", "MissionTypeIcon sprite massacre_green");
+            host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
+            Assert.Contains("getter 125 1 1 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 125 "));
+            host.WaitForScreen("CampaignLocalMap", "Point1");
+        }
+
+        // The server's log once it holds the text (at most 20 s).
+        static string WaitForLog(ProgramRun run, string text)
+        {
+            for (int i = 0; i < 40 && !run.ServerLog.Contains(text); i++) System.Threading.Thread.Sleep(500);
+            return run.ServerLog;
+        }
+    }
+}
