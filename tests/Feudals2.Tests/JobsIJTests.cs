@@ -3,7 +3,7 @@ using Xunit;
 namespace Feudals2.Tests
 {
     // Jobs I and J through the program as host/ joins it: quests and their rewards, achievements, the profile,
-    // ratings and settings (and the map's grid toggle), each from the HUD's "More" bar, with the shipped data.
+    // ratings and settings (and the map's grid toggle), each from the HUD's "More" bar, and a building's FAQ, with the shipped data.
     [Collection("PostWorker")]
     public class JobsIJTests
     {
@@ -60,6 +60,11 @@ namespace Feudals2.Tests
                 "click UI Root/ViewportRight/Rating", "wait 1", "click UI Root/RatingCategory/Clan", "wait 2");
             host.WaitForScreen("Title \"CLAN_RATING\"", "Name \"Knights\"", "Clan \"Baron\"", "Points \"5000\"");
             Assert.Contains("getter 2131 1 10 0", run.ServerLog);
+
+            // help: the FAQ of a building, from its info window (city info, houses)
+            host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportLeftTop/cityInfo", "wait 1",
+                "click UI Root/Header3/Tab2", "wait 1", "click UI Root/CityInfoCategory/farm", "wait 1", "click UI Root/BuildingInfo/FAQ", "wait 1");
+            host.WaitForScreen("LabelName \"Farm\"", "DescriptionAll \"Produces food.\"", "ResCount1 \"80\"", "ResCount4 \"00:01:00\"");
         }
     }
 }
