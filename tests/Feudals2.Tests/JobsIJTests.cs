@@ -1,12 +1,50 @@
+using System;
+using System.IO;
+using feudals2;
 using Xunit;
 
 namespace Feudals2.Tests
 {
     // Jobs I and J through the program as host/ joins it: quests and their rewards, achievements, the profile,
     // ratings and settings (and the map's grid toggle), each from the HUD's "More" bar, and a building's FAQ, with the shipped data.
+    // The tutorial's rule: the shipped quest file moves on only in its order (Quests shown, then its quest's answer).
     [Collection("PostWorker")]
     public class JobsIJTests
     {
+        [Fact]
+        public void TutorialMovesOnOnlyInItsOrder()
+        {
+            string prefs = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+            string dir = Path.Combine(Path.GetTempPath(), "feudals2-quests-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dir);
+            int finished = GameState.tutorialFinish;
+            try
+            {
+                GameState.tutorialFinish = 0;
+                QuestEventHandler.initFunctionList();
+                QCQuestsParser.parseFile("quests_en_US");
+                QCConditionBlock open = QuestEventHandler.getConditionByName("tutorial", "open_quests");
+                QCConditionBlock done = QuestEventHandler.getConditionByName("tutorial", "done");
+                QuestEventHandler.handleEvent(new QuestEvent(QuestConstants.EVENT_TYPE_COMPLETE, QuestConstants.COMPLETE_MAIN, "1", "2"));
+                QuestEventHandler.handleEvent(new QuestEvent(6, 2, "Settings", null));
+                Assert.False(open.isAccomplishment() || done.isAccomplishment());
+                QuestEventHandler.handleEvent(new QuestEvent(6, 2, "Quests", null));
+                Assert.True(open.isAccomplishment());
+                Assert.False(done.isAccomplishment());
+                Assert.Contains(1, GameState.serverQuestToCheck);
+                QuestEventHandler.handleEvent(new QuestEvent(QuestConstants.EVENT_TYPE_COMPLETE, QuestConstants.COMPLETE_MAIN, "1", "2"));
+                Assert.True(done.isAccomplishment());
+                Assert.Equal(1, GameState.tutorialFinish);
+            }
+            finally
+            {
+                GameState.tutorialFinish = finished;
+                GameState.serverQuestToCheck.Clear();
+                Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", prefs);
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void QuestsAchievementsAndProfile()
         {
