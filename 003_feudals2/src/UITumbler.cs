@@ -8,7 +8,7 @@ public class UITumbler : MonoBehaviour
 {
 	public bool condition = false;
 	public GameObject selectionFrame;
-	public List<UITumbler> resetTumblers = new List<UITumbler>();
+	public List<UITumbler> resetTumblers;
 	
 	string normalSprite;
 	string pressedSprite;
