@@ -39,6 +39,7 @@ namespace feudals2
                     default:
                         break;
                 }
+                PostHelper.getCityTroopList(GameState.currentCity.id);
             }
 
             cntrl.EditModeOff();

@@ -9,13 +9,14 @@ namespace Feudals2.Tests
     [Collection("PostWorker")]
     public class JobsCTests
     {
-        // The city's data with wood 10 (less than one spearman costs) and 20000 wounded spearmen (their heal is not free).
+        // The city's data with wood 10 (less than one spearman costs), no War Academy and 20000 wounded spearmen (their heal is not free).
         static Dictionary<string, string> PoorCity()
         {
             var files = new Dictionary<string, string>();
             foreach (string name in new[] { "2010.json", "2011.json" })
                 files[name] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", name))
-                    .Replace("\"store_wood\": 1234", "\"store_wood\": 10");
+                    .Replace("\"store_wood\": 1234", "\"store_wood\": 10")
+                    .Replace("{\"city_building_id\": 1502, \"building_id\": 271, \"level\": 1, \"city_building_location\": 640052},", "");
             files["2055.json"] = "{\"city_id\": 1, \"mass\": [{\"troop_id\": 1, \"troop_count\": 20000}]}";
             return files;
         }
@@ -62,7 +63,8 @@ namespace Feudals2.Tests
         }
 
         // C3 then C4: the hospital's wounded, half the spearmen healed for resources (free below 10000 wounded); the heal
-        // brings the city's troops, and the garrison's archers are sent to the shelter.
+        // brings the city's troops, and the garrison's archers are sent to the shelter: the troops asked anew (the server's
+        // list now has the archers in the shelter) leave the garrison without them and the shelter with them.
         [Fact]
         public void HealWoundedThenShelterTroops()
         {
@@ -76,27 +78,34 @@ namespace Feudals2.Tests
                 "click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/UnitBuy", "wait 1", "click UI Root/Header3/Tab2");
             host.WaitForScreen("UnitName \"Archer\"", "UnitCount \"8\"", "AtkCount \"405\"", "[SendToShelter]");
             Assert.Contains("getter 103 1 1503 0 {\"1\":4,\"3\":0}", run.ServerLog);
+            File.WriteAllText(Path.Combine(run.Data, "2047.json"), File.ReadAllText(Path.Combine(run.Data, "2047.json"))
+                .Replace("\"troop_id\": 3, \"troop_count\": 8", "\"troop_id\": 3, \"troop_count\": 8, \"disposition\": 1"));
             host.Do("click UI Root/CityArmy/SendToShelter", "wait 0.5", "click UI Root/CityArmy/troop3/tumbler", "click UI Root/CityArmy/Send", "wait 1");
-            host.WaitForScreen("[SendToShelter]");
+            Assert.DoesNotContain("UnitName \"Archer\"", host.WaitForScreen("AtkCount \"245\"", "[SendToShelter]"));
             Assert.Contains("getter 102 1 1 [3]", run.ServerLog);
+            host.Do("click UI Root/Header3/Tab3");
+            host.WaitForScreen("UnitName \"Archer\"", "AtkCount \"160\"", "[SendToGarrison]");
         }
 
-        // The checks: hiring with less wood than a unit costs, and a heal for crystals the user has not, show their messages
-        // and send nothing.
+        // The checks: hiring with less wood than a unit costs, upgrading units without a War Academy, and a heal for crystals
+        // the user has not, show their messages and send nothing.
         [Fact]
-        public void TooFewResourcesOrCrystalsShowTheirMessages()
+        public void TooFewResourcesNoAcademyOrTooFewCrystalsShowTheirMessages()
         {
             using var run = new ProgramRun(PoorCity());
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/UnitBuy", "wait 1",
                 "click UI Root/UnitBuy/BuyButton");
             host.WaitForScreen("2002Have \"10\"", "Label \"NOT_ENOUGH_RES_GO_TO_PREMIUM\"");
-            host.Do("click UI Root/Header3/Close", "wait 1");
+            host.Do("click UI Root/Header3/Close", "wait 1", "click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/Upgrade");
+            host.WaitForScreen("NEED_BUILD_WAR_ACADEMY");
+            host.Do("click UI Root/AssistantSmallWindow/Button", "wait 1", "click UI Root/Header1/Close", "wait 1");
             host.Do(OpenHospital.Split('|'));
             host.Do("wait 1", "slide UI Root/Hospital/1/ScrollBar 0.5", "click UI Root/Hospital/ForGoldButtonSmall");
             host.WaitForScreen("Cost \"300\"", "Label \"NOT_ENOUGH_CRYSTALS\"");
             Assert.DoesNotContain("getter 100 ", run.ServerLog);
             Assert.DoesNotContain("getter 103 ", run.ServerLog);
+            Assert.DoesNotContain("getter 70 ", run.ServerLog);
         }
     }
 }
