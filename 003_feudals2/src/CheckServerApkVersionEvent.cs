@@ -10,6 +10,7 @@ namespace feudals2
 
 		public override void execute()
 		{
+			PostHelper.getServerVersion(API.instance.lang);
 			CheckServerApkVersionEvent newEvent = new CheckServerApkVersionEvent(10 * 60 * 1000);
 			EventQueue.instance().Enqueue(newEvent);
 		}

@@ -110,6 +110,7 @@ public class TestAPI : MonoBehaviour {
 
 		// ---загрузки данных о сервере, его времени и т.д. и т.п.
 		PostHelper.getServerTime();
+		PostHelper.getServerVersion(API.instance.lang);
 
 		PostHelper.queRequest(10001, API.instance.lang);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using feudals2;
 using Xunit;
@@ -6,7 +7,8 @@ using Xunit;
 namespace Feudals2.Tests
 {
     // Jobs I and J through the program as host/ joins it: quests and their rewards, achievements, the profile,
-    // ratings and settings (and the map's grid toggle), each from the HUD's "More" bar, and a building's FAQ, with the shipped data.
+    // ratings and settings (and the map's grid toggle), each from the HUD's "More" bar, and a building's FAQ, with the shipped data;
+    // a newer game version on the server (2002) asks to update.
     // The tutorial's rule: the shipped quest file moves on only in its order (Quests shown, then its quest's answer).
     [Collection("PostWorker")]
     public class JobsIJTests
@@ -103,6 +105,17 @@ namespace Feudals2.Tests
             host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportLeftTop/cityInfo", "wait 1",
                 "click UI Root/Header3/Tab2", "wait 1", "click UI Root/CityInfoCategory/farm", "wait 1", "click UI Root/BuildingInfo/FAQ", "wait 1");
             host.WaitForScreen("LabelName \"Farm\"", "DescriptionAll \"Produces food.\"", "ResCount1 \"80\"", "ResCount4 \"00:01:00\"");
+        }
+
+        [Fact]
+        public void NewerGameVersionAsksToUpdate()
+        {
+            using var run = new ProgramRun(new Dictionary<string, string> { ["2002.json"] = "{\"db_version\": 1, \"apk_version\": 2}" });
+            var host = run.StartHost();
+            host.WaitForScreen("ExplicationBigWindow", "Text \"NEED_UPDATE_APK\"");
+            Assert.Contains("getter 2002 en_US", run.ServerLog);
+            host.Do("click UI Root/ExplicationBigWindow/Button", "wait 1");
+            Assert.DoesNotContain("NEED_UPDATE_APK", host.WaitForScreen("CrystalCount"));
         }
     }
 }
