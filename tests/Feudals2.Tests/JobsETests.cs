@@ -45,7 +45,8 @@ namespace Feudals2.Tests
 
         // E2: Mail → the dialog with Robber → Correspond shows the chain (2103); an empty message is not sent; a typed one
         // goes out as 90 to the opponent. E4: a "new mail" note (pushed) makes the code ask 2101: the new sender's dialog shows;
-        // a clanmate's call for help (pushed) asks 2191 and shows the assistant's message.
+        // a clanmate's call for help (pushed) asks 2191 and shows the assistant's message; an event message (pushed) shows
+        // its text in the language 2002 named, with its variables put in.
         [Fact]
         public void ReadsAndWritesMailAndHearsNotes()
         {
@@ -66,6 +67,9 @@ namespace Feudals2.Tests
                 "\\\"login\\\": \\\"Ally\\\", \\\"name\\\": \\\"Ally Hold\\\"}\"}]}");
             host.WaitForScreen("AssistantSmallWindow\n  Label \"REINFORCEMENT_NEED\"", "ButtonText \"OK\"");
             Assert.Contains("getter 2191 0", run.ServerLog);
+            run.Push("event", "{\"EventMessages\": [{\"UserId\": 2, \"Shared\": true, \"MsgCode\": \"CITY_ATTACKED\", \"TextArray\": " +
+                "\"{\\\"en\\\": \\\"%city% is under attack\\\", \\\"variables\\\": {\\\"%city%\\\": \\\"Robber Keep\\\"}}\"}]}");
+            host.WaitForScreen("Notification\n  Text \"Robber Keep is under attack\"");
             Assert.True(host.Quit());
         }
 
