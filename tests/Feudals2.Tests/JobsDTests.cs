@@ -69,7 +69,8 @@ namespace Feudals2.Tests
         }
 
         // D10: the own second city's Loupe (Loupe2) → SendRes: the recipient, the armory's tax, each resource's most
-        // (the stock, within 2 carriages) computed from the data; Send sends 130 from city 1 to city 4.
+        // (the stock, within 2 carriages) computed from the data; the sliders choose half the wood and a tenth of the food:
+        // the counts, their tax, the carriages and the space left; Send sends 130 from city 1 to city 4 with those amounts.
         [Fact]
         public void SendResourcesToTheOwnSecondCity()
         {
@@ -80,8 +81,11 @@ namespace Feudals2.Tests
             host.Do("click UI Root/Loupe2/SendRes", "wait 1");
             string screen = host.WaitForScreen("Recipient \"Second Town (48:50)\"", "Tax \"20%:\"", "Carriage \"0 / 2\"");
             Assert.Contains("FoodCard\n    FullCount \"4567\"", screen.Replace("\r", ""));
+            host.Do("slide UI Root/SendRes/WoodCard 0.5", "slide UI Root/SendRes/FoodCard 0.1", "wait 1");
+            screen = host.WaitForScreen("Carriage \"1 / 2\"", "WoodTax \"123\"", "FoodTax \"91\"").Replace("\r", "");
+            Assert.Contains("WoodCard\n    ScrollValue \"0.5\"\n    FullCount \"18926\"\n    ChosenCount \"617\"", screen);
             host.Do("click UI Root/SendRes/Button", "wait 1");
-            Assert.Contains("getter 130 1 4 0 {\"food\":\"0\"", WaitForLog(run, "getter 130 "));
+            Assert.Contains("getter 130 1 4 0 {\"food\":\"457\",\"wood\":\"617\",\"iron\":\"0\"", WaitForLog(run, "getter 130 "));
         }
 
         // D5: the city's army stationed in its second city (2043): defence and upkeep summed from the troops' data; recall (121).
@@ -94,6 +98,33 @@ namespace Feudals2.Tests
             host.WaitForScreen("REINFORCEMENTS", "Defence \"DEFENCE_COLON 270\"", "Upkeep \"UPKEEP_COLON 6\"");
             host.Do("click UI Root/Reinforces/card/Return", "wait 1");
             Assert.Contains("getter 121 9", WaitForLog(run, "getter 121 "));
+        }
+
+        // D5: the own army on its way (2160) and a rival's coming, the player in clan 5: accelerate the own with the
+        // one-hour timer bought for crystals (122: army 7, timer 1, for gold), then the movements anew; ask the clan for
+        // help against the rival's (124: army 8, clan 5), its button gives way.
+        [Fact]
+        public void AccelerateTheArmyAndAskTheClanForHelp()
+        {
+            string data = Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data"), armies = File.ReadAllText(Path.Combine(data, "2160.json"));
+            using var run = new ProgramRun(new Dictionary<string, string>
+            {
+                ["2010.json"] = File.ReadAllText(Path.Combine(data, "2010.json")).Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, "),
+                ["2160.json"] = armies.Substring(0, armies.LastIndexOf(']')) + ", {\"id\": 8, \"home_city_id\": 2, \"dest_city_id\": 1, \"dest_user_avatar\": 1, " +
+                    "\"mission_type\": 1, \"move_start\": 1500000000, \"move_finish\": 1500000300, \"troops\": []}]}"
+            });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/ArmyMovement");
+            host.WaitForScreen("[Accelerate]", "[NeedHelp]");
+            host.Do("click UI Root/ArmyMovements/Accelerate", "wait 1");
+            host.WaitForScreen("Tab1Text \"PROGRESS_TEXT_MOVEMENT_PLUNDER\"", "[Buy_1]");
+            int from = run.ServerLog.Length;
+            host.Do("click UI Root/Accelerate/Buy_1", "wait 1");
+            Assert.Contains("getter 122 7 1 1", WaitForLog(run, "getter 122 "));
+            Assert.Contains("getter 2160 1", WaitForLog(run, "getter 2041 ").Substring(from));
+            host.Do("click UI Root/Header1/Back", "wait 1", "click UI Root/ArmyMovements/NeedHelp", "wait 1");
+            Assert.Contains("getter 124 8 5", WaitForLog(run, "getter 124 "));
+            Assert.DoesNotContain("[NeedHelp]", host.WaitForScreen("ArmyMovements"));
         }
 
         // D4: the wood field's Loupe (Loupe6 on the GO Loupe46713) and profile from 2330; capture it with the whole army
