@@ -27,7 +27,7 @@ public class UIProgressBar : MonoBehaviour
 	}
 
 	// Where nothing else is wired, the scene wired the bar's onChange to UIScrollbarLabel.onUpdateScrollbar of the label
-	// beside it: the first one under the bar itself or its nearest ancestor that holds one.
+	// beside it: the first one under the bar itself (the resource cards) or its nearest ancestor that holds one (the unit cards).
 	void sceneOnChange()
 	{
 		for (Transform t = transform; t != null; t = t.parent)
