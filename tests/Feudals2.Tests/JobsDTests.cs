@@ -102,16 +102,20 @@ namespace Feudals2.Tests
 
         // D5: the own army on its way (2160) and a rival's coming, the player in clan 5: accelerate the own with the
         // one-hour timer bought for crystals (122: army 7, timer 1, for gold), then the movements anew; ask the clan for
-        // help against the rival's (124: army 8, clan 5), its button gives way.
+        // help against the rival's (124: army 8, clan 5), its button gives way; the caravan to the second city (2038) and
+        // its load (the caravan's card reads the player's clan).
         [Fact]
         public void AccelerateTheArmyAndAskTheClanForHelp()
         {
             string data = Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data"), armies = File.ReadAllText(Path.Combine(data, "2160.json"));
             using var run = new ProgramRun(new Dictionary<string, string>
             {
-                ["2010.json"] = File.ReadAllText(Path.Combine(data, "2010.json")).Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, "),
+                ["2010.json"] = File.ReadAllText(Path.Combine(data, "2010.json"))
+                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Lions\", "),
                 ["2160.json"] = armies.Substring(0, armies.LastIndexOf(']')) + ", {\"id\": 8, \"home_city_id\": 2, \"dest_city_id\": 1, \"dest_user_avatar\": 1, " +
-                    "\"mission_type\": 1, \"move_start\": 1500000000, \"move_finish\": 1500000300, \"troops\": []}]}"
+                    "\"mission_type\": 1, \"move_start\": 1500000000, \"move_finish\": 1500000300, \"troops\": []}]}",
+                ["2038.json"] = "{\"mass\": [{\"home_city_id\": 1, \"last_city_id\": 1, \"dest_city_id\": 4, \"dest_city_name\": \"Second Town\", " +
+                    "\"move_start\": 1500000000, \"move_finish\": 1500000600, \"store_wood\": 617, \"store_food\": 457, \"carriage_count\": 1}]}"
             });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Map", "wait 3", "click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/ArmyMovement");
@@ -125,6 +129,8 @@ namespace Feudals2.Tests
             host.Do("click UI Root/Header1/Back", "wait 1", "click UI Root/ArmyMovements/NeedHelp", "wait 1");
             Assert.Contains("getter 124 8 5", WaitForLog(run, "getter 124 "));
             Assert.DoesNotContain("[NeedHelp]", host.WaitForScreen("ArmyMovements"));
+            host.Do("click UI Root/ArmyMovements/TradeCard/More", "wait 1");
+            host.WaitForScreen("MissionType \"SENDING_RESOURCES\"", "CARRIAGE_COUNT2 1", "FoodCount \"457\"", "WoodCount \"617\"");
         }
 
         // D4: the wood field's Loupe (Loupe6 on the GO Loupe46713) and profile from 2330; capture it with the whole army
