@@ -1054,6 +1054,7 @@ namespace feudals2
             {
                 NGUITools.SetActive(crystal, true);
             }
+            showNormalState();
         }
 
         // закрыть окно по имени в коллекции

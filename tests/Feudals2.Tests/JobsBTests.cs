@@ -110,6 +110,30 @@ namespace Feudals2.Tests
             WaitForLog(run, "getter 80 7 1 0");
         }
 
+        // B4: in constructor mode a tap picks the sawmill (56:56) up, the next tap puts it down, Ok asks 53 with its new
+        // place; back in the city a tap there opens it. B5: its destroy window (10 crystals, half its building time); "for
+        // free" asks 54, and the destroy queue the server then gives shows in the construction progress.
+        [Fact]
+        public void MovesAndDemolishesABuilding()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Constructor", "wait 1", "tap 640 298", "wait 1");
+            host.WaitForScreen("CONSTRUCTOR_MODE", "[ButtonOk]");
+            host.Do("tap 760 298", "wait 1", "click UI Root/Constructor/ButtonOk");
+            WaitForLog(run, "getter 53 1 2 620050");
+            host.Do("click UI Root/Header1/Close", "wait 1", "tap 760 298");
+            host.WaitForScreen("Title \"Sawmill\"", "[ForResButton]");
+
+            host.Do("click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Constructor",
+                "wait 1", "tap 760 298", "wait 1", "click UI Root/Constructor/ButtonDestroy");
+            host.WaitForScreen("DestroyBuilding", "Cost \"10\"", "Time \"00:00:15\"");
+            host.Do("click UI Root/DestroyBuilding/ForFree");
+            WaitForLog(run, "getter 54 1 2 [\\s\\S]*getter 2066 1");
+            host.Do("click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportBottom/Build");
+            host.WaitForScreen("DestroyProgress560056", "LabelType \"PROCESS_DESTROY_BUILDING\"");
+        }
+
         // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
         // "buy" show the code's message instead of asking the server.
         [Fact]
