@@ -79,6 +79,8 @@ public static class Host
         GameObject tumbler = GameObject.Find("UI Root/CityArmy/UnitCard/tumbler");   // the unit card's check box, off
         tumbler.AddComponent<UITumbler>();
         tumbler.SetActive(false);
+        foreach (string slider in new[] { "SliderShort", "SliderMiddle", "SliderLong" })   // the altar's sliders: their thumbs' release
+            GameObject.Find("UI Root/Altar/" + slider + "/Thumb").AddComponent<ReleaseAltarThumb>();
         GameObject.Find("PhpServerData").AddComponent<PhpServerData>();
         GameObject.Find("GameWorker").AddComponent<GameWorker>();
         GameObject.Find("DatabaseMapHelper").AddComponent<DatabaseMapHelper>();
@@ -125,6 +127,8 @@ public static class Host
                     UIProgressBar bar = go == null ? null : go.GetComponents<UIProgressBar>().FirstOrDefault() ?? go.GetComponent<UISlider>();
                     if (bar == null) { output.WriteLine("no slider at " + rest); return 0; }
                     bar.value = float.Parse(rest.Substring(cut + 1), System.Globalization.CultureInfo.InvariantCulture);
+                    foreach (Transform thumb in bar.transform)   // the drag ends: the thumb is let go
+                        if (thumb.name == "Thumb") thumb.gameObject.SendMessage("OnPress", false);
                     return 0.2;
                 }
             case "key":

@@ -130,6 +130,12 @@ namespace UnityEngine
                 if (c is MonoBehaviour) ((MonoBehaviour)c).callMessage(methodName);
         }
 
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (Component c in components.ToArray())
+                if (c is MonoBehaviour) ((MonoBehaviour)c).callMessage(methodName, value);
+        }
+
         // Looks an object up by name or path ("UI Root/Camera") among all objects, inactive ones too;
         // one that is not there yet is made on the spot (the scene would have held it).
         public static GameObject Find(string name)

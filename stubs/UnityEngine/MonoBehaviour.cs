@@ -54,6 +54,19 @@ namespace UnityEngine
             }
         }
 
+        // a message with one argument (SendMessage(name, value)): the script's method of that name taking one
+        internal void callMessage(string name, object value)
+        {
+            for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (mi.Name == name && mi.GetParameters().Length == 1)
+                    {
+                        try { mi.Invoke(this, new[] { value }); }
+                        catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                        return;
+                    }
+        }
+
         MethodInfo find(string name)
         {
             Dictionary<string, MethodInfo> byName;

@@ -134,6 +134,31 @@ namespace Feudals2.Tests
             host.WaitForScreen("DestroyProgress560056", "LabelType \"PROCESS_DESTROY_BUILDING\"");
         }
 
+        // B10: the altar (the city is of level 5) from the agregator's "others": its bless (the attack bonus, notice 1) and the
+        // reward of the given essence; refreshing the bless asks 46 for bonus 1, the reward 35, the slider let go at half 45
+        // (50 essence an hour). A city below level 5 gets the code's message instead of the altar.
+        [Fact]
+        public void UsesTheAltarFromCityLevel5()
+        {
+            using var run = new ProgramRun();
+            string[] toAltar = { "click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Agregator", "wait 1",
+                "click UI Root/Header4/Tab4", "wait 1", "click UI Root/BuildingAgregator/8", "wait 1", "click UI Root/BuildingAgregator/8",
+                "wait 1", "click UI Root/Header2/Tab2" };
+            var host = run.StartHost();
+            host.Do(toAltar);
+            host.WaitForScreen("EssenceBlessed \"LEVEL_UP_TAKE_REWARD\"", "[Refresh]", "Description \"ALTAR_LEVEL_TOO_SMALL\"");
+            host.Do("click UI Root/Altar/Bless1/Refresh", "wait 1", "click UI Root/Altar/Panel", "wait 1", "slide UI Root/Altar/SliderShort 0.5");
+            WaitForLog(run, "getter 46 1 [\\s\\S]*getter 35 1 [\\s\\S]*getter 45 1 -50 ");
+            Assert.True(host.Quit());
+
+            foreach (string file in new[] { "2010.json", "2011.json" })
+                File.WriteAllText(Path.Combine(run.Data, file), File.ReadAllText(Path.Combine(run.Data, file))
+                    .Replace("\"name\": \"Stand-in Town\", \"level\": 5", "\"name\": \"Stand-in Town\", \"level\": 1"));
+            host = run.StartHost();
+            host.Do(toAltar);
+            host.WaitForScreen("NEED_CASTLE5_FOR_ALTAR");
+        }
+
         // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
         // "buy" show the code's message instead of asking the server.
         [Fact]
