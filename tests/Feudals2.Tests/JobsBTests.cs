@@ -159,6 +159,22 @@ namespace Feudals2.Tests
             host.WaitForScreen("NEED_CASTLE5_FOR_ALTAR");
         }
 
+        // B13: the map's gift at 51:51 (2126, asked on entering the map): a tap on its cell asks 203 with the cell; once taken
+        // the gifts are asked anew, and without it the cell is a free one.
+        [Fact]
+        public void TakesTheGiftOfAMapCell()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map");
+            WaitForLog(run, "getter 2126 1");
+            File.WriteAllText(Path.Combine(run.Data, "2126.json"), "{\"mass\": {}}");
+            host.Do("wait 2", "tap 640 320");
+            WaitForLog(run, "getter 203 1 510051 [\\s\\S]*getter 2126 1");
+            host.Do("wait 1", "tap 640 360");
+            host.WaitForScreen("[Loupe1]", "COORDINATES: 51:51");
+        }
+
         // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
         // "buy" show the code's message instead of asking the server.
         [Fact]
