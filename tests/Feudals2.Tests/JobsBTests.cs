@@ -76,7 +76,7 @@ namespace Feudals2.Tests
         }
 
         // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
-        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract; B8: a science.
+        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract, then running; B8: a science.
         [Fact]
         public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
         {
@@ -101,6 +101,7 @@ namespace Feudals2.Tests
             host.WaitForScreen("Description \"Serve the lord.\"", "Time \"00:20:00\"", "Honor \"60\"");
             host.Do("click UI Root/CastleRespect/ActivateButton");
             WaitForLog(run, "getter 250 2");
+            host.WaitForScreen("FooterProgress", "Time \"00:19:");   // the running contract the server then gives (3008)
 
             // B8: the university's sciences; the first one researched for resources asks 80 (university 5, science 1)
             host.Do("click UI Root/Header4Respect/Back", "wait 1", "click UI Root/Header1/Close", "wait 1",
@@ -173,6 +174,30 @@ namespace Feudals2.Tests
             WaitForLog(run, "getter 203 1 510051 [\\s\\S]*getter 2126 1");
             host.Do("wait 1", "tap 640 360");
             host.WaitForScreen("[Loupe1]", "COORDINATES: 51:51");
+        }
+
+        // B11, the respect shop: the castle's "spend respect" lists the speed-up for 20 respect. Before any respect is known
+        // buying it shows the code's message; the profile's user info (2020) tells 60, then buying asks 33 (item 1, city 1,
+        // for respect) and the respect anew (3009).
+        [Fact]
+        public void BuysAPremiumItemForRespect()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            string[] toShop = { "click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle", "wait 1",
+                "click UI Root/Header4Respect/Tab4", "wait 1" };
+            host.Do(toShop);
+            host.WaitForScreen("Name \"Speed-up 1 hour\"", "Cost \"20\"", "RespectText \"0\"");
+            host.Do("click UI Root/CastleRespectPremiumItems/shop1/BuyButton");
+            host.WaitForScreen("NOT_ENOUGH_RESPECT");
+            host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 1", "click UI Root/Header4Respect/Back", "wait 1", "click UI Root/Header1/Close",
+                "wait 1", "click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Profile");
+            host.WaitForScreen("UserProfile1", "About input \"Lord of Stand-in Town\"");
+            host.Do("click UI Root/Header2/Close", "wait 1");
+            host.Do(toShop);
+            host.WaitForScreen("RespectText \"60\"");
+            host.Do("click UI Root/CastleRespectPremiumItems/shop1/BuyButton");
+            WaitForLog(run, "getter 33 1 1 1[\\s\\S]*getter 3009");
         }
 
         // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
