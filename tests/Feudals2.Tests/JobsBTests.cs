@@ -76,7 +76,7 @@ namespace Feudals2.Tests
         }
 
         // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
-        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract; B8: a science.
+        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract, then running; B8: a science.
         [Fact]
         public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
         {
@@ -101,6 +101,7 @@ namespace Feudals2.Tests
             host.WaitForScreen("Description \"Serve the lord.\"", "Time \"00:20:00\"", "Honor \"60\"");
             host.Do("click UI Root/CastleRespect/ActivateButton");
             WaitForLog(run, "getter 250 2");
+            host.WaitForScreen("FooterProgress", "Time \"00:19:");   // the running contract the server then gives (3008)
 
             // B8: the university's sciences; the first one researched for resources asks 80 (university 5, science 1)
             host.Do("click UI Root/Header4Respect/Back", "wait 1", "click UI Root/Header1/Close", "wait 1",
@@ -108,6 +109,95 @@ namespace Feudals2.Tests
             host.WaitForScreen("Name \"Agriculture\"", "Description \"More food from the farms.\"", "TimeCount \"00:02:00\"");
             host.Do("click UI Root/ScienceWindow/ForResButtonSmall");
             WaitForLog(run, "getter 80 7 1 0");
+        }
+
+        // B4: in constructor mode a tap picks the sawmill (56:56) up, the next tap puts it down, Ok asks 53 with its new
+        // place; back in the city a tap there opens it. B5: its destroy window (10 crystals, half its building time); "for
+        // free" asks 54, and the destroy queue the server then gives shows in the construction progress.
+        [Fact]
+        public void MovesAndDemolishesABuilding()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Constructor", "wait 1", "tap 640 298", "wait 1");
+            host.WaitForScreen("CONSTRUCTOR_MODE", "[ButtonOk]");
+            host.Do("tap 760 298", "wait 1", "click UI Root/Constructor/ButtonOk");
+            WaitForLog(run, "getter 53 1 2 620050");
+            host.Do("click UI Root/Header1/Close", "wait 1", "tap 760 298");
+            host.WaitForScreen("Title \"Sawmill\"", "[ForResButton]");
+
+            host.Do("click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Constructor",
+                "wait 1", "tap 760 298", "wait 1", "click UI Root/Constructor/ButtonDestroy");
+            host.WaitForScreen("DestroyBuilding", "Cost \"10\"", "Time \"00:00:15\"");
+            host.Do("click UI Root/DestroyBuilding/ForFree");
+            WaitForLog(run, "getter 54 1 2 [\\s\\S]*getter 2066 1");
+            host.Do("click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportBottom/Build");
+            host.WaitForScreen("DestroyProgress560056", "LabelType \"PROCESS_DESTROY_BUILDING\"");
+        }
+
+        // B10: the altar (the city is of level 5) from the agregator's "others": its bless (the attack bonus, notice 1) and the
+        // reward of the given essence; refreshing the bless asks 46 for bonus 1, the reward 35, the slider let go at half 45
+        // (50 essence an hour). A city below level 5 gets the code's message instead of the altar.
+        [Fact]
+        public void UsesTheAltarFromCityLevel5()
+        {
+            using var run = new ProgramRun();
+            string[] toAltar = { "click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Agregator", "wait 1",
+                "click UI Root/Header4/Tab4", "wait 1", "click UI Root/BuildingAgregator/8", "wait 1", "click UI Root/BuildingAgregator/8",
+                "wait 1", "click UI Root/Header2/Tab2" };
+            var host = run.StartHost();
+            host.Do(toAltar);
+            host.WaitForScreen("EssenceBlessed \"LEVEL_UP_TAKE_REWARD\"", "[Refresh]", "Description \"ALTAR_LEVEL_TOO_SMALL\"");
+            host.Do("click UI Root/Altar/Bless1/Refresh", "wait 1", "click UI Root/Altar/Panel", "wait 1", "slide UI Root/Altar/SliderShort 0.5");
+            WaitForLog(run, "getter 46 1 [\\s\\S]*getter 35 1 [\\s\\S]*getter 45 1 -50 ");
+            Assert.True(host.Quit());
+
+            foreach (string file in new[] { "2010.json", "2011.json" })
+                File.WriteAllText(Path.Combine(run.Data, file), File.ReadAllText(Path.Combine(run.Data, file))
+                    .Replace("\"name\": \"Stand-in Town\", \"level\": 5", "\"name\": \"Stand-in Town\", \"level\": 1"));
+            host = run.StartHost();
+            host.Do(toAltar);
+            host.WaitForScreen("NEED_CASTLE5_FOR_ALTAR");
+        }
+
+        // B13: the map's gift at 51:51 (2126, asked on entering the map): a tap on its cell asks 203 with the cell; once taken
+        // the gifts are asked anew, and without it the cell is a free one.
+        [Fact]
+        public void TakesTheGiftOfAMapCell()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map");
+            WaitForLog(run, "getter 2126 1");
+            File.WriteAllText(Path.Combine(run.Data, "2126.json"), "{\"mass\": {}}");
+            host.Do("wait 2", "tap 640 320");
+            WaitForLog(run, "getter 203 1 510051 [\\s\\S]*getter 2126 1");
+            host.Do("wait 1", "tap 640 360");
+            host.WaitForScreen("[Loupe1]", "COORDINATES: 51:51");
+        }
+
+        // B11, the respect shop: the castle's "spend respect" lists the speed-up for 20 respect. Before any respect is known
+        // buying it shows the code's message; the profile's user info (2020) tells 60, then buying asks 33 (item 1, city 1,
+        // for respect) and the respect anew (3009).
+        [Fact]
+        public void BuysAPremiumItemForRespect()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            string[] toShop = { "click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle", "wait 1",
+                "click UI Root/Header4Respect/Tab4", "wait 1" };
+            host.Do(toShop);
+            host.WaitForScreen("Name \"Speed-up 1 hour\"", "Cost \"20\"", "RespectText \"0\"");
+            host.Do("click UI Root/CastleRespectPremiumItems/shop1/BuyButton");
+            host.WaitForScreen("NOT_ENOUGH_RESPECT");
+            host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 1", "click UI Root/Header4Respect/Back", "wait 1", "click UI Root/Header1/Close",
+                "wait 1", "click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Profile");
+            host.WaitForScreen("UserProfile1", "About input \"Lord of Stand-in Town\"");
+            host.Do("click UI Root/Header2/Close", "wait 1");
+            host.Do(toShop);
+            host.WaitForScreen("RespectText \"60\"");
+            host.Do("click UI Root/CastleRespectPremiumItems/shop1/BuyButton");
+            WaitForLog(run, "getter 33 1 1 1[\\s\\S]*getter 3009");
         }
 
         // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
