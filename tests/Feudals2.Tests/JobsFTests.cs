@@ -118,5 +118,62 @@ namespace Feudals2.Tests
             Assert.Contains("getter 81 5 501 ", log);
             Assert.Contains("getter 141 5 ", log);
         }
+
+        // F8 as the clan's leader with its clan hall (level 1, 90 silver): upgrading it sends 50 for level 2; Ministries lists
+        // the ministry of war with its costs, building it sends 50; built, its minister is appointed from the member list: a
+        // member below the post's rank gets its message, Otto is appointed (162); as the minister the user starts its work (163)
+        // and Bonuses shows it working; the hall's Send stuff gives crystals to the clan (22).
+        [Fact]
+        public void RunTheClanHall()
+        {
+            string data = Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data");
+            string members = "{\"mass\": [{\"user_id\": 1, \"clan_id\": 5, \"user_name\": \"Player\", \"rang\": 10, \"battle_role\": 1}," +
+                " {\"user_id\": 9, \"clan_id\": 5, \"user_name\": \"Hilda\", \"rang\": 2, \"battle_role\": 1}," +
+                " {\"user_id\": 12, \"clan_id\": 5, \"user_name\": \"Otto\", \"rang\": 6, \"battle_role\": 1}]}";
+            using var run = new ProgramRun(new Dictionary<string, string>
+            {
+                ["2010.json"] = File.ReadAllText(Path.Combine(data, "2010.json"))
+                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Lions\", "),
+                ["2181.json"] = "{\"id\": 5, \"name\": \"Lions\", \"leader\": 1, \"leader_name\": \"Player\", \"level\": 1, \"member_count\": 3, \"citadel_id\": 50}",
+                ["2182.json"] = members
+            });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back",
+                "wait 1", "click UI Root/CategoryClan/ClanHouse", "wait 2");
+            host.WaitForScreen("SilverCount \"90\"", "LvlCitadel \"1\"", "2008Need \"80\"", "[ForRes]");
+            host.Do("click UI Root/ClanHall/ForRes", "wait 2", "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/ClanHouse",
+                "wait 2", "click UI Root/Header4/Tab3", "wait 2");
+            host.WaitForScreen("Title \"Ministry of War\"", "Silver \"50\"", "Wood \"300\"");
+            host.Do("click UI Root/MinistryBuild/cardministry_war/ForRes", "wait 2");
+
+            File.WriteAllText(Path.Combine(run.Data, "2013.json"), File.ReadAllText(Path.Combine(run.Data, "2013.json")).Replace("500050}",
+                "500050}, {\"city_building_id\": 94502, \"building_id\": 94361, \"level\": 1, \"location_id\": 3610361}"));
+            host.Do("click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/ClanHouse", "wait 2", "click UI Root/Header4/Tab3",
+                "wait 2", "click UI Root/MinistryBuild/cardministry_war/Enter", "wait 1", "click UI Root/Ministry/ChangeMinister", "wait 2",
+                "click UI Root/ClanList/9", "wait 1", "click UI Root/ClanList/9/Popup2/Function", "wait 1");
+            host.WaitForScreen("NEED_RANG");
+            File.WriteAllText(Path.Combine(run.Data, "2182.json"), members.Replace("\"rang\": 6,", "\"rang\": 6, \"post\": 94021,"));
+            host.Do("click UI Root/AssistantSmallWindow/Button1", "wait 1", "click UI Root/ClanList/12", "wait 1",
+                "click UI Root/ClanList/12/Popup2/Function", "wait 2", "click UI Root/Header1/Back", "wait 2");
+            host.WaitForScreen("MinisterName \"MINISTER2 Otto\"", "MinistrText \"MINISTER_DONT_WORK\"");
+
+            File.WriteAllText(Path.Combine(run.Data, "2182.json"), members.Replace("\"rang\": 10,", "\"rang\": 10, \"post\": 94021,"));
+            host.Do("click UI Root/Ministry/Header/Back", "wait 1", "click UI Root/Header4/Tab4", "wait 2", "click UI Root/Header4/Tab3", "wait 2",
+                "click UI Root/MinistryBuild/cardministry_war/Enter", "wait 1");
+            host.WaitForScreen("MinistrText \"YOU_ARE_MINISTER_START_WORK\"", "[Work]");
+            File.WriteAllText(Path.Combine(run.Data, "2193.json"), "{\"mass\": [{\"id\": 1, \"object_type\": 36, \"made\": 1500000000, \"expire\": 1500086400}]}");
+            host.Do("click UI Root/Ministry/Work", "wait 2", "click UI Root/Ministry/Header/Back", "wait 1", "click UI Root/Header4/Tab4", "wait 2");
+            host.WaitForScreen("Ministry \"Ministry of War\"", "Activity \"23:");
+            host.Do("click UI Root/Header4/Tab1", "wait 2", "click UI Root/ClanHall/SendStuff", "wait 2", "slide GiveResToClan/CrystalCard 0.5", "wait 1",
+                "click UI Root/GiveResToClan/Button", "wait 2");
+            for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 22 "); i++) System.Threading.Thread.Sleep(500);
+            string log = run.ServerLog;
+            Assert.Contains("getter 50 50 94352 0 0", log);
+            Assert.Contains("getter 50 50 94361 3610361 0", log);
+            Assert.DoesNotContain("getter 162 9 ", log);
+            Assert.Contains("getter 162 12 94021 ", log);
+            Assert.Contains("getter 163 5 36 ", log);
+            Assert.Contains("getter 22 5 1 {\"crystal\":\"", log);
+        }
     }
 }
