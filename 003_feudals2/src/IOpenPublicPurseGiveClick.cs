@@ -13,7 +13,6 @@ namespace feudals2
 		/// </summary>
 		public IOpenPublicPurseGiveClick(IClick parentClick, int showType)
 		{
-			PostHelper.getClanCallHelpResources(GameState.currentUser.clanId);
 			this.parentClick = parentClick;
 			this.showType = showType;
 		}
@@ -22,7 +21,6 @@ namespace feudals2
 		/// </summary>
 		public IOpenPublicPurseGiveClick(IClick parentClick, int userId, int showType)
 		{
-			PostHelper.getClanCallHelpResources(GameState.currentUser.clanId);
 			this.parentClick = parentClick;
 			this.userId = userId;
 			this.showType = showType;
@@ -32,6 +30,7 @@ namespace feudals2
 		/// </summary>
 		public void onClick()
 		{
+			PostHelper.getClanCallHelpResources(GameState.currentUser.clanId);
 			PublicPurseGiveControl ppgc = ((PublicPurseGiveControl)ControlCollection.getInstance().getNamedControl("PublicPurseGive"));
 			ppgc.show(this, parentClick, userId, showType);
 			if (userId < 0)

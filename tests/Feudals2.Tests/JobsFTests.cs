@@ -120,7 +120,7 @@ namespace Feudals2.Tests
         }
 
         // F8 as the clan's leader with its clan hall (level 1, 90 silver): upgrading it sends 50 for level 2; Ministries lists
-        // the ministry of war with its costs, building it sends 50; built, its minister is appointed from the member list: a
+        // the treasury with its costs, building it sends 50; built, its minister is appointed from the member list: a
         // member below the post's rank gets its message, Otto is appointed (162); as the minister the user starts its work (163)
         // and Bonuses shows it working; the hall's Send stuff gives crystals to the clan (22).
         [Fact]
@@ -143,27 +143,27 @@ namespace Feudals2.Tests
             host.WaitForScreen("SilverCount \"90\"", "LvlCitadel \"1\"", "2008Need \"80\"", "[ForRes]");
             host.Do("click UI Root/ClanHall/ForRes", "wait 2", "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/ClanHouse",
                 "wait 2", "click UI Root/Header4/Tab3", "wait 2");
-            host.WaitForScreen("Title \"Ministry of War\"", "Silver \"50\"", "Wood \"300\"");
-            host.Do("click UI Root/MinistryBuild/cardministry_war/ForRes", "wait 2");
+            host.WaitForScreen("Title \"Treasury\"", "Silver \"50\"", "Wood \"300\"");
+            host.Do("click UI Root/MinistryBuild/cardtreasury/ForRes", "wait 2");
 
             File.WriteAllText(Path.Combine(run.Data, "2013.json"), File.ReadAllText(Path.Combine(run.Data, "2013.json")).Replace("500050}",
                 "500050}, {\"city_building_id\": 94502, \"building_id\": 94361, \"level\": 1, \"location_id\": 3610361}"));
             host.Do("click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/ClanHouse", "wait 2", "click UI Root/Header4/Tab3",
-                "wait 2", "click UI Root/MinistryBuild/cardministry_war/Enter", "wait 1", "click UI Root/Ministry/ChangeMinister", "wait 2",
+                "wait 2", "click UI Root/MinistryBuild/cardtreasury/Enter", "wait 1", "click UI Root/Ministry/ChangeMinister", "wait 2",
                 "click UI Root/ClanList/9", "wait 1", "click UI Root/ClanList/9/Popup2/Function", "wait 1");
             host.WaitForScreen("NEED_RANG");
-            File.WriteAllText(Path.Combine(run.Data, "2182.json"), members.Replace("\"rang\": 6,", "\"rang\": 6, \"post\": 94021,"));
-            host.Do("click UI Root/AssistantSmallWindow/Button1", "wait 1", "click UI Root/ClanList/12", "wait 1",
+            File.WriteAllText(Path.Combine(run.Data, "2182.json"), members.Replace("\"rang\": 6,", "\"rang\": 6, \"post\": 1,"));
+            host.Do("click UI Root/AssistantSmallWindow/Button", "wait 1", "click UI Root/ClanList/12", "wait 1",
                 "click UI Root/ClanList/12/Popup2/Function", "wait 2", "click UI Root/Header1/Back", "wait 2");
             host.WaitForScreen("MinisterName \"MINISTER2 Otto\"", "MinistrText \"MINISTER_DONT_WORK\"");
 
-            File.WriteAllText(Path.Combine(run.Data, "2182.json"), members.Replace("\"rang\": 10,", "\"rang\": 10, \"post\": 94021,"));
+            File.WriteAllText(Path.Combine(run.Data, "2182.json"), members.Replace("\"rang\": 10,", "\"rang\": 10, \"post\": 1,"));
             host.Do("click UI Root/Ministry/Header/Back", "wait 1", "click UI Root/Header4/Tab4", "wait 2", "click UI Root/Header4/Tab3", "wait 2",
-                "click UI Root/MinistryBuild/cardministry_war/Enter", "wait 1");
+                "click UI Root/MinistryBuild/cardtreasury/Enter", "wait 1");
             host.WaitForScreen("MinistrText \"YOU_ARE_MINISTER_START_WORK\"", "[Work]");
             File.WriteAllText(Path.Combine(run.Data, "2193.json"), "{\"mass\": [{\"id\": 1, \"object_type\": 36, \"made\": 1500000000, \"expire\": 1500086400}]}");
             host.Do("click UI Root/Ministry/Work", "wait 2", "click UI Root/Ministry/Header/Back", "wait 1", "click UI Root/Header4/Tab4", "wait 2");
-            host.WaitForScreen("Ministry \"Ministry of War\"", "Activity \"23:");
+            host.WaitForScreen("Ministry \"Treasury\"", "Activity \"23:");
             host.Do("click UI Root/Header4/Tab1", "wait 2", "click UI Root/ClanHall/SendStuff", "wait 2", "slide GiveResToClan/CrystalCard 0.5", "wait 1",
                 "click UI Root/GiveResToClan/Button", "wait 2");
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 22 "); i++) System.Threading.Thread.Sleep(500);
@@ -171,9 +171,58 @@ namespace Feudals2.Tests
             Assert.Contains("getter 50 50 94352 0 0", log);
             Assert.Contains("getter 50 50 94361 3610361 0", log);
             Assert.DoesNotContain("getter 162 9 ", log);
-            Assert.Contains("getter 162 12 94021 ", log);
+            Assert.Contains("getter 162 12 1 ", log);
             Assert.Contains("getter 163 5 36 ", log);
             Assert.Contains("getter 22 5 1 {\"crystal\":\"", log);
+        }
+
+        // F9 the treasury of the clan hall: as a plain member a request for resources (each slider moved: the stand-in scene's
+        // labels start empty) is sent (164), without the hall's treasury it gets its message; as the leader the tax slider
+        // gives 15% (156) and the purse delivers Hilda the wood she asked for (2194, 165).
+        [Fact]
+        public void KeepTheClanPurse()
+        {
+            string data = Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data");
+            string members = "{\"mass\": [{\"user_id\": 1, \"clan_id\": 5, \"user_name\": \"Player\", \"rang\": 3, \"battle_role\": 1}," +
+                " {\"user_id\": 9, \"clan_id\": 5, \"user_name\": \"Hilda\", \"rang\": 2, \"battle_role\": 1}]}";
+            string hall = File.ReadAllText(Path.Combine(data, "2013.json"));
+            using var run = new ProgramRun(new Dictionary<string, string>
+            {
+                ["2010.json"] = File.ReadAllText(Path.Combine(data, "2010.json"))
+                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Lions\", "),
+                ["2181.json"] = "{\"id\": 5, \"name\": \"Lions\", \"leader\": 1, \"leader_name\": \"Player\", \"level\": 1, \"member_count\": 2, \"citadel_id\": 50, \"tax\": 10}",
+                ["2182.json"] = members,
+                ["2013.json"] = hall.Replace("500050}", "500050}, {\"city_building_id\": 94502, \"building_id\": 94361, \"level\": 1, \"location_id\": 3610361}")
+            });
+            var host = run.StartHost();
+            string[] request = { "click UI Root/Header3/Tab2", "wait 2", "slide PublicPurseRequest/FoodCard 0.01", "slide PublicPurseRequest/WoodCard 0.01",
+                "slide PublicPurseRequest/IronCard 0.01", "slide PublicPurseRequest/SilverCard 0.1", "slide PublicPurseRequest/StoneCard 0.5", "wait 1",
+                "click UI Root/PublicPurseRequest/Request", "wait 2" };
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back",
+                "wait 1", "click UI Root/CategoryClan/PublicPurse", "wait 2");
+            host.WaitForScreen("Tax \"10%\"", "Wood \"500\"", "Carriages \"2 / 2\"", "Tab2Text \"INQUIRY_RES\"");
+            host.Do(request);
+            for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 164 "); i++) System.Threading.Thread.Sleep(500);
+            Assert.Contains("getter 164 5 {\"food\":8,\"wood\":5,\"stone\":300,\"iron\":7,\"silver\":9} ", run.ServerLog);
+
+            File.WriteAllText(Path.Combine(run.Data, "2013.json"), hall);
+            host.Do("click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/PublicPurse", "wait 2");
+            host.Do(System.Array.ConvertAll(request, c => c.Replace("StoneCard 0.5", "StoneCard 0.25")));   // a new choice: a new click
+            host.WaitForScreen("NECESSARY_TO_CAPTURE_CLANHALL_AND_BUILD_MINISTRY");
+
+            File.WriteAllText(Path.Combine(run.Data, "2182.json"), members.Replace("\"rang\": 3,", "\"rang\": 10,"));
+            host.Do("click UI Root/AssistantSmallWindow/Button", "wait 1", "click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/PublicPurse",
+                "wait 2", "slide ClanPublicPurse/ScrollBar 0.5", "wait 1");
+            host.WaitForScreen("Tax \"15%\"", "[SaveBtn]", "Tab2Text \"DELIVERY_RES\"");
+            host.Do("click UI Root/ClanPublicPurse/SaveBtn", "wait 1", "click UI Root/Header3/Tab2", "wait 2", "click UI Root/PublicPurseGive/9", "wait 2",
+                "slide PublicPurseGive/WoodCard 0.2", "wait 1");
+            host.WaitForScreen("WoodRequest \"100\"", "FoodRequest \"50\"", "ChosenCount \"100\"", "SendCount \"1\"");
+            host.Do("click UI Root/PublicPurseGive/Send", "wait 2");
+            for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 165 "); i++) System.Threading.Thread.Sleep(500);
+            string log = run.ServerLog;
+            Assert.Equal(1, log.Split("getter 164 ").Length - 1);
+            Assert.Contains("getter 156 5 15 ", log);
+            Assert.Contains("getter 165 9 {\"food\":0,\"wood\":100,\"stone\":0,\"iron\":0,\"silver\":0} ", log);
         }
     }
 }
