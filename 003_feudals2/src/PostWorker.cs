@@ -131,8 +131,8 @@ namespace feudals2
             { 2196, AfterGetHelper.afterGetTotalClan },
             { 2197, AfterGetHelper.afterGetClanAttacksFromClan },
             { 2198, AfterGetHelper.afterGetClanAttacksToClan },
-            { 2199, AfterGetHelper.afterGetClanAttacks },
-            { 2200, AfterGetHelper.afterGetnAttacksToClanHall },
+            { 2199, jso => AfterGetHelper.afterGetClanArmies(jso, 2199) },   // afterGetClanAttacks fills attacksToClanhall, DataLinks links 2199 to clanAttacks
+            { 2200, jso => AfterGetHelper.afterGetClanArmies(jso, 2200) },
             { 2201, AfterGetHelper.afterAllClanhalls },
             { 2202, jso => GameState.clanActivities = jso },
             { 2323, hidden("afterGetFillWarehouseUpdate") },

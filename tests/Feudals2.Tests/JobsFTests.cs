@@ -224,5 +224,33 @@ namespace Feudals2.Tests
             Assert.Contains("getter 156 5 15 ", log);
             Assert.Contains("getter 165 9 {\"food\":0,\"wood\":100,\"stone\":0,\"iron\":0,\"silver\":0} ", log);
         }
+
+        // F10 a member's war overview: the clan's attacks (2197), the clan halls' positions while the clan hall is not known
+        // (2201), the attacks on the clan (2198) with an army's details, all the clan's attacks (2199); once the clan's info gave
+        // its hall, the attacks on the hall (2200), hidden by the hall's low watchtower level.
+        [Fact]
+        public void WatchTheClanWars()
+        {
+            using var run = new ProgramRun(new Dictionary<string, string>
+            {
+                ["2010.json"] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
+                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Iron Wolves\", ")
+            });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Armies", "wait 2");
+            host.WaitForScreen("Name \"Hilda\"", "AttackGoal \"Rival<Silent Order>\"", "Coord \"52, 50\"");
+            host.Do("click UI Root/Header4/Tab4", "wait 2");
+            host.WaitForScreen("ClanHall \"Wolf Keep\"", "Owner \"[Iron Wolves] Wolfgang\"", "Coord \"55, 45\"");
+            host.Do("click UI Root/Header4/Tab2", "wait 2", "click UI Root/ClanAttacksOnClan/ClanAttacksOnClanCard(Clone)", "wait 2");
+            host.WaitForScreen("Name \"Robber<Silent Order>\"", "Deffencer \"Hilda\"", "Coord \"40, 40\"", "User1Clan \"Silent Order\"", "MissionType \"MASSACRE\"");
+            host.Do("click UI Root/ArmyMovementDetail/Close", "wait 1", "click UI Root/Header4/Tab3", "wait 2");
+            host.WaitForScreen("ClanAttacks", "Name \"Wolfgang\"");
+            host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back", "wait 1",
+                "click UI Root/CategoryClan/Armies", "wait 2", "click UI Root/Header4/Tab4", "wait 2");
+            host.WaitForScreen("ClanAttacksOnClanhall", "Name \"??? <???>\"", "Army \"???\"");
+            string log = run.ServerLog;
+            foreach (string asked in new[] { "getter 2197 5 ", "getter 2201 ", "getter 2198 5 ", "getter 2199 5 ", "getter 2200 50 " })
+                Assert.Contains(asked, log);
+        }
     }
 }
