@@ -252,5 +252,41 @@ namespace Feudals2.Tests
             foreach (string asked in new[] { "getter 2197 5 ", "getter 2201 ", "getter 2198 5 ", "getter 2199 5 ", "getter 2200 50 " })
                 Assert.Contains(asked, log);
         }
+
+        // F4 the leader's member list of a closed clan: lowering a treasurer below the post's rank asks first, then sends (149);
+        // kicking asks first (142); the applications list Bruno (2188), accepted (158) or denied (159); handing over the lead asks
+        // first (143).
+        [Fact]
+        public void ManageMembersAndApplications()
+        {
+            using var run = new ProgramRun(new Dictionary<string, string>
+            {
+                ["2010.json"] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
+                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Lions\", "),
+                ["2181.json"] = "{\"id\": 5, \"name\": \"Lions\", \"leader\": 1, \"leader_name\": \"Player\", \"level\": 1, \"member_count\": 3, \"private\": 1}",
+                ["2182.json"] = "{\"mass\": [{\"user_id\": 1, \"clan_id\": 5, \"user_name\": \"Player\", \"rang\": 10, \"battle_role\": 1}," +
+                    " {\"user_id\": 9, \"clan_id\": 5, \"user_name\": \"Hilda\", \"rang\": 2, \"battle_role\": 1}," +
+                    " {\"user_id\": 12, \"clan_id\": 5, \"user_name\": \"Otto\", \"rang\": 5, \"post\": 1, \"battle_role\": 1}]}"
+            });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back", "wait 1",
+                "click UI Root/CategoryClan/Clanlist", "wait 2", "click UI Root/ClanList/12", "wait 1");
+            host.WaitForScreen("PostX \"Treasurer\"", "[RankDown]");
+            host.Do("click UI Root/ClanList/12/RankDown", "wait 1");
+            host.WaitForScreen("Label \"RANG_DOWN_EXPLICATION\"");
+            host.Do("click UI Root/AssistantSmallWindow/Button1", "wait 1", "click UI Root/ClanList/9", "wait 1", "click UI Root/ClanList/9/Kick", "wait 1");
+            host.WaitForScreen("Label \"ASK_KICK_MEMBER\"");
+            host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 1", "click UI Root/Header2/Tab2", "wait 2");
+            host.WaitForScreen("Name \"Bruno\"", "Points \"120\"");
+            host.Do("click UI Root/ClanInviteList/94801", "wait 1", "click UI Root/ClanInviteList/94801/Accept", "wait 2",
+                "click UI Root/ClanInviteList/94801", "wait 1", "click UI Root/ClanInviteList/94801/Deny", "wait 2",
+                "click UI Root/Header2/Tab1", "wait 2", "click UI Root/ClanList/9", "wait 1", "click UI Root/ClanList/9/ChangeLeader", "wait 1");
+            host.WaitForScreen("Label \"ARE_YOU_SHURE_TO_CHANGE_LEADER\"");
+            host.Do("click UI Root/AssistantSmallWindow/Button1", "wait 1");
+            for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 143 "); i++) System.Threading.Thread.Sleep(500);
+            string log = run.ServerLog;
+            foreach (string asked in new[] { "getter 149 5 12 4 ", "getter 142 9 ", "getter 143 9 ", "getter 2188 5 ", "getter 158 5 14 ", "getter 159 5 14 " })
+                Assert.Contains(asked, log);
+        }
     }
 }
