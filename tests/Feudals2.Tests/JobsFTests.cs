@@ -288,5 +288,33 @@ namespace Feudals2.Tests
             foreach (string asked in new[] { "getter 149 5 12 4 ", "getter 142 9 ", "getter 143 9 ", "getter 2188 5 ", "getter 158 5 14 ", "getter 159 5 14 " })
                 Assert.Contains(asked, log);
         }
+
+        // F6 a studied union science among the clan's rituals: too little essence in the clan hall shows its restriction, with
+        // enough the leader activates it (82).
+        [Fact]
+        public void ActivateAUnionScience()
+        {
+            using var run = new ProgramRun(new Dictionary<string, string>
+            {
+                ["2010.json"] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
+                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Lions\", "),
+                ["2181.json"] = "{\"id\": 5, \"name\": \"Lions\", \"leader\": 1, \"leader_name\": \"Player\", \"level\": 1, \"member_count\": 1," +
+                    " \"citadel_id\": 50, \"unionsciece\": [{\"unionscience_id\": 501}]}",
+                ["2182.json"] = "{\"mass\": [{\"user_id\": 1, \"clan_id\": 5, \"user_name\": \"Player\", \"rang\": 10, \"battle_role\": 1}]}"
+            });
+            var host = run.StartHost();
+            string[] rituals = { "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back", "wait 1",
+                "click UI Root/CategoryClan/Sciences", "wait 2", "click UI Root/Header3/Tab2", "wait 2" };
+            host.Do(rituals);
+            host.WaitForScreen("Name \"War cry\"", "Restriction \"NOT_ENOUGH_RESOURSE\"");
+            File.WriteAllText(Path.Combine(run.Data, "2013.json"), File.ReadAllText(Path.Combine(run.Data, "2013.json"))
+                .Replace("\"store_silver\": 90", "\"store_silver\": 90, \"essence\": 50"));
+            host.Do("click UI Root/Header3/Back", "wait 1");
+            host.Do(rituals);
+            host.WaitForScreen("Name \"War cry\"", "[StudyButton]");
+            host.Do("click UI Root/ClanSciences/unionScience501/StudyButton", "wait 2");
+            for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 82 "); i++) System.Threading.Thread.Sleep(500);
+            Assert.Contains("getter 82 5 501 ", run.ServerLog);
+        }
     }
 }
