@@ -316,5 +316,31 @@ namespace Feudals2.Tests
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 82 "); i++) System.Threading.Thread.Sleep(500);
             Assert.Contains("getter 82 5 501 ", run.ServerLog);
         }
+
+        // F7 a member helps: Hilda's research is sped up (84) with 2 of the rank's 3 daily helps used; at the limit the list
+        // gives way to its explanation; Armies lists her city that can take 50 more troops (2191).
+        [Fact]
+        public void HelpClanMates()
+        {
+            string queue = "{\"my_help_count\": 2, \"mass\": [{\"user_id\": 9, \"login\": \"Hilda\", \"queue_id\": 78, \"object_id\": 31," +
+                " \"name\": 301, \"level\": 1, \"type\": 2, \"help_count\": 0, \"max_count\": 5}]}";
+            using var run = new ProgramRun(new Dictionary<string, string>
+            {
+                ["2010.json"] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
+                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Iron Wolves\", \"clan_rang\": 1, "),
+                ["2195.json"] = queue
+            });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Help", "wait 2");
+            host.WaitForScreen("Column1 \"Hilda\"", "Column2 \"Agriculture 1 LVL\"", "Limit \"LIMIT: 2/3\"");
+            File.WriteAllText(Path.Combine(run.Data, "2195.json"), queue.Replace("\"my_help_count\": 2", "\"my_help_count\": 3"));
+            host.Do("click UI Root/ClanHelp/31/Help", "wait 2", "click UI Root/Header3/Tab1", "wait 2");
+            string screen = host.WaitForScreen("Limit \"LIMIT: 3/3\"");
+            Assert.DoesNotContain("Agriculture", screen);
+            host.Do("click UI Root/Header3/Tab2", "wait 2");
+            host.WaitForScreen("Column1 \"Hilda\"", "Column2 \"Hilda's Hold\"", "Column3 \"50\"");
+            Assert.Contains("getter 84 [{\"user_id\":9,\"queue_id\":78}] ", run.ServerLog);
+            Assert.Contains("getter 2191 5 ", run.ServerLog);
+        }
     }
 }
