@@ -318,7 +318,8 @@ namespace Feudals2.Tests
         }
 
         // F7 a member helps: Hilda's research is sped up (84) with 2 of the rank's 3 daily helps used; at the limit the list
-        // gives way to its explanation; Armies lists her city that can take 50 more troops (2191).
+        // gives way to its explanation; Armies lists her city that can take 50 more troops (2191), Help there opens the
+        // reinforcement's troop choice for it (2040); Resources: Help sends half the wood to her capital (130).
         [Fact]
         public void HelpClanMates()
         {
@@ -328,7 +329,8 @@ namespace Feudals2.Tests
             {
                 ["2010.json"] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
                     .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Iron Wolves\", \"clan_rang\": 1, "),
-                ["2195.json"] = queue
+                ["2195.json"] = queue,
+                ["2020_9.json"] = "{\"id\": 9, \"login\": \"Hilda\", \"main_city\": 90, \"capital\": 90, \"clan_id\": 5}"
             });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Help", "wait 2");
@@ -339,8 +341,18 @@ namespace Feudals2.Tests
             Assert.DoesNotContain("Agriculture", screen);
             host.Do("click UI Root/Header3/Tab2", "wait 2");
             host.WaitForScreen("Column1 \"Hilda\"", "Column2 \"Hilda's Hold\"", "Column3 \"50\"");
+            host.Do("click UI Root/ClanHelp/1/Help", "wait 2");
+            host.WaitForScreen("Title \"REINFORCEMENT\"");
+            host.Do("click UI Root/SendArmyChooseUnitsHeader/Close", "wait 1", "click UI Root/ViewportRight/Clan", "wait 2",
+                "click UI Root/CategoryClan/Clanlist", "wait 2", "click UI Root/Header1/Back", "wait 1",   // the members (2182)
+                "click UI Root/CategoryClan/Help", "wait 2", "click UI Root/Header3/Tab3", "wait 2");
+            host.WaitForScreen("Name \"Hilda\"", "City \"Hilda's Hold (52:50)\"");
+            host.Do("click UI Root/ClanHelpRes/9/Help", "wait 2", "slide UI Root/SendRes/WoodCard 0.5", "wait 1", "click UI Root/SendRes/Button", "wait 2");
+            for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 130 "); i++) System.Threading.Thread.Sleep(500);
             Assert.Contains("getter 84 [{\"user_id\":9,\"queue_id\":78}] ", run.ServerLog);
             Assert.Contains("getter 2191 5 ", run.ServerLog);
+            Assert.Contains("getter 2040 90 ", run.ServerLog);   // the city to defend
+            Assert.Contains("getter 130 1 2 0 {\"food\":\"0\",\"wood\":\"617\"", run.ServerLog);   // half the wood to the city 2040 describes
         }
     }
 }
