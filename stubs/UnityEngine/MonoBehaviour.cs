@@ -39,13 +39,14 @@ namespace UnityEngine
             if (enabled) callMessage("OnEnable");
         }
 
-        internal void callMessage(string name)
+        // a message (SendMessage): the script's method of that name taking these arguments
+        internal void callMessage(string name, params object[] args)
         {
-            MethodInfo m = find(name);
+            MethodInfo m = find(name, args.Length);
             if (m == null) return;
             try
             {
-                object result = m.Invoke(this, null);
+                object result = m.Invoke(this, args.Length == 0 ? null : args);
                 if (result is IEnumerator) StartCoroutine((IEnumerator)result);
             }
             catch (TargetInvocationException e)
@@ -54,30 +55,18 @@ namespace UnityEngine
             }
         }
 
-        // a message with one argument (SendMessage(name, value)): the script's method of that name taking one
-        internal void callMessage(string name, object value)
-        {
-            for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
-                foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (mi.Name == name && mi.GetParameters().Length == 1)
-                    {
-                        try { mi.Invoke(this, new[] { value }); }
-                        catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-                        return;
-                    }
-        }
-
-        MethodInfo find(string name)
+        MethodInfo find(string name, int argCount)
         {
             Dictionary<string, MethodInfo> byName;
             if (!messages.TryGetValue(GetType(), out byName)) messages[GetType()] = byName = new Dictionary<string, MethodInfo>();
             MethodInfo m;
-            if (!byName.TryGetValue(name, out m))
+            string key = argCount == 0 ? name : name + "/" + argCount;
+            if (!byName.TryGetValue(key, out m))
             {
                 for (Type t = GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
                     foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (mi.Name == name && mi.GetParameters().Length == 0 && !mi.IsGenericMethodDefinition) { m = mi; break; }
-                byName[name] = m;
+                        if (mi.Name == name && mi.GetParameters().Length == argCount && !mi.IsGenericMethodDefinition) { m = mi; break; }
+                byName[key] = m;
             }
             return m;
         }
