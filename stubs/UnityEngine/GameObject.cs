@@ -69,18 +69,17 @@ namespace UnityEngine
         {
             if (componentType == typeof(Transform)) return _transform;
             Component c = (Component)Activator.CreateInstance(componentType, true);
-            // Unity's serializer leaves no public list of a script null: an empty one
-            foreach (FieldInfo f in componentType.GetFields(BindingFlags.Instance | BindingFlags.Public))
-                if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && f.GetValue(c) == null)
-                    f.SetValue(c, Activator.CreateInstance(f.FieldType));
             c.gameObject = this;
             components.Add(c);
-            // the scene's serialized lists and arrays are empty, not null (as the scene's loading leaves them)
-            if (scene)
-                foreach (FieldInfo f in componentType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeFieldAttribute), true)) && !f.IsNotSerialized && f.GetValue(c) == null
-                        && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
-                        f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+            // Unity's serializer leaves no public list of a script null: an empty one; on the scene's objects every serialized
+            // list and array is empty, not null (as the scene's loading leaves them)
+            foreach (FieldInfo f in componentType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                bool list = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+                bool serialized = scene && (f.IsPublic || f.IsDefined(typeof(SerializeFieldAttribute), true)) && !f.IsNotSerialized;
+                if (f.GetValue(c) == null && (list && f.IsPublic || serialized && (list || f.FieldType.IsArray)))
+                    f.SetValue(c, list ? Activator.CreateInstance(f.FieldType) : Array.CreateInstance(f.FieldType.GetElementType(), 0));
+            }
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)
             {
