@@ -34,7 +34,7 @@ namespace feudals2
                 PostHelper.getUserInfo(userId);
             }
 
-            var click = new IOpenSendArmyUnitsClick(parentClick, 3);
+            var click = new IOpenSendArmyUnitsClick(parentClick, 3, cityId);
             click.onClick();
         }
     }

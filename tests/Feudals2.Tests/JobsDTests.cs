@@ -192,12 +192,16 @@ namespace Feudals2.Tests
         }
 
         // D3: reinforce the own second city from its Loupe: choose the sending city, all its units; 120 mission 3 to city 4.
-        // The stand-in answers one city per getter: here 2040 is the second city's.
+        // Then Rival Town as a clan-mate's city (the player and Rival in clan 5): its Loupe5 reinforces it, 120 to city 2.
+        // The stand-in answers one city per getter: here 2040 of city 4 is the second city's.
         [Fact]
         public void ReinforceTheOwnSecondCity()
         {
-            using var run = new ProgramRun(new Dictionary<string, string> { ["2040.json"] =
-                "{\"id\": 4, \"user_id\": 1, \"name\": \"Second Town\", \"level\": 1, \"cell_coordinates\": 500048, \"state\": 1}" });
+            string data = Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data");
+            using var run = new ProgramRun(new Dictionary<string, string> { ["2040_4.json"] =
+                "{\"id\": 4, \"user_id\": 1, \"name\": \"Second Town\", \"level\": 1, \"cell_coordinates\": 500048, \"state\": 1}",
+                ["2010.json"] = File.ReadAllText(Path.Combine(data, "2010.json")).Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, "),
+                ["map.json"] = File.ReadAllText(Path.Combine(data, "map.json")).Replace("\"CityUserId\": 2, ", "\"CityUserId\": 2, \"UserClanId\": 5, ") });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 424", "wait 1", "click UI Root/Loupe2/Reinforce", "wait 1");
             host.WaitForScreen("Title \"REINFORCEMENT\"", "[citycardStand-in Town]");
@@ -206,6 +210,14 @@ namespace Feudals2.Tests
             host.WaitForScreen("MissionType \"REINFORCEMENT\"", "City2Name \"Second Town\n(48, 50)\"".Replace("\n", System.Environment.NewLine));
             host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
             Assert.Contains("getter 120 1 4 3 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 120 "));
+
+            // the map is centred on 48:50; SelectAll still shows the last choice: undo it, then all
+            host.Do("tap 896 232", "wait 1", "click UI Root/Loupe5/Reinforce", "wait 1", "click UI Root/SendArmyChooseUnits/citycardStand-in Town",
+                "wait 1", "click UI Root/SendArmyChooseUnits/SelectAll", "click UI Root/SendArmyChooseUnits/SelectAll", "wait 1",
+                "click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
+            host.WaitForScreen("MissionType \"REINFORCEMENT\"", "City2Name \"Rival Town\n(52, 50)\"".Replace("\n", System.Environment.NewLine));
+            host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
+            Assert.Contains("getter 120 1 2 3 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 120 1 2 "));
         }
 
         // The server's log once it holds the text (at most 20 s).
