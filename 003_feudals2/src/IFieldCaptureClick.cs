@@ -32,7 +32,7 @@ namespace feudals2 {
 			switch (mode) {
 				case 0:
 					ControlHelper.hideAllControls();
-					new IOpenSendArmyUnitsClick(this, GameState.attackType).onClick();
+					new IOpenSendArmyUnitsClick(this, GameState.attackType, cityId).onClick();
 					break;
 				case 1:
 					break;

@@ -134,7 +134,7 @@ namespace Feudals2.Tests
         }
 
         // D4: the wood field's Loupe (Loupe6 on the GO Loupe46713) and profile from 2330; capture it with the whole army
-        // (120 from city 1 to field 3, mission 6).
+        // (the march's time, 3011, and 120 from city 1 to field 3, mission 6).
         [Fact]
         public void CaptureTheWoodField()
         {
@@ -147,6 +147,7 @@ namespace Feudals2.Tests
             host.Do("click UI Root/Field/Footer/Button", "wait 1", "click UI Root/SendArmyChooseUnits/SelectAll", "wait 1",
                 "click UI Root/SendArmyChooseUnitsHeader/NextButton", "wait 1", "click UI Root/SendArmyChooseBuffsHeader/NextButton");
             host.WaitForScreen("Title \"FIELD_CAPTURE\"", "UserAvatar2 sprite fieldwood_100x85");
+            Assert.Contains("getter 3011 1 3 6 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 3011 "));
             host.Do("click UI Root/SendArmyAttackHeader/NextButton", "wait 1");
             Assert.Contains("getter 120 1 3 6 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 120 "));
         }
