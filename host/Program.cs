@@ -81,6 +81,8 @@ public static class Host
         tumbler.SetActive(false);
         foreach (string slider in new[] { "SliderShort", "SliderMiddle", "SliderLong" })   // the altar's sliders: their thumbs' release
             GameObject.Find("UI Root/Altar/" + slider + "/Thumb").AddComponent<ReleaseAltarThumb>();
+        GameObject.Find("UI Root/MarkerName/Input").AddComponent<UIInput>().label =   // the mark's name field shows its value in LabelName
+            GameObject.Find("UI Root/MarkerName/LabelName").AddComponent<UILabel>();
         GameObject.Find("PhpServerData").AddComponent<PhpServerData>();
         GameObject.Find("GameWorker").AddComponent<GameWorker>();
         GameObject.Find("DatabaseMapHelper").AddComponent<DatabaseMapHelper>();

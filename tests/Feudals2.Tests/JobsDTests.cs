@@ -44,9 +44,9 @@ namespace Feudals2.Tests
             Assert.Contains("getter 120 1 2 2 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", log);
             Assert.Contains("getter 2160 1", log);
         }
-        // D6: bookmark the rival's city from its Loupe (201 with the tile x*10000+y, the name the window proposes, the
-        // image of a level-3 city), then the marks list shows what the server keeps; go to a mark (its tile opens the field's
-        // Loupe); delete a mark (200).
+        // D6: bookmark the rival's city from its Loupe (201 with the tile x*10000+y, the name typed over the one the window
+        // proposes, the image of a level-3 city), then the marks list shows what the server keeps; go to a mark (its tile opens
+        // the field's Loupe); delete a mark (200).
         [Fact]
         public void BookmarksOfTheMap()
         {
@@ -54,8 +54,8 @@ namespace Feudals2.Tests
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 768 296", "wait 1", "click UI Root/Loupe46713/Mark");
             host.WaitForScreen("Coord \"52:50\"", "LabelName \"520050_Rival Town\"");
-            host.Do("click UI Root/MarkerName/TakeMark", "wait 1");
-            Assert.Contains("getter 201 520050 520050_Rival Town city_1", WaitForLog(run, "getter 201 "));
+            host.Do("type UI Root/MarkerName/Input Rival gate", "click UI Root/MarkerName/TakeMark", "wait 1");
+            Assert.Contains("getter 201 520050 Rival gate city_1", WaitForLog(run, "getter 201 "));
 
             File.WriteAllText(Path.Combine(run.Data, "2121.json"), "{\"mass\": [{\"map_cell\": 500052, \"title\": \"Wood field\", " +
                 "\"image\": \"icon_fieldwood\"}, {\"map_cell\": 520050, \"title\": \"520050_Rival Town\", \"image\": \"city_1\"}]}");
