@@ -1494,6 +1494,7 @@ namespace feudals2
 				jso2 = jso.getJSONObject ("CityUnitProduction");
 				AfterGetHelper.afterGetCityTroopProductionQueue (jso2);
 			}
+			PostHelper.getCityTroopList (GameState.currentCity.id);
 			
 			if (jso.has ("CityResearches")) {
 				jso2 = jso.getJSONObject ("CityResearches");

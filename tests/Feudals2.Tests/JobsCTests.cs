@@ -25,8 +25,9 @@ namespace Feudals2.Tests
             + "click UI Root/Header4/Tab4|wait 1|click UI Root/BuildingAgregator/1503|wait 1|click UI Root/BuildingAgregator/1503|wait 1|"
             + "click UI Root/Header2/Tab2";
 
-        // C1: two "+" of 61 spearmen the resources allow make 2 (wood 2 × 20); hiring sends the barracks, the troop and
-        // the count; the queue then shows the city's training; a second click on a card opens its unit info.
+        // C1: the cards show the city's troops (asked at the start); two "+" of 61 spearmen the resources allow make 2
+        // (wood 2 × 20); hiring sends the barracks, the troop and the count; the queue then shows the city's training; a second
+        // click on a card opens its unit info.
         [Fact]
         public void TrainTroopsThenSeeTheQueueAndUnitInfo()
         {
@@ -34,7 +35,7 @@ namespace Feudals2.Tests
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/UnitBuy", "wait 1",
                 "click UI Root/UnitBuy/Plus", "click UI Root/UnitBuy/Plus");
-            host.WaitForScreen("2002Need \"40\"", "2002Have \"1234\"", "CountText \"2\"");
+            host.WaitForScreen("Count \"12\"", "2002Need \"40\"", "2002Have \"1234\"", "CountText \"2\"");
             host.Do("click UI Root/UnitBuy/BuyButton", "wait 2");
             host.WaitForScreen("FooterProgress");
             Assert.Contains("getter 100 1501 1 2", run.ServerLog);
