@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Feudals2.Tests
@@ -27,11 +28,11 @@ namespace Feudals2.Tests
 
         // C1: the cards show the city's troops (asked at the start); two "+" of 61 spearmen the resources allow make 2
         // (wood 2 × 20); hiring sends the barracks, the troop and the count; the queue then shows the city's training; a second
-        // click on a card opens its unit info.
+        // click on a card opens its unit info. Six minutes into a session the training still runs: its queue is asked once.
         [Fact]
         public void TrainTroopsThenSeeTheQueueAndUnitInfo()
         {
-            using var run = new ProgramRun();
+            using var run = new ProgramRun(new Dictionary<string, string> { ["2001.json"] = "{\"time\": 1500000360000}" });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/UnitBuy", "wait 1",
                 "click UI Root/UnitBuy/Plus", "click UI Root/UnitBuy/Plus");
@@ -39,13 +40,13 @@ namespace Feudals2.Tests
             host.Do("click UI Root/UnitBuy/BuyButton", "wait 2");
             host.WaitForScreen("FooterProgress");
             Assert.Contains("getter 100 1501 1 2", run.ServerLog);
-            Assert.Contains("getter 2143 1", run.ServerLog);
             host.Do("click UI Root/Header3/Close", "wait 1", "click UI Root/ViewportRight/Armies", "wait 1",
                 "click UI Root/ArmyCategory/TroopQueue");
             host.WaitForScreen("UnitName \"Spearman 1LVL\"", "UnitCount \"5\"");
             host.Do("click UI Root/Header1/Back", "wait 1", "click UI Root/ArmyCategory/UnitBuy", "wait 1",
                 "click UI Root/UnitBuy/2", "wait 0.5", "click UI Root/UnitBuy/2");
             host.WaitForScreen("Title \"Horseman\"", "AttackCount \"25\"", "TROOP_TRAIN_IS_COMING Spearman(5 SHT)");
+            Assert.Single(Regex.Matches(run.ServerLog, "getter 2143 1"));
         }
 
         // C2: the War Academy's upgrades of the chosen unit with their cost; the upgrade sends the academy and the research,
