@@ -91,6 +91,7 @@ namespace feudals2
                     if(mail.unread)
                     {  
                         PostHelper.setMailRead(opponentId);
+                        mail.unread = false;
                     }
 
                     GameObject clone = createMessageCard(mail);

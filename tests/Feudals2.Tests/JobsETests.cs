@@ -43,15 +43,18 @@ namespace Feudals2.Tests
             Assert.True(host.Quit());
         }
 
-        // E2: Mail → the dialog with Robber → Correspond shows the chain (2103); an empty message is not sent; a typed one
-        // goes out as 90 to the opponent. E4: a "new mail" note (pushed) makes the code ask 2101: the new sender's dialog shows;
-        // a clanmate's call for help (pushed) asks 2191 and shows the assistant's message; an event message (pushed) shows
-        // its text in the language 2002 named, with its variables put in.
+        // E2: Mail → the dialog with Robber → Correspond shows the chain (2103), his unread mail is marked read once (92, besides
+        // the click's own); an empty message is not sent; a typed one goes out as 90 to the opponent. E4: a "new mail" note
+        // (pushed) makes the code ask 2101: the new sender's dialog shows; a clanmate's call for help (pushed) asks 2191 and
+        // shows the assistant's message; an event message (pushed) shows its text in the language 2002 named, with its
+        // variables put in.
         [Fact]
         public void ReadsAndWritesMailAndHearsNotes()
         {
             using var run = new ProgramRun(new Dictionary<string, string> { { "2101.json",
                 "{\"mass\": [{\"id\": 21, \"sender_id\": 4, \"sender_name\": \"Herald\", \"receiver_id\": 1, \"message\": \"Come to court.\", \"time\": 1500000000, \"receiver_read\": 0}]}" } });
+            string chain = Path.Combine(run.Data, "2103.json");
+            File.WriteAllText(chain, File.ReadAllText(chain).Replace("1499996400, \"receiver_read\": 1", "1499996400, \"receiver_read\": 0"));
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Mail", "wait 1", Card);
             host.WaitForScreen("Correspond", "Message \"Leave my town alone.\"", "Message \"Pay or burn.\"");
@@ -59,6 +62,7 @@ namespace Feudals2.Tests
             Assert.DoesNotContain("getter 90 ", run.ServerLog);
             host.Do("type UI Root/Correspond/SendText Then come and get it.", "click UI Root/Correspond/Send");
             WaitFor(() => run.ServerLog.Contains("getter 90 2 Then come and get it."));
+            Assert.Equal(2, Regex.Matches(run.ServerLog, "getter 92 2 ").Count);
 
             host.Do("click UI Root/Correspond/Close", "wait 1");
             run.Push("mail", "{\"Notes\": [{\"Type\": \"ALIEN_SEND_MESSAGE\"}]}");
