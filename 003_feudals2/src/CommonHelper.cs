@@ -869,7 +869,8 @@ namespace feudals2
             if (GameState.apkServerVersion > APK_VERSION && GameState.countOfShowExplicationWindowForUpdate == 0)
             {
                 GameState.countOfShowExplicationWindowForUpdate++;
-                ControlHelper.showExplicationBig(TextConstants.NEED_UPDATE_APK());
+                ExplicationBigControl window = (ExplicationBigControl)ControlCollection.getInstance().getNamedControl("ExplicationBigWindow");
+                window.showOneButton(TextConstants.NEED_UPDATE_APK(), TextConstants.UPDATE(), new IOpenFeudalsInMarketClick());
             }
         }
 

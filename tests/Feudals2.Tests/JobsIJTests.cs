@@ -8,7 +8,7 @@ namespace Feudals2.Tests
 {
     // Jobs I and J through the program as host/ joins it: quests and their rewards, achievements, the profile,
     // ratings and settings (and the map's grid toggle), each from the HUD's "More" bar, and a building's FAQ, with the shipped data;
-    // a newer game version on the server (2002) asks to update.
+    // a newer game version on the server (2002) asks to update: its button opens the store's page and ends the game.
     // The tutorial's rule: the shipped quest file moves on only in its order (Quests shown, then its quest's answer).
     [Collection("PostWorker")]
     public class JobsIJTests
@@ -114,8 +114,8 @@ namespace Feudals2.Tests
             var host = run.StartHost();
             host.WaitForScreen("ExplicationBigWindow", "Text \"NEED_UPDATE_APK\"");
             Assert.Contains("getter 2002 en_US", run.ServerLog);
-            host.Do("click UI Root/ExplicationBigWindow/Button", "wait 1");
-            Assert.DoesNotContain("NEED_UPDATE_APK", host.WaitForScreen("CrystalCount"));
+            host.Do("click UI Root/ExplicationBigWindow/Button");
+            Assert.True(host.Ended());
         }
     }
 }

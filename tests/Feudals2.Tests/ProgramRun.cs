@@ -94,6 +94,12 @@ namespace Feudals2.Tests
                 Do("quit");
                 return host.WaitForExit(20000);
             }
+
+            // Waits (at most 20 s) for the program to end by itself, as one of its own clicks may end it.
+            public bool Ended()
+            {
+                return host.WaitForExit(20000);
+            }
         }
 
         public void Dispose()
