@@ -116,6 +116,7 @@ namespace feudals2
 				break;
 			default:
 				GameState.ratingClanHall.page = 0;			
+				GameState.ratingClanHall.type = (int)RatingClanHall.RATING_CLAN_HALL_TYPE.RESOURCES;
 				GameState.ratingClanHall.records.Clear();
 				PostHelper.getClanHallRating(1);
 				control.show(this, parentClick, 3,0, showType);

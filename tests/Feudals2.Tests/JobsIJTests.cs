@@ -100,9 +100,12 @@ namespace Feudals2.Tests
                 "click UI Root/ViewportRight/Rating", "wait 1", "click UI Root/RatingCategory/Clan", "wait 2");
             host.WaitForScreen("Title \"CLAN_RATING\"", "Name \"Knights\"", "Clan \"Baron\"", "Points \"5000\"");
             Assert.Contains("getter 2131 1 10 0", run.ServerLog);
+            host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/RatingCategory/ClanHall", "wait 2");
+            host.WaitForScreen("Name \"Knights' Hall\"", "Points \"3000\"");
+            Assert.Contains("getter 2132 1 10 0", run.ServerLog);
 
             // help: the FAQ of a building, from its info window (city info, houses)
-            host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportLeftTop/cityInfo", "wait 1",
+            host.Do("click UI Root/Header1/Back", "wait 1", "click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportLeftTop/cityInfo", "wait 1",
                 "click UI Root/Header3/Tab2", "wait 1", "click UI Root/CityInfoCategory/farm", "wait 1", "click UI Root/BuildingInfo/FAQ", "wait 1");
             host.WaitForScreen("LabelName \"Farm\"", "DescriptionAll \"Produces food.\"", "ResCount1 \"80\"", "ResCount4 \"00:01:00\"");
         }
