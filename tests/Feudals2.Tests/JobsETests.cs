@@ -64,7 +64,10 @@ namespace Feudals2.Tests
             WaitFor(() => run.ServerLog.Contains("getter 90 2 Then come and get it."));
             Assert.Equal(2, Regex.Matches(run.ServerLog, "getter 92 2 ").Count);
 
-            host.Do("click UI Root/Correspond/Close", "wait 1");
+            // I2: the dialog's title → Robber's profile → "show all": his achievements (2024: his battles won)
+            host.Do("click UI Root/Correspond/Title", "wait 2", "click UI Root/UserProfile1/ShowAll");
+            host.WaitForScreen("Achievements", "Description \"Battles won: 2\"");
+            host.Do("click UI Root/Header1/Back", "wait 1", "click UI Root/Header2/Close", "wait 1", "click UI Root/ViewportRight/Mail", "wait 1");
             run.Push("mail", "{\"Notes\": [{\"Type\": \"ALIEN_SEND_MESSAGE\"}]}");
             host.WaitForScreen("UserName \"Herald\"", "Unreads \"1\"");
             run.Push("help", "{\"Notes\": [{\"Type\": \"CLAN_SEND_NEED_HELP\", \"Data\": \"{\\\"coord\\\": 480051, \\\"userId\\\": 3, " +
