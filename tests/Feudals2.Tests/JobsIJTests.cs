@@ -8,7 +8,7 @@ namespace Feudals2.Tests
 {
     // Jobs I and J through the program as host/ joins it: quests and their rewards, achievements, the profile,
     // ratings and settings (and the map's grid toggle), each from the HUD's "More" bar, and a building's FAQ, with the shipped data;
-    // a newer game version on the server (2002) asks to update.
+    // a newer game version on the server (2002) asks to update: its button opens the store's page and ends the game.
     // The tutorial's rule: the shipped quest file moves on only in its order (Quests shown, then its quest's answer).
     [Collection("PostWorker")]
     public class JobsIJTests
@@ -100,9 +100,12 @@ namespace Feudals2.Tests
                 "click UI Root/ViewportRight/Rating", "wait 1", "click UI Root/RatingCategory/Clan", "wait 2");
             host.WaitForScreen("Title \"CLAN_RATING\"", "Name \"Knights\"", "Clan \"Baron\"", "Points \"5000\"");
             Assert.Contains("getter 2131 1 10 0", run.ServerLog);
+            host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/RatingCategory/ClanHall", "wait 2");
+            host.WaitForScreen("Name \"Knights' Hall\"", "Points \"3000\"");
+            Assert.Contains("getter 2132 1 10 0", run.ServerLog);
 
             // help: the FAQ of a building, from its info window (city info, houses)
-            host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportLeftTop/cityInfo", "wait 1",
+            host.Do("click UI Root/Header1/Back", "wait 1", "click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportLeftTop/cityInfo", "wait 1",
                 "click UI Root/Header3/Tab2", "wait 1", "click UI Root/CityInfoCategory/farm", "wait 1", "click UI Root/BuildingInfo/FAQ", "wait 1");
             host.WaitForScreen("LabelName \"Farm\"", "DescriptionAll \"Produces food.\"", "ResCount1 \"80\"", "ResCount4 \"00:01:00\"");
         }
@@ -114,8 +117,8 @@ namespace Feudals2.Tests
             var host = run.StartHost();
             host.WaitForScreen("ExplicationBigWindow", "Text \"NEED_UPDATE_APK\"");
             Assert.Contains("getter 2002 en_US", run.ServerLog);
-            host.Do("click UI Root/ExplicationBigWindow/Button", "wait 1");
-            Assert.DoesNotContain("NEED_UPDATE_APK", host.WaitForScreen("CrystalCount"));
+            host.Do("click UI Root/ExplicationBigWindow/Button");
+            Assert.True(host.Ended());
         }
     }
 }
