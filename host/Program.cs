@@ -79,6 +79,12 @@ public static class Host
         GameObject tumbler = GameObject.Find("UI Root/CityArmy/UnitCard/tumbler");   // the unit card's check box, off
         tumbler.AddComponent<UITumbler>();
         tumbler.SetActive(false);
+        foreach (string message in new[] { "ChangeAccaunt/Error", "EnterNameWindowPartner/Restriction" })   // the windows' messages, off; their text (unknown) is their name
+        {
+            GameObject label = GameObject.Find("UI Root/" + message);
+            label.AddComponent<UILabel>().text = label.name;
+            label.SetActive(false);
+        }
         foreach (string slider in new[] { "SliderShort", "SliderMiddle", "SliderLong" })   // the altar's sliders: their thumbs' release
             GameObject.Find("UI Root/Altar/" + slider + "/Thumb").AddComponent<ReleaseAltarThumb>();
         GameObject.Find("PhpServerData").AddComponent<PhpServerData>();

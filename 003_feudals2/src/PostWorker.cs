@@ -153,6 +153,14 @@ namespace feudals2
             { 3017, AfterGetHelper.afterGetGooglePurchase },
         };
 
+        // getter id -> the message of its error answer in the window that asked (ChangeAccaunt's login while it is up)
+        static readonly Dictionary<int, Action<JSONObject>> errorHandlers = new Dictionary<int, Action<JSONObject>>
+        {
+            { 12, jso => { ChangeAccountControl control = (ChangeAccountControl)ControlCollection.getInstance().getNamedControl("ChangeAccaunt"); if (control.isVisible()) control.showMessage(1); } },
+            { 14, jso => ((EnterNamePartnerControl)ControlCollection.getInstance().getNamedControl("EnterNameWindowPartner")).showRestriction() },
+            { 19, jso => ((EnterNamePartnerControl)ControlCollection.getInstance().getNamedControl("EnterNameWindowPartner")).showRestriction() },
+        };
+
         class Request
         {
             internal int key;
@@ -280,6 +288,7 @@ namespace feudals2
             {
                 Log.e("PostWorker", "getter " + request.getter + " answered an error: " + jso.ToString());
                 ActionHelper.processActionsJsoResponse(request.getter, jso, request.key);
+                if (errorHandlers.ContainsKey(request.getter)) errorHandlers[request.getter](jso);
                 return;
             }
             try

@@ -13,12 +13,13 @@ namespace Feudals2.Tests
     public class JobsATests
     {
         // A3 and A2 on a first start whose anonymous registration is refused (10 answers "ans" 10, the name is taken):
-        // EnterNameWindow stays. A3: Cancel → ChangeAccaunt (its Cancel leads back), login and password → 12 with them.
+        // EnterNameWindow stays. A3: Cancel → ChangeAccaunt (its Cancel leads back), login and password → 12 with them; a
+        // refused one shows the window's Error.
         // A2: a taken name leaves the window up; a free one registers (10 … 0) and logs in (12) with the device's password.
         [Fact]
         public void LogsIntoAnAccountOrRegistersAName()
         {
-            using var run = new ProgramRun(new Dictionary<string, string> { { "10.json", "{\"ans\": 10}" } });
+            using var run = new ProgramRun(new Dictionary<string, string> { { "10.json", "{\"ans\": 10}" }, { "12_Count.json", "{\"error\": \"wrong password\"}" } });
             var host = new ProgramRun.Session(run);
             WaitFor(() => run.ServerLog.Contains("getter 10 anon"));
             host.WaitForScreen("EnterNameWindow\n");
@@ -26,8 +27,10 @@ namespace Feudals2.Tests
             host.WaitForScreen("ChangeAccaunt\n");
             host.Do("click UI Root/ChangeAccaunt/Cancel");
             host.WaitForScreen("EnterNameWindow\n");
-            host.Do("click UI Root/EnterNameWindow/Cancel", "type UI Root/ChangeAccaunt/Login Baron",
-                "type UI Root/ChangeAccaunt/Password pw1", "click UI Root/ChangeAccaunt/Ok");
+            host.Do("click UI Root/EnterNameWindow/Cancel", "type UI Root/ChangeAccaunt/Login Count",
+                "type UI Root/ChangeAccaunt/Password pw0", "click UI Root/ChangeAccaunt/Ok");
+            host.WaitForScreen("ChangeAccaunt\n  Error \"Error\"");
+            host.Do("type UI Root/ChangeAccaunt/Login Baron", "type UI Root/ChangeAccaunt/Password pw1", "click UI Root/ChangeAccaunt/Ok");
             string screen = host.WaitForScreen("CrystalCount \"89\"");
             Assert.DoesNotContain("ChangeAccaunt", screen);
             Assert.Contains("getter 12 Baron pw1", run.ServerLog);
@@ -51,16 +54,21 @@ namespace Feudals2.Tests
             Assert.True(host.Quit());
         }
 
-        // A4: HUD More → Settings → BindEmail → EnterNameWindowPartner: the login typed → 14; the window closes.
+        // A4: HUD More → Settings → BindEmail → EnterNameWindowPartner: the login typed → 14; refused, the window shows its
+        // Restriction; accepted, the window closes.
         // A5: Settings → ChangePassword → EnterPassword: the new password → 15 with the old one; when its event is finished
         // the password is kept: the next start logs in with the bound login and the new password.
         [Fact]
         public void BindsTheAccountToALoginAndChangesItsPassword()
         {
-            using var run = new ProgramRun();
+            using var run = new ProgramRun(new Dictionary<string, string> { { "14_1.json", "{\"error\": \"login taken\"}" } });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Settings", "click UI Root/Settings/BindEmail");
             host.WaitForScreen("EnterNameWindowPartner\n");
+            host.Do("type UI Root/EnterNameWindowPartner/Input king@mail.example",
+                "click UI Root/EnterNameWindowPartner/EnterNameWindowPartner_EnterButton");
+            host.WaitForScreen("EnterNameWindowPartner\n  Restriction \"Restriction\"");
+            File.Delete(Path.Combine(run.Data, "14_1.json"));
             host.Do("type UI Root/EnterNameWindowPartner/Input knight@mail.example",
                 "click UI Root/EnterNameWindowPartner/EnterNameWindowPartner_EnterButton");
             Assert.DoesNotContain("EnterNameWindowPartner", host.WaitForScreen("[ChangePassword]"));
