@@ -758,7 +758,7 @@ namespace feudals2
 			
 			if (jso.has ("login")) {
 				string login = jso.getString ("login");
-				GameState.authData = new AuthData (login);
+				GameState.authData = new AuthData (login, GameState.authData.Password);
 			}
 
 			GameState.token = jso.getString ("token");

@@ -14,7 +14,7 @@ namespace Feudals2.Tests
     {
         // A3 and A2 on a first start whose anonymous registration is refused (10 answers "ans" 10, the name is taken):
         // EnterNameWindow stays. A3: Cancel → ChangeAccaunt (its Cancel leads back), login and password → 12 with them; a
-        // refused one shows the window's Error.
+        // refused one shows the window's Error and is not kept, an accepted one is kept with its password.
         // A2: a taken name leaves the window up; a free one registers (10 … 0) and logs in (12) with the device's password.
         [Fact]
         public void LogsIntoAnAccountOrRegistersAName()
@@ -30,10 +30,13 @@ namespace Feudals2.Tests
             host.Do("click UI Root/EnterNameWindow/Cancel", "type UI Root/ChangeAccaunt/Login Count",
                 "type UI Root/ChangeAccaunt/Password pw0", "click UI Root/ChangeAccaunt/Ok");
             host.WaitForScreen("ChangeAccaunt\n  Error \"Error\"");
+            string prefs = Path.Combine(run.Prefs, "PlayerPrefs.json");
+            Assert.DoesNotContain("Count", File.Exists(prefs) ? File.ReadAllText(prefs) : "");
             host.Do("type UI Root/ChangeAccaunt/Login Baron", "type UI Root/ChangeAccaunt/Password pw1", "click UI Root/ChangeAccaunt/Ok");
             string screen = host.WaitForScreen("CrystalCount \"89\"");
             Assert.DoesNotContain("ChangeAccaunt", screen);
             Assert.Contains("getter 12 Baron pw1", run.ServerLog);
+            Assert.Contains("\"auth_login\":\"Baron\",\"auth_password\":\"pw1\"", File.ReadAllText(prefs));
             Assert.True(host.Quit());
 
             Directory.Delete(run.Prefs, true);   // a new device
