@@ -512,7 +512,7 @@ namespace feudals2
                     locationId = (int)(currentBuilding.position.x * 10000f + currentBuilding.position.y);
                 }
 
-                int crystals = building.Cost[CommonConstants.items[2001]];
+                int crystals = nextBuilding.Cost[CommonConstants.items[2001]];
 
                 AssistantSmallControl assistantControl = (AssistantSmallControl)ControlCollection.getInstance().getNamedControl("AssistantSmallWindow");
 
@@ -536,7 +536,7 @@ namespace feudals2
 
                     var iClick1 = new IUpgradeBuildingClick(this, currentBuilding, GameState.currentCity.id, nextBuilding.buildingId, locationId, true, this.forGoldButton);
 
-                    if (GameState.currentCity.resourceEnough(building))
+                    if (GameState.currentCity.resourceEnough(nextBuilding))
                     {
                         ControlCollection.setOnClick(this.forResButton, iClick);
                     }
@@ -590,7 +590,7 @@ namespace feudals2
                         ControlCollection.setOnClick(this.forGoldButton, clickForAllButton);
                     }
 
-                    if (GameState.currentCity.resourceEnough(building))
+                    if (GameState.currentCity.resourceEnough(nextBuilding))
                     {
                         if (GameState.currentUser.moneyEnough(countBuildQueue))
                         {

@@ -200,13 +200,13 @@ namespace Feudals2.Tests
             WaitForLog(run, "getter 33 1 1 1[\\s\\S]*getter 3009");
         }
 
-        // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
-        // "buy" show the code's message instead of asking the server.
+        // Too few resources or crystals: the shop's and the agregator's "for resources" (45 wood: the farm's next level needs
+        // 80, its own 40) and the accelerate window's "buy" show the code's message instead of asking the server.
         [Fact]
         public void TooFewResourcesShowTheirMessage()
         {
             string city = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
-                .Replace("\"store_wood\": 1234", "\"store_wood\": 10");
+                .Replace("\"store_wood\": 1234", "\"store_wood\": 45");
             string statics = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "10001.json"))
                 .Replace("\"Amount\": 3600, \"Cost\": 10,", "\"Amount\": 3600, \"Cost\": 100,");
             using var run = new ProgramRun(new Dictionary<string, string> { { "2010.json", city }, { "10001.json", statics } });
@@ -215,8 +215,9 @@ namespace Feudals2.Tests
                 "click UI Root/ShopWindow/cardwoodcutter_hut/ForRes");
             host.WaitForScreen("NOT_ENOUGH_RES_GO_TO_PREMIUM");
             host.Do("click UI Root/AssistantSmallWindow/Sprite", "wait 1", "click UI Root/Header4/Back", "wait 1",
-                "click UI Root/BuildingCategory/Agregator", "wait 1", "click UI Root/BuildingAgregator/ForResButtonSmall");
-            host.WaitForScreen("NOT_ENOUGH_RES_GO_TO_PREMIUM", "2002Have \"10\"");
+                "click UI Root/BuildingCategory/Agregator", "wait 1", "click UI Root/BuildingAgregator/3", "wait 1",
+                "click UI Root/BuildingAgregator/ForResButtonSmall");
+            host.WaitForScreen("NOT_ENOUGH_RES_GO_TO_PREMIUM", "2002Need \"80\"", "2002Have \"45\"");
             run.Push("queue", QueuePush("{\"id\": 6, \"location_id\": 560056, \"start_time\": 1500000000, \"finish_time\": 1500003600, \"building_id\": 12}"));
             host.Do("click UI Root/AssistantSmallWindow/Sprite", "wait 1", "click UI Root/Header4/Back", "wait 1",
                 "click UI Root/Header1/Close", "wait 2", "click UI Root/ViewportBottom/Build", "wait 1",
