@@ -41,6 +41,7 @@ namespace feudals2
 		{
 			PostHelper.getBuildingQueue(cityId);
 			PostHelper.getCityResources(cityId);
+			CommonHelper.hideWaitSpinner();
 		}
 
 		public override void eventFailed()
@@ -48,6 +49,7 @@ namespace feudals2
 			Log.e("Action_WRAPPER_BUILDING_START", "failed");
 			PostHelper.getCityBuildingList(cityId);
 			PostHelper.getBuildingQueue(cityId);
+			CommonHelper.hideWaitSpinner();
 		}
 	}
 }

@@ -42,6 +42,9 @@ namespace Feudals2.Tests
             host.WaitForScreen("Text \"Sawmill\"", "2002Need \"100\"", "Time \"00:01:00\"", "[ForResButtonSmall]");
             host.Do("click UI Root/BuildingAgregator/ForResButtonSmall");
             WaitForLog(run, "getter 50 1 12 560056 0( |$)");
+            host.WaitForScreen("[ForResButtonSmall]");   // back once the server started it: a second upgrade can be asked
+            host.Do("click UI Root/BuildingAgregator/ForResButtonSmall");
+            WaitForLog(run, "getter 50 1 12 560056 0( |$)[\\s\\S]*getter 50 1 12 560056 0( |$)");
             host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/Header1/Close", "wait 1");
 
             // B2: a sawmill from the shop, placed and confirmed; the queue the server then sends shows it, and
