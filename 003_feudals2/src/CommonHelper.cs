@@ -689,6 +689,7 @@ namespace feudals2
             else
             {
                 PostHelper.moveBuild(GameState.currentCity.id, building.id, City.createLocationIdByCoords(building.position));
+                landingMapObjectDown(building);
             }
             building.state = 0;
             endMoving(building);

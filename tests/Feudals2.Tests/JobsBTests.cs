@@ -64,7 +64,9 @@ namespace Feudals2.Tests
             host.WaitForScreen("Description \"Finishes a construction one hour sooner.\"", "[Buy_1]", "Cost \"10\"");
             host.Do("click UI Root/Accelerate/Buy_1");
             WaitForLog(run, "getter 52 1 5 1 1");
-            run.Push("done", QueuePush(""));
+            // it then ends within the free minutes: the card's FREE asks 56 for it, then the queue (empty) and the buildings (2042)
+            run.Push("done", QueuePush("{\"id\": 5, \"location_id\": " + location +
+                ", \"start_time\": 1500000000, \"finish_time\": 1500000120, \"building_id\": 11}"));
             host.Do("wait 2", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("NoProgress \"NOTHING_BUILD\"");
 
@@ -120,12 +122,16 @@ namespace Feudals2.Tests
         [Fact]
         public void MovesAndDemolishesABuilding()
         {
-            using var run = new ProgramRun();
+            string sawmill = "{\"city_building_id\": 2, \"building_id\": 11, \"level\": 1, \"city_building_location\": 560056},";
+            string city = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
+                .Replace(sawmill, sawmill + sawmill.Replace("\"city_building_id\": 2", "\"city_building_id\": 9").Replace("560056", "500062"));
+            using var run = new ProgramRun(new Dictionary<string, string> { { "2010.json", city } });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Constructor", "wait 1", "tap 640 298", "wait 1");
             host.WaitForScreen("CONSTRUCTOR_MODE", "[ButtonOk]");
             host.Do("tap 760 298", "wait 1", "click UI Root/Constructor/ButtonOk");
             WaitForLog(run, "getter 53 1 2 620050");
+            host.Do("wait 1", "tap 520 298", "wait 1", "tap 760 298", "wait 1", "click UI Root/Constructor/ButtonOk", "wait 1");
             host.Do("click UI Root/Header1/Close", "wait 1", "tap 760 298");
             host.WaitForScreen("Title \"Sawmill\"", "[ForResButton]");
 
@@ -136,6 +142,7 @@ namespace Feudals2.Tests
             WaitForLog(run, "getter 54 1 2 [\\s\\S]*getter 2066 1");
             host.Do("click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("DestroyProgress560056", "LabelType \"PROCESS_DESTROY_BUILDING\"");
+            Assert.DoesNotContain("getter 53 1 9 ", run.ServerLog);
         }
 
         // B10: the altar (the city is of level 5) from the agregator's "others": its bless (the attack bonus, notice 1) and the
