@@ -68,6 +68,10 @@ namespace Feudals2.Tests
             run.Push("done", QueuePush("{\"id\": 5, \"location_id\": " + location +
                 ", \"start_time\": 1500000000, \"finish_time\": 1500000120, \"building_id\": 11}"));
             host.Do("wait 2", "click UI Root/ViewportBottom/Build");
+            host.WaitForScreen("Label \"FREE\"");
+            host.Do("click UI Root/ProgressAgregator/Accelerate");
+            WaitForLog(run, "getter 56 5[\\s\\S]*getter 2063 1[\\s\\S]*getter 2042 1");
+            host.Do("wait 2", "click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("NoProgress \"NOTHING_BUILD\"");
 
             // B9: the resources window; the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
@@ -81,7 +85,8 @@ namespace Feudals2.Tests
         }
 
         // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
-        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract, then running; B8: a science.
+        // the typed name, then the city's name (2056) and list (2021). B7: a castle room and its bonus; B11: a respect contract, then
+        // running; B8: a science. B7 again: a city that already has the room logs in.
         [Fact]
         public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
         {
@@ -95,8 +100,10 @@ namespace Feudals2.Tests
             WaitForLog(run, "getter 42 1 New Town[\\s\\S]*getter 2021 1");
             Assert.DoesNotContain("EnterCityNameWindow", host.WaitForScreen("CityName \"Stand-in Town\""));
 
-            // B7: the castle's rooms offer the hall with its costs; building it for resources asks 60 (city, room, type, not for gold)
-            host.Do("click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle");
+            // B7: the castle's rooms offer the hall with its costs; building it for resources asks 60 (city, room, type, not for gold),
+            // then the city's rooms (2046) hold it: its bonus activated asks 64, then the bonus's times (2074), a day
+            string[] toRooms = { "click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle" };
+            host.Do(toRooms);
             host.WaitForScreen("Name \"Hall\"", "2002Need \"30\"", "Time \"00:01:00\"");
             host.Do("click UI Root/Rooms/ForRes");
             WaitForLog(run, "getter 60 1 1 1 0");
