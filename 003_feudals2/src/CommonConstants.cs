@@ -97,7 +97,8 @@ namespace feudals2
         public enum binName
         {
             wall_01, wall_02, wall_03, wall_04, wall_05, wall_06, wall_07,
-            wall_destroyed_01, wall_destroyed_02, wall_destroyed_03, wall_destroyed_04, wall_destroyed_05, wall_destroyed_06, wall_destroyed_07
+            wall_destroyed_01, wall_destroyed_02, wall_destroyed_03, wall_destroyed_04, wall_destroyed_05, wall_destroyed_06, wall_destroyed_07,
+            room_1
         }
 
         // image name (of the server's data) -> map object (bin file) name

@@ -107,6 +107,10 @@ namespace Feudals2.Tests
             host.WaitForScreen("Name \"Hall\"", "2002Need \"30\"", "Time \"00:01:00\"");
             host.Do("click UI Root/Rooms/ForRes");
             WaitForLog(run, "getter 60 1 1 1 0");
+            host.WaitForScreen("LevelText \"UPGRADE_TO 2 LVL\"", "[Prolong]", "ProlongCost \"15\"");
+            host.Do("click UI Root/Rooms/Prolong");
+            WaitForLog(run, "getter 64 1[\\s\\S]*getter 2074 1");
+            host.WaitForScreen("ProgressText \"23:59:");
 
             // B11: the castle's respect contracts with their times and respect; the second one started asks 250 for it
             host.Do("click UI Root/Header4Respect/Tab3", "wait 1", "click UI Root/CastleRespect/Contract2");
@@ -121,11 +125,19 @@ namespace Feudals2.Tests
             host.WaitForScreen("Name \"Agriculture\"", "Description \"More food from the farms.\"", "TimeCount \"00:02:00\"");
             host.Do("click UI Root/ScienceWindow/ForResButtonSmall");
             WaitForLog(run, "getter 80 7 1 0");
+            Assert.True(host.Quit());
+
+            foreach (string file in new[] { "2010.json", "2011.json" })
+                File.WriteAllText(Path.Combine(run.Data, file), File.ReadAllText(Path.Combine(run.Data, file))
+                    .Replace("\"CitySciences\"", "\"CityRooms\": {\"mass\": [{\"room_id\": 1}]}, \"CitySciences\""));
+            host = run.StartHost();
+            host.Do(toRooms);
+            host.WaitForScreen("LevelText \"UPGRADE_TO 2 LVL\"");
         }
 
         // B4: in constructor mode a tap picks the sawmill (56:56) up, the next tap puts it down, Ok asks 53 with its new
-        // place; back in the city a tap there opens it. B5: its destroy window (10 crystals, half its building time); "for
-        // free" asks 54, and the destroy queue the server then gives shows in the construction progress.
+        // place; a second sawmill (50:62) dropped there cannot stand; back in the city a tap there opens it. B5: its destroy
+        // window (10 crystals, half its building time); "for free" asks 54, and the destroy queue the server then gives shows.
         [Fact]
         public void MovesAndDemolishesABuilding()
         {
