@@ -42,6 +42,9 @@ namespace Feudals2.Tests
             host.WaitForScreen("Text \"Sawmill\"", "2002Need \"100\"", "Time \"00:01:00\"", "[ForResButtonSmall]");
             host.Do("click UI Root/BuildingAgregator/ForResButtonSmall");
             WaitForLog(run, "getter 50 1 12 560056 0( |$)");
+            host.WaitForScreen("[ForResButtonSmall]");   // back once the server started it: a second upgrade can be asked
+            host.Do("click UI Root/BuildingAgregator/ForResButtonSmall");
+            WaitForLog(run, "getter 50 1 12 560056 0( |$)[\\s\\S]*getter 50 1 12 560056 0( |$)");
             host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/Header1/Close", "wait 1");
 
             // B2: a sawmill from the shop, placed and confirmed; the queue the server then sends shows it, and
@@ -61,8 +64,14 @@ namespace Feudals2.Tests
             host.WaitForScreen("Description \"Finishes a construction one hour sooner.\"", "[Buy_1]", "Cost \"10\"");
             host.Do("click UI Root/Accelerate/Buy_1");
             WaitForLog(run, "getter 52 1 5 1 1");
-            run.Push("done", QueuePush(""));
+            // it then ends within the free minutes: the card's FREE asks 56 for it, then the queue (empty) and the buildings (2042)
+            run.Push("done", QueuePush("{\"id\": 5, \"location_id\": " + location +
+                ", \"start_time\": 1500000000, \"finish_time\": 1500000120, \"building_id\": 11}"));
             host.Do("wait 2", "click UI Root/ViewportBottom/Build");
+            host.WaitForScreen("Label \"FREE\"");
+            host.Do("click UI Root/ProgressAgregator/Accelerate");
+            WaitForLog(run, "getter 56 5[\\s\\S]*getter 2063 1[\\s\\S]*getter 2042 1");
+            host.Do("wait 2", "click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("NoProgress \"NOTHING_BUILD\"");
 
             // B9: the resources window; the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
@@ -76,7 +85,8 @@ namespace Feudals2.Tests
         }
 
         // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
-        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract, then running; B8: a science.
+        // the typed name, then the city's name (2056) and list (2021). B7: a castle room and its bonus; B11: a respect contract, then
+        // running; B8: a science. B7 again: a city that already has the room logs in.
         [Fact]
         public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
         {
@@ -90,11 +100,17 @@ namespace Feudals2.Tests
             WaitForLog(run, "getter 42 1 New Town[\\s\\S]*getter 2021 1");
             Assert.DoesNotContain("EnterCityNameWindow", host.WaitForScreen("CityName \"Stand-in Town\""));
 
-            // B7: the castle's rooms offer the hall with its costs; building it for resources asks 60 (city, room, type, not for gold)
-            host.Do("click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle");
+            // B7: the castle's rooms offer the hall with its costs; building it for resources asks 60 (city, room, type, not for gold),
+            // then the city's rooms (2046) hold it: its bonus activated asks 64, then the bonus's times (2074), a day
+            string[] toRooms = { "click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle" };
+            host.Do(toRooms);
             host.WaitForScreen("Name \"Hall\"", "2002Need \"30\"", "Time \"00:01:00\"");
             host.Do("click UI Root/Rooms/ForRes");
             WaitForLog(run, "getter 60 1 1 1 0");
+            host.WaitForScreen("LevelText \"UPGRADE_TO 2 LVL\"", "[Prolong]", "ProlongCost \"15\"");
+            host.Do("click UI Root/Rooms/Prolong");
+            WaitForLog(run, "getter 64 1[\\s\\S]*getter 2074 1");
+            host.WaitForScreen("ProgressText \"23:59:");
 
             // B11: the castle's respect contracts with their times and respect; the second one started asks 250 for it
             host.Do("click UI Root/Header4Respect/Tab3", "wait 1", "click UI Root/CastleRespect/Contract2");
@@ -109,20 +125,32 @@ namespace Feudals2.Tests
             host.WaitForScreen("Name \"Agriculture\"", "Description \"More food from the farms.\"", "TimeCount \"00:02:00\"");
             host.Do("click UI Root/ScienceWindow/ForResButtonSmall");
             WaitForLog(run, "getter 80 7 1 0");
+            Assert.True(host.Quit());
+
+            foreach (string file in new[] { "2010.json", "2011.json" })
+                File.WriteAllText(Path.Combine(run.Data, file), File.ReadAllText(Path.Combine(run.Data, file))
+                    .Replace("\"CitySciences\"", "\"CityRooms\": {\"mass\": [{\"room_id\": 1}]}, \"CitySciences\""));
+            host = run.StartHost();
+            host.Do(toRooms);
+            host.WaitForScreen("LevelText \"UPGRADE_TO 2 LVL\"");
         }
 
         // B4: in constructor mode a tap picks the sawmill (56:56) up, the next tap puts it down, Ok asks 53 with its new
-        // place; back in the city a tap there opens it. B5: its destroy window (10 crystals, half its building time); "for
-        // free" asks 54, and the destroy queue the server then gives shows in the construction progress.
+        // place; a second sawmill (50:62) dropped there cannot stand; back in the city a tap there opens it. B5: its destroy
+        // window (10 crystals, half its building time); "for free" asks 54, and the destroy queue the server then gives shows.
         [Fact]
         public void MovesAndDemolishesABuilding()
         {
-            using var run = new ProgramRun();
+            string sawmill = "{\"city_building_id\": 2, \"building_id\": 11, \"level\": 1, \"city_building_location\": 560056},";
+            string city = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
+                .Replace(sawmill, sawmill + sawmill.Replace("\"city_building_id\": 2", "\"city_building_id\": 9").Replace("560056", "500062"));
+            using var run = new ProgramRun(new Dictionary<string, string> { { "2010.json", city } });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Constructor", "wait 1", "tap 640 298", "wait 1");
             host.WaitForScreen("CONSTRUCTOR_MODE", "[ButtonOk]");
             host.Do("tap 760 298", "wait 1", "click UI Root/Constructor/ButtonOk");
             WaitForLog(run, "getter 53 1 2 620050");
+            host.Do("wait 1", "tap 520 298", "wait 1", "tap 760 298", "wait 1", "click UI Root/Constructor/ButtonOk", "wait 1");
             host.Do("click UI Root/Header1/Close", "wait 1", "tap 760 298");
             host.WaitForScreen("Title \"Sawmill\"", "[ForResButton]");
 
@@ -133,6 +161,7 @@ namespace Feudals2.Tests
             WaitForLog(run, "getter 54 1 2 [\\s\\S]*getter 2066 1");
             host.Do("click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("DestroyProgress560056", "LabelType \"PROCESS_DESTROY_BUILDING\"");
+            Assert.DoesNotContain("getter 53 1 9 ", run.ServerLog);
         }
 
         // B10: the altar (the city is of level 5) from the agregator's "others": its bless (the attack bonus, notice 1) and the
@@ -200,13 +229,13 @@ namespace Feudals2.Tests
             WaitForLog(run, "getter 33 1 1 1[\\s\\S]*getter 3009");
         }
 
-        // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
-        // "buy" show the code's message instead of asking the server.
+        // Too few resources or crystals: the shop's and the agregator's "for resources" (45 wood: the farm's next level needs
+        // 80, its own 40) and the accelerate window's "buy" show the code's message instead of asking the server.
         [Fact]
         public void TooFewResourcesShowTheirMessage()
         {
             string city = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
-                .Replace("\"store_wood\": 1234", "\"store_wood\": 10");
+                .Replace("\"store_wood\": 1234", "\"store_wood\": 45");
             string statics = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "10001.json"))
                 .Replace("\"Amount\": 3600, \"Cost\": 10,", "\"Amount\": 3600, \"Cost\": 100,");
             using var run = new ProgramRun(new Dictionary<string, string> { { "2010.json", city }, { "10001.json", statics } });
@@ -215,8 +244,9 @@ namespace Feudals2.Tests
                 "click UI Root/ShopWindow/cardwoodcutter_hut/ForRes");
             host.WaitForScreen("NOT_ENOUGH_RES_GO_TO_PREMIUM");
             host.Do("click UI Root/AssistantSmallWindow/Sprite", "wait 1", "click UI Root/Header4/Back", "wait 1",
-                "click UI Root/BuildingCategory/Agregator", "wait 1", "click UI Root/BuildingAgregator/ForResButtonSmall");
-            host.WaitForScreen("NOT_ENOUGH_RES_GO_TO_PREMIUM", "2002Have \"10\"");
+                "click UI Root/BuildingCategory/Agregator", "wait 1", "click UI Root/BuildingAgregator/3", "wait 1",
+                "click UI Root/BuildingAgregator/ForResButtonSmall");
+            host.WaitForScreen("NOT_ENOUGH_RES_GO_TO_PREMIUM", "2002Need \"80\"", "2002Have \"45\"");
             run.Push("queue", QueuePush("{\"id\": 6, \"location_id\": 560056, \"start_time\": 1500000000, \"finish_time\": 1500003600, \"building_id\": 12}"));
             host.Do("click UI Root/AssistantSmallWindow/Sprite", "wait 1", "click UI Root/Header4/Back", "wait 1",
                 "click UI Root/Header1/Close", "wait 2", "click UI Root/ViewportBottom/Build", "wait 1",
