@@ -176,28 +176,29 @@ namespace Feudals2.Tests
             host.WaitForScreen("[Loupe1]", "COORDINATES: 51:51");
         }
 
-        // B11, the respect shop: the castle's "spend respect" lists the speed-up for 20 respect. Before any respect is known
-        // buying it shows the code's message; the profile's user info (2020) tells 60, then buying asks 33 (item 1, city 1,
-        // for respect) and the respect anew (3009).
+        // B11, the respect shop: the castle's "spend respect" lists the speed-up for 20 respect; the welcome frame (2010) tells
+        // the user's 60 respect, so buying it asks 33 (item 1, city 1, for respect) and the respect anew (3009, 10 here). With 10
+        // buying shows the code's message, whose Ok leads to the contracts: a finished one's reward (2010's RespectEvents) is
+        // taken (251), then the contracts are asked anew (3008).
         [Fact]
         public void BuysAPremiumItemForRespect()
         {
-            using var run = new ProgramRun();
+            string frame = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json")).Replace("\"RespectEvents\": {\"mass\": []}",
+                "\"RespectEvents\": {\"mass\": [{\"id\": 7, \"contract_id\": 1, \"start_time\": 1499999000, \"finish_time\": 1499999600, \"cooldown_time\": 1500003600}]}");
+            using var run = new ProgramRun(new Dictionary<string, string> { { "2010.json", frame }, { "3009.json", "{\"respect\": 10}" } });
             var host = run.StartHost();
-            string[] toShop = { "click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle", "wait 1",
-                "click UI Root/Header4Respect/Tab4", "wait 1" };
-            host.Do(toShop);
-            host.WaitForScreen("Name \"Speed-up 1 hour\"", "Cost \"20\"", "RespectText \"0\"");
-            host.Do("click UI Root/CastleRespectPremiumItems/shop1/BuyButton");
-            host.WaitForScreen("NOT_ENOUGH_RESPECT");
-            host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 1", "click UI Root/Header4Respect/Back", "wait 1", "click UI Root/Header1/Close",
-                "wait 1", "click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Profile");
-            host.WaitForScreen("UserProfile1", "About input \"Lord of Stand-in Town\"");
-            host.Do("click UI Root/Header2/Close", "wait 1");
-            host.Do(toShop);
-            host.WaitForScreen("RespectText \"60\"");
+            host.Do("click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle", "wait 1", "click UI Root/Header4Respect/Tab4");
+            host.WaitForScreen("Name \"Speed-up 1 hour\"", "Cost \"20\"", "RespectText \"60\"");
             host.Do("click UI Root/CastleRespectPremiumItems/shop1/BuyButton");
             WaitForLog(run, "getter 33 1 1 1[\\s\\S]*getter 3009");
+            host.Do("wait 1", "click UI Root/Header4Respect/Tab3", "wait 1", "click UI Root/Header4Respect/Tab4");
+            host.WaitForScreen("RespectText \"10\"");
+            host.Do("click UI Root/CastleRespectPremiumItems/shop1/BuyButton");
+            host.WaitForScreen("NOT_ENOUGH_RESPECT");
+            host.Do("click UI Root/AssistantSmallWindow/Button1");
+            host.WaitForScreen("CastleRespect", "TAKE");
+            host.Do("click UI Root/CastleRespect/ActivateButton");
+            WaitForLog(run, "getter 251 7[\\s\\S]*getter 3008");
         }
 
         // Too few resources or crystals: the shop's and the agregator's "for resources" and the accelerate window's
