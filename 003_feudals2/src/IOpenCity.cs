@@ -21,6 +21,7 @@ namespace feudals2 {
 			PostHelper.getUniversalCity(GameState.targetCityId);
 			ControlHelper.hideAllControls();
 			IndicatorCollection.hideAllMapIndicators();
+			API.mainThread.StartCoroutine(ISwitchMapClick.showNoramsState());
 		}
 
 	}

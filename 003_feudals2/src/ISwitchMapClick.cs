@@ -92,7 +92,7 @@ namespace feudals2
             API.mainThread.StartCoroutine(showNoramsState());
         }
 
-        static IEnumerator showNoramsState()
+        public static IEnumerator showNoramsState()
         {
             yield return new WaitForTime(400);
             ControlHelper.showNormalState();

@@ -83,6 +83,7 @@ namespace feudals2
             { 2052, hidden("afterGetCityProductivity") },
             { 2053, AfterGetHelper.afterGetGarbageInfo },
             { 2055, AfterGetHelper.afterGetCityHospitalTroops },
+            { 2056, jso => GameState.currentCity.name = jso.getString("name") },
             { 2057, AfterGetHelper.afterGetCityCarriageCount },
             { 2058, AfterGetHelper.afterGetCityDestroydBuilding },
             { 2062, AfterGetHelper.afterGetBuildingExists },

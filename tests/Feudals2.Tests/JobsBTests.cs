@@ -76,7 +76,8 @@ namespace Feudals2.Tests
         }
 
         // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
-        // the typed name, then the city's name (2056) and list (2021). B7: a castle room; B11: a respect contract, then running; B8: a science.
+        // the typed name, then the city's name (2056: the HUD and the city's info show it) and list (2021). B7: a castle room;
+        // B11: a respect contract, then running; B8: a science. B12: the city's info switches to the second city (2011 4), whose HUD stays.
         [Fact]
         public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
         {
@@ -88,7 +89,10 @@ namespace Feudals2.Tests
             host.WaitForScreen("EnterCityNameWindow", "[Enter]");
             host.Do("type EnterCityNameWindow/Input New Town", "click UI Root/EnterCityNameWindow/Enter");
             WaitForLog(run, "getter 42 1 New Town[\\s\\S]*getter 2021 1");
-            Assert.DoesNotContain("EnterCityNameWindow", host.WaitForScreen("CityName \"Stand-in Town\""));
+            Assert.DoesNotContain("EnterCityNameWindow", host.WaitForScreen("CityName \"New Town\""));
+            host.Do("click UI Root/ViewportLeftTop/cityInfo");
+            host.WaitForScreen("Title \"New Town\"");
+            host.Do("click UI Root/Header3/Close", "wait 1");
 
             // B7: the castle's rooms offer the hall with its costs; building it for resources asks 60 (city, room, type, not for gold)
             host.Do("click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle");
@@ -109,6 +113,10 @@ namespace Feudals2.Tests
             host.WaitForScreen("Name \"Agriculture\"", "Description \"More food from the farms.\"", "TimeCount \"00:02:00\"");
             host.Do("click UI Root/ScienceWindow/ForResButtonSmall");
             WaitForLog(run, "getter 80 7 1 0");
+
+            host.Do("click UI Root/Header4/Close", "wait 1", "click UI Root/ViewportLeftTop/cityInfo", "wait 1", "click UI Root/CityInfo1/Icon1");
+            WaitForLog(run, "getter 2011 4");
+            host.WaitForScreen("CityName \"Second Town\"", "WoodCount] \"300\"");
         }
 
         // B4: in constructor mode a tap picks the sawmill (56:56) up, the next tap puts it down, Ok asks 53 with its new
