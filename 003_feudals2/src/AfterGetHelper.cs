@@ -1489,6 +1489,7 @@ namespace feudals2
 				jso3 = jso.getJSONObject ("CityBuildingsQueue");
 				AfterGetHelper.afterGetCityBuildingList (jso2, jso3);
 			}
+			PostHelper.queRequest (2053, GameState.currentCity.id + "");
 			
 			if (jso.has ("CityUnitProduction")) {
 				jso2 = jso.getJSONObject ("CityUnitProduction");
@@ -2548,6 +2549,7 @@ namespace feudals2
 				
 				while (!isGood) {
 					int tile = 0;
+					isOut = false;
 					
 					for (int i = 0; i < 10; i++) {
 						tileT++;

@@ -168,14 +168,20 @@ namespace Feudals2.Tests
             host.WaitForScreen("NEED_CASTLE5_FOR_ALTAR");
         }
 
-        // B13: the map's gift at 51:51 (2126, asked on entering the map): a tap on its cell asks 203 with the cell; once taken
-        // the gifts are asked anew, and without it the cell is a free one.
+        // B13: the city's garbage (2053, asked as the city loads) lies on the map's only garbage place, 44:52: a tap on it asks 43
+        // (city, type, position), then the garbage anew; the new piece finds no free place and is left. The map's gift at 51:51
+        // (2126, asked on entering the map): a tap on its cell asks 203 with the cell; once taken the gifts are asked anew, and
+        // without it the cell is a free one.
         [Fact]
         public void TakesTheGiftOfAMapCell()
         {
             using var run = new ProgramRun();
             var host = run.StartHost();
-            host.Do("click UI Root/ViewportRight/Map");
+            WaitForLog(run, "getter 2053 1");
+            File.WriteAllText(Path.Combine(run.Data, "2053.json"), "{\"mass\": [{\"type\": 2, \"position\": 2}]}");
+            host.Do("tap 560 378");
+            WaitForLog(run, "getter 43 1 1 1[\\s\\S]*getter 2053 1");
+            host.Do("wait 1", "click UI Root/ViewportRight/Map");
             WaitForLog(run, "getter 2126 1");
             File.WriteAllText(Path.Combine(run.Data, "2126.json"), "{\"mass\": {}}");
             host.Do("wait 2", "tap 640 320");
