@@ -74,9 +74,9 @@ namespace Feudals2.Tests
             host.Do("wait 2", "click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("NoProgress \"NOTHING_BUILD\"");
 
-            // B9: the resources window; the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
+            // B9: the resources window with the two sawmills' production; the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
             host.Do("click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportTop/WoodCount");
-            host.WaitForScreen("ResourceTitle \"WOOD_COUNT\"", "StoreBuildCount \"10000\"");
+            host.WaitForScreen("ResourceTitle \"WOOD_COUNT\"", "StoreBuildCount \"10000\"", "MainBuildCount \"400 SPACE_IN_HOUR\"");
             File.WriteAllText(Path.Combine(run.Data, "2041.json"),
                 File.ReadAllText(Path.Combine(run.Data, "2041.json")).Replace("\"store_wood\": 1234", "\"store_wood\": 2000"));
             run.Push("resources", "{\"NeedUpdateResources\": [1]}");
@@ -85,8 +85,9 @@ namespace Feudals2.Tests
         }
 
         // B12: the city's info shows the city's own resources; its rename (with the scroll the user holds) asks 42 with
-        // the typed name, then the city's name (2056) and list (2021). B7: a castle room and its bonus; B11: a respect contract, then
-        // running; B8: a science. B7 again: a city that already has the room logs in.
+        // the typed name, then the city's name (2056: the HUD and the city's info show it) and list (2021). B7: a castle room and its
+        // bonus; B11: a respect contract, then running; B8: a science. B12: the city's info switches to the second city (2011 4), whose
+        // HUD stays. B7 again: a city that already has the room logs in.
         [Fact]
         public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
         {
@@ -98,7 +99,10 @@ namespace Feudals2.Tests
             host.WaitForScreen("EnterCityNameWindow", "[Enter]");
             host.Do("type EnterCityNameWindow/Input New Town", "click UI Root/EnterCityNameWindow/Enter");
             WaitForLog(run, "getter 42 1 New Town[\\s\\S]*getter 2021 1");
-            Assert.DoesNotContain("EnterCityNameWindow", host.WaitForScreen("CityName \"Stand-in Town\""));
+            Assert.DoesNotContain("EnterCityNameWindow", host.WaitForScreen("CityName \"New Town\""));
+            host.Do("click UI Root/ViewportLeftTop/cityInfo");
+            host.WaitForScreen("Title \"New Town\"");
+            host.Do("click UI Root/Header3/Close", "wait 1");
 
             // B7: the castle's rooms offer the hall with its costs; building it for resources asks 60 (city, room, type, not for gold),
             // then the city's rooms (2046) hold it: its bonus activated asks 64, then the bonus's times (2074), a day
@@ -125,6 +129,10 @@ namespace Feudals2.Tests
             host.WaitForScreen("Name \"Agriculture\"", "Description \"More food from the farms.\"", "TimeCount \"00:02:00\"");
             host.Do("click UI Root/ScienceWindow/ForResButtonSmall");
             WaitForLog(run, "getter 80 7 1 0");
+
+            host.Do("click UI Root/Header4/Close", "wait 1", "click UI Root/ViewportLeftTop/cityInfo", "wait 1", "click UI Root/CityInfo1/Icon1");
+            WaitForLog(run, "getter 2011 4");
+            host.WaitForScreen("CityName \"Second Town\"", "WoodCount] \"300\"");
             Assert.True(host.Quit());
 
             foreach (string file in new[] { "2010.json", "2011.json" })
@@ -189,14 +197,20 @@ namespace Feudals2.Tests
             host.WaitForScreen("NEED_CASTLE5_FOR_ALTAR");
         }
 
-        // B13: the map's gift at 51:51 (2126, asked on entering the map): a tap on its cell asks 203 with the cell; once taken
-        // the gifts are asked anew, and without it the cell is a free one.
+        // B13: the city's garbage (2053, asked as the city loads) lies on the map's only garbage place, 44:52: a tap on it asks 43
+        // (city, type, position), then the garbage anew; the new piece finds no free place and is left. The map's gift at 51:51
+        // (2126, asked on entering the map): a tap on its cell asks 203 with the cell; once taken the gifts are asked anew, and
+        // without it the cell is a free one.
         [Fact]
         public void TakesTheGiftOfAMapCell()
         {
             using var run = new ProgramRun();
             var host = run.StartHost();
-            host.Do("click UI Root/ViewportRight/Map");
+            WaitForLog(run, "getter 2053 1");
+            File.WriteAllText(Path.Combine(run.Data, "2053.json"), "{\"mass\": [{\"type\": 2, \"position\": 2}]}");
+            host.Do("tap 560 378");
+            WaitForLog(run, "getter 43 1 1 1[\\s\\S]*getter 2053 1");
+            host.Do("wait 1", "click UI Root/ViewportRight/Map");
             WaitForLog(run, "getter 2126 1");
             File.WriteAllText(Path.Combine(run.Data, "2126.json"), "{\"mass\": {}}");
             host.Do("wait 2", "tap 640 320");
@@ -205,28 +219,29 @@ namespace Feudals2.Tests
             host.WaitForScreen("[Loupe1]", "COORDINATES: 51:51");
         }
 
-        // B11, the respect shop: the castle's "spend respect" lists the speed-up for 20 respect. Before any respect is known
-        // buying it shows the code's message; the profile's user info (2020) tells 60, then buying asks 33 (item 1, city 1,
-        // for respect) and the respect anew (3009).
+        // B11, the respect shop: the castle's "spend respect" lists the speed-up for 20 respect; the welcome frame (2010) tells
+        // the user's 60 respect, so buying it asks 33 (item 1, city 1, for respect) and the respect anew (3009, 10 here). With 10
+        // buying shows the code's message, whose Ok leads to the contracts: a finished one's reward (2010's RespectEvents) is
+        // taken (251), then the contracts are asked anew (3008).
         [Fact]
         public void BuysAPremiumItemForRespect()
         {
-            using var run = new ProgramRun();
+            string frame = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json")).Replace("\"RespectEvents\": {\"mass\": []}",
+                "\"RespectEvents\": {\"mass\": [{\"id\": 7, \"contract_id\": 1, \"start_time\": 1499999000, \"finish_time\": 1499999600, \"cooldown_time\": 1500003600}]}");
+            using var run = new ProgramRun(new Dictionary<string, string> { { "2010.json", frame }, { "3009.json", "{\"respect\": 10}" } });
             var host = run.StartHost();
-            string[] toShop = { "click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle", "wait 1",
-                "click UI Root/Header4Respect/Tab4", "wait 1" };
-            host.Do(toShop);
-            host.WaitForScreen("Name \"Speed-up 1 hour\"", "Cost \"20\"", "RespectText \"0\"");
-            host.Do("click UI Root/CastleRespectPremiumItems/shop1/BuyButton");
-            host.WaitForScreen("NOT_ENOUGH_RESPECT");
-            host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 1", "click UI Root/Header4Respect/Back", "wait 1", "click UI Root/Header1/Close",
-                "wait 1", "click UI Root/ViewportRight/More", "click UI Root/ViewportRight/Profile");
-            host.WaitForScreen("UserProfile1", "About input \"Lord of Stand-in Town\"");
-            host.Do("click UI Root/Header2/Close", "wait 1");
-            host.Do(toShop);
-            host.WaitForScreen("RespectText \"60\"");
+            host.Do("click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Castle", "wait 1", "click UI Root/Header4Respect/Tab4");
+            host.WaitForScreen("Name \"Speed-up 1 hour\"", "Cost \"20\"", "RespectText \"60\"");
             host.Do("click UI Root/CastleRespectPremiumItems/shop1/BuyButton");
             WaitForLog(run, "getter 33 1 1 1[\\s\\S]*getter 3009");
+            host.Do("wait 1", "click UI Root/Header4Respect/Tab3", "wait 1", "click UI Root/Header4Respect/Tab4");
+            host.WaitForScreen("RespectText \"10\"");
+            host.Do("click UI Root/CastleRespectPremiumItems/shop1/BuyButton");
+            host.WaitForScreen("NOT_ENOUGH_RESPECT");
+            host.Do("click UI Root/AssistantSmallWindow/Button1");
+            host.WaitForScreen("CastleRespect", "TAKE");
+            host.Do("click UI Root/CastleRespect/ActivateButton");
+            WaitForLog(run, "getter 251 7[\\s\\S]*getter 3008");
         }
 
         // Too few resources or crystals: the shop's and the agregator's "for resources" (45 wood: the farm's next level needs
