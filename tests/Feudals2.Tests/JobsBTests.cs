@@ -74,9 +74,9 @@ namespace Feudals2.Tests
             host.Do("wait 2", "click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("NoProgress \"NOTHING_BUILD\"");
 
-            // B9: the resources window with the two sawmills' production; the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
+            // B9: the resources window with the sawmill's production (the buildings 2042 gave); the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
             host.Do("click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportTop/WoodCount");
-            host.WaitForScreen("ResourceTitle \"WOOD_COUNT\"", "StoreBuildCount \"10000\"", "MainBuildCount \"400 SPACE_IN_HOUR\"");
+            host.WaitForScreen("ResourceTitle \"WOOD_COUNT\"", "StoreBuildCount \"10000\"", "MainBuildCount \"200 SPACE_IN_HOUR\"");
             File.WriteAllText(Path.Combine(run.Data, "2041.json"),
                 File.ReadAllText(Path.Combine(run.Data, "2041.json")).Replace("\"store_wood\": 1234", "\"store_wood\": 2000"));
             run.Push("resources", "{\"NeedUpdateResources\": [1]}");
