@@ -39,7 +39,7 @@ namespace Feudals2.Tests
         }
 
         // H3 and H1: the promotion's notice leads to the bank with the promotion and its sale pack; a card asks Unibill's
-        // stand-in, which does not pay: no payment is sent and the crystals stay.
+        // stand-in for its item of the inventory, which does not pay: no payment is sent and the crystals stay.
         [Fact]
         public void PromotionLeadsToTheBankWhereNothingIsPaid()
         {
@@ -52,7 +52,9 @@ namespace Feudals2.Tests
                 "CrystalCnt \"300\"", "Count \"×1000\"");
             host.Do("click UI Root/Bank/Card2", "wait 1", "click UI Root/Header1/Close", "wait 1");
             host.WaitForScreen("CrystalCount \"89\"");
+            Assert.Contains("Unibiller.initiatePurchase: crystals_550 ", host.Log);
             Assert.DoesNotContain("getter 39 ", run.ServerLog);
+            Assert.DoesNotContain("getter 3017 ", run.ServerLog);
         }
 
         // H4 and H2: take the daily bonus from the chest; the active bonuses; buy a premium item with crystals (too few

@@ -58,11 +58,15 @@ namespace Feudals2.Tests
         public sealed class Session
         {
             readonly StringBuilder output = new StringBuilder();
+            readonly StringBuilder errors = new StringBuilder();
             readonly Process host;
+
+            // What the program wrote to standard error so far: its log (Debug, the plug-ins' stand-ins).
+            public string Log { get { lock (errors) return errors.ToString(); } }
 
             internal Session(ProgramRun run)
             {
-                host = run.Start("host/Host.dll", output, new StringBuilder(), run.Prefs);
+                host = run.Start("host/Host.dll", output, errors, run.Prefs);
                 run.hosts.Add(host);
             }
 

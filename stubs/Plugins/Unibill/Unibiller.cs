@@ -1,5 +1,5 @@
 // Stand-in of Unibill (in-app purchases, Unibiller): no store is reached and no purchase is ever completed (it answers unpaid).
-// The inventory is the items given to Initialise (the game's own call gives none); initiatePurchase only logs.
+// The inventory is the project's Unibill configuration, the Resources text "unibillInventory" (a SKU name a line); initiatePurchase only logs.
 // Only a test's own call of TestOnlyCompletePurchase raises onPurchaseCompleteEvent.
 using System;
 using System.Collections.Generic;
@@ -17,12 +17,13 @@ public static class Unibiller
         get { return items.ToArray(); }
     }
 
-    /// <summary>Adds the given items (if any) to the inventory and reports the biller ready.</summary>
-    public static void Initialise(params PurchasableItem[] inventory)
+    /// <summary>Reads the inventory (the store is not asked for prices) and reports the biller ready.</summary>
+    public static void Initialise()
     {
-        foreach (PurchasableItem item in inventory)
-            if (!items.Exists(x => x.Id == item.Id))
-                items.Add(item);
+        TextAsset inventory = Resources.Load("unibillInventory") as TextAsset;
+        foreach (string id in inventory.text.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries))
+            if (!items.Exists(x => x.Id == id))
+                items.Add(new PurchasableItem(id, 0, null));
         Debug.Log("Unibiller.Initialise: " + items.Count + " purchasable items");
         if (onBillerReady != null)
             onBillerReady(UnibillState.SUCCESS);
