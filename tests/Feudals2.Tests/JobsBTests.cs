@@ -65,9 +65,9 @@ namespace Feudals2.Tests
             host.Do("wait 2", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("NoProgress \"NOTHING_BUILD\"");
 
-            // B9: the resources window; the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
+            // B9: the resources window (its title with the wood and its store); the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
             host.Do("click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportTop/WoodCount");
-            host.WaitForScreen("ResourceTitle \"WOOD_COUNT\"", "StoreBuildCount \"10000\"");
+            host.WaitForScreen("ResourceTitle \"WOOD_COUNT 1234 10000\"", "StoreBuildCount \"10000\"");
             File.WriteAllText(Path.Combine(run.Data, "2041.json"),
                 File.ReadAllText(Path.Combine(run.Data, "2041.json")).Replace("\"store_wood\": 1234", "\"store_wood\": 2000"));
             run.Push("resources", "{\"NeedUpdateResources\": [1]}");
@@ -132,7 +132,7 @@ namespace Feudals2.Tests
             host.Do("click UI Root/DestroyBuilding/ForFree");
             WaitForLog(run, "getter 54 1 2 [\\s\\S]*getter 2066 1");
             host.Do("click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportBottom/Build");
-            host.WaitForScreen("DestroyProgress560056", "LabelType \"PROCESS_DESTROY_BUILDING\"");
+            host.WaitForScreen("DestroyProgress560056", "LabelType \"PROCESS_DESTROY_BUILDING Sawmill (1 LEVEL)\"");
         }
 
         // B10: the altar (the city is of level 5) from the agregator's "others": its bless (the attack bonus, notice 1) and the

@@ -121,7 +121,7 @@ namespace Feudals2.Tests
             host.Do("click UI Root/ViewportRight/Map", "wait 3", "click UI Root/ViewportRight/Armies", "wait 1", "click UI Root/ArmyCategory/ArmyMovement");
             host.WaitForScreen("[Accelerate]", "[NeedHelp]");
             host.Do("click UI Root/ArmyMovements/Accelerate", "wait 1");
-            host.WaitForScreen("Tab1Text \"PROGRESS_TEXT_MOVEMENT_PLUNDER\"", "[Buy_1]");
+            host.WaitForScreen("Tab1Text \"PROGRESS_TEXT_MOVEMENT_PLUNDER Rival Town(52,50)\"", "[Buy_1]");
             int from = run.ServerLog.Length;
             host.Do("click UI Root/Accelerate/Buy_1", "wait 1");
             Assert.Contains("getter 122 7 1 1", WaitForLog(run, "getter 122 "));

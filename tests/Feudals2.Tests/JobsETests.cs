@@ -65,7 +65,7 @@ namespace Feudals2.Tests
             host.WaitForScreen("UserName \"Herald\"", "Unreads \"1\"");
             run.Push("help", "{\"Notes\": [{\"Type\": \"CLAN_SEND_NEED_HELP\", \"Data\": \"{\\\"coord\\\": 480051, \\\"userId\\\": 3, " +
                 "\\\"login\\\": \\\"Ally\\\", \\\"name\\\": \\\"Ally Hold\\\"}\"}]}");
-            host.WaitForScreen("AssistantSmallWindow\n  Label \"REINFORCEMENT_NEED\"", "ButtonText \"OK\"");
+            host.WaitForScreen("AssistantSmallWindow\n  Label \"REINFORCEMENT_NEED Ally Ally Hold 48 51\"", "ButtonText \"OK\"");
             Assert.Contains("getter 2191 0", run.ServerLog);
             run.Push("event", "{\"EventMessages\": [{\"UserId\": 2, \"Shared\": true, \"MsgCode\": \"CITY_ATTACKED\", \"TextArray\": " +
                 "\"{\\\"en\\\": \\\"%city% is under attack\\\", \\\"variables\\\": {\\\"%city%\\\": \\\"Robber Keep\\\"}}\"}]}");

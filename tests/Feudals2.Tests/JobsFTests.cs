@@ -30,7 +30,7 @@ namespace Feudals2.Tests
             host.Do("click UI Root/ClanHelp/11/Help", "wait 1", "click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/Info", "wait 2");
             host.WaitForScreen("Members \"3/20\"", "About \"We hunt together.\"");
             host.Do("click UI Root/ClanInfo/More", "wait 1", "click UI Root/ClanInfo/PopupUser/LeaveClan", "wait 1");
-            host.WaitForScreen("Label \"ASK_LEAVE_CLAN\"");
+            host.WaitForScreen("Label \"ASK_LEAVE_CLAN Iron Wolves\"");
             Assert.Contains("getter 59 [{\"user_id\":9,\"queue_id\":77}] ", run.ServerLog);
             host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 2");
             host.WaitForScreen("ClanJoin", "[joinClan]");   // out of the clan: Clan opens the join window again
@@ -275,13 +275,13 @@ namespace Feudals2.Tests
             host.Do("click UI Root/ClanList/12/RankDown", "wait 1");
             host.WaitForScreen("Label \"RANG_DOWN_EXPLICATION\"");
             host.Do("click UI Root/AssistantSmallWindow/Button1", "wait 1", "click UI Root/ClanList/9", "wait 1", "click UI Root/ClanList/9/Kick", "wait 1");
-            host.WaitForScreen("Label \"ASK_KICK_MEMBER\"");
+            host.WaitForScreen("Label \"ASK_KICK_MEMBER Hilda\"");
             host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 1", "click UI Root/Header2/Tab2", "wait 2");
             host.WaitForScreen("Name \"Bruno\"", "Points \"120\"");
             host.Do("click UI Root/ClanInviteList/94801", "wait 1", "click UI Root/ClanInviteList/94801/Accept", "wait 2",
                 "click UI Root/ClanInviteList/94801", "wait 1", "click UI Root/ClanInviteList/94801/Deny", "wait 2",
                 "click UI Root/Header2/Tab1", "wait 2", "click UI Root/ClanList/9", "wait 1", "click UI Root/ClanList/9/ChangeLeader", "wait 1");
-            host.WaitForScreen("Label \"ARE_YOU_SHURE_TO_CHANGE_LEADER\"");
+            host.WaitForScreen("Label \"ARE_YOU_SHURE_TO_CHANGE_LEADER Hilda\"");
             host.Do("click UI Root/AssistantSmallWindow/Button1", "wait 1");
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 143 "); i++) System.Threading.Thread.Sleep(500);
             string log = run.ServerLog;
