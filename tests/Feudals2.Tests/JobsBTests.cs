@@ -74,9 +74,10 @@ namespace Feudals2.Tests
             host.Do("wait 2", "click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportBottom/Build");
             host.WaitForScreen("NoProgress \"NOTHING_BUILD\"");
 
-            // B9: the resources window with the sawmill's production (the buildings 2042 gave); the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
+            // B9: the resources window (its title with the wood and its store) with the sawmill's production (the buildings 2042 gave);
+            // the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
             host.Do("click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportTop/WoodCount");
-            host.WaitForScreen("ResourceTitle \"WOOD_COUNT\"", "StoreBuildCount \"10000\"", "MainBuildCount \"200 SPACE_IN_HOUR\"");
+            host.WaitForScreen("ResourceTitle \"WOOD_COUNT 1234 10000\"", "StoreBuildCount \"10000\"", "MainBuildCount \"200 SPACE_IN_HOUR\"");
             File.WriteAllText(Path.Combine(run.Data, "2041.json"),
                 File.ReadAllText(Path.Combine(run.Data, "2041.json")).Replace("\"store_wood\": 1234", "\"store_wood\": 2000"));
             run.Push("resources", "{\"NeedUpdateResources\": [1]}");
@@ -168,7 +169,7 @@ namespace Feudals2.Tests
             host.Do("click UI Root/DestroyBuilding/ForFree");
             WaitForLog(run, "getter 54 1 2 [\\s\\S]*getter 2066 1");
             host.Do("click UI Root/Header1/Close", "wait 1", "click UI Root/ViewportBottom/Build");
-            host.WaitForScreen("DestroyProgress560056", "LabelType \"PROCESS_DESTROY_BUILDING\"");
+            host.WaitForScreen("DestroyProgress560056", "LabelType \"PROCESS_DESTROY_BUILDING Sawmill (1 LEVEL)\"");
             Assert.DoesNotContain("getter 53 1 9 ", run.ServerLog);
         }
 
