@@ -15,7 +15,7 @@ namespace feudals2
 
         public void onClick()
         {
-            ControlHelper.hideAllControls();
+            ControlCollection.getInstance().getNamedControl("ClanSciences").hide();
             ControlHelper.showNormalState();
             Action_WRAPPER_UNIONSCIENCE_ACTIVATE.create(GameState.currentUser.clan.id, science.id);
         }

@@ -14,7 +14,8 @@ namespace feudals2
 		
 		public void onClick()
 		{
-			ControlHelper.hideAllControls();
+			ControlCollection.getInstance().getNamedControl("AssistantSmallWindow").hide();
+			ControlHelper.showNormalState();
 			Action_WRAPPER_CLAN_DESTROY.create(GameState.currentUser.clanId);
 		}
 

@@ -20,7 +20,7 @@ namespace feudals2
         {
             if (Action_WRAPPER_CLAN_CREATE.create(clanName, description, avatarId)) 
             {
-                ControlHelper.hideAllControls();
+                ControlCollection.getInstance().getNamedControl("AvatarChange").hide();
                 ControlHelper.showNormalState();
             }
         }

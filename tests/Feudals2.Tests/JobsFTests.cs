@@ -38,7 +38,7 @@ namespace Feudals2.Tests
         }
 
         // F2: ClanJoin -> create: the name field greys "Next" while empty (IChangeClanCreateInput), then an avatar and
-        // create send the name and the chosen avatar (140).
+        // create send the name and the chosen avatar (140), the city again.
         [Fact]
         public void CreateAClan()
         {
@@ -52,6 +52,7 @@ namespace Feudals2.Tests
             host.Do("click UI Root/ClanCreate/Next", "wait 1", "click UI Root/AvatarChange/avatar_2", "wait 1");
             host.WaitForScreen("[avatar_2] sprite avatar_clan_3", "[BlueButton] sprite button_blue_small");
             host.Do("click UI Root/AvatarChange/BlueButton", "wait 3");
+            host.WaitForScreen("ViewportRight");   // the city again, not a blank screen
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 2020 1 "); i++) System.Threading.Thread.Sleep(500);
             Assert.Contains("getter 140 Lions  2 ", run.ServerLog);
             Assert.Contains("getter 2020 1 ", run.ServerLog);   // the clan made, the user's info again
@@ -59,7 +60,7 @@ namespace Feudals2.Tests
             // F3-F5 as the clan's leader (the login frame with the clan, 2181 with the user as leader, 2182 with rank X):
         // the description (147), privacy (161), rename: too few crystals for the item, then with the
         // item (144); news: an empty text sends nothing, a text is added (146), one deleted (166); members: rank up (149),
-        // battle role (155); F6 a union science: too little silver in the clan hall, then started (81); disband (141).
+        // battle role (155); F6 a union science: too little silver in the clan hall, then started (81); disband (141), the city again.
         [Fact]
         public void LeadAClan()
         {
@@ -105,6 +106,7 @@ namespace Feudals2.Tests
                 "click UI Root/ClanInfo/PopupLeader/DisbandClan", "wait 1");
             host.WaitForScreen("Button2Text \"DISBAND_CLAN\"");
             host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 2");
+            Assert.DoesNotContain("DISBAND_CLAN", host.WaitForScreen("ViewportRight"));   // the city again, not a blank screen
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 141 5 "); i++) System.Threading.Thread.Sleep(500);
             string log = run.ServerLog;
             Assert.Contains("getter 147 5 New rules. ", log);
@@ -290,7 +292,7 @@ namespace Feudals2.Tests
         }
 
         // F6 a studied union science among the clan's rituals: too little essence in the clan hall shows its restriction, with
-        // enough the leader activates it (82).
+        // enough the leader activates it (82), the city again.
         [Fact]
         public void ActivateAUnionScience()
         {
@@ -313,6 +315,7 @@ namespace Feudals2.Tests
             host.Do(rituals);
             host.WaitForScreen("Name \"War cry\"", "[StudyButton]");
             host.Do("click UI Root/ClanSciences/unionScience501/StudyButton", "wait 2");
+            host.WaitForScreen("ViewportRight");   // the city again, not a blank screen
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 82 "); i++) System.Threading.Thread.Sleep(500);
             Assert.Contains("getter 82 5 501 ", run.ServerLog);
         }
