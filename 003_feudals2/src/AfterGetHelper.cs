@@ -1412,6 +1412,7 @@ namespace feudals2
 
 					if (!jso.isNull ("clan_id") && !jso.isNull ("clan_name")) {
 						GameState.currentUser.clan = new Clan (jso.getInt ("clan_id"), jso.getString ("clan_name"));
+						PostHelper.getClanInfo (jso.getInt ("clan_id"));
 					}
 
 					// take cities from user info

@@ -140,8 +140,7 @@ namespace Feudals2.Tests
                 ["2182.json"] = members
             });
             var host = run.StartHost();
-            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back",
-                "wait 1", "click UI Root/CategoryClan/ClanHouse", "wait 2");
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/ClanHouse", "wait 2");
             host.WaitForScreen("SilverCount \"90\"", "LvlCitadel \"1\"", "2008Need \"80\"", "[ForRes]");
             host.Do("click UI Root/ClanHall/ForRes", "wait 2", "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/ClanHouse",
                 "wait 2", "click UI Root/Header4/Tab3", "wait 2");
@@ -200,8 +199,7 @@ namespace Feudals2.Tests
             string[] request = { "click UI Root/Header3/Tab2", "wait 2", "slide PublicPurseRequest/FoodCard 0.01", "slide PublicPurseRequest/WoodCard 0.01",
                 "slide PublicPurseRequest/IronCard 0.01", "slide PublicPurseRequest/SilverCard 0.1", "slide PublicPurseRequest/StoneCard 0.5", "wait 1",
                 "click UI Root/PublicPurseRequest/Request", "wait 2" };
-            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back",
-                "wait 1", "click UI Root/CategoryClan/PublicPurse", "wait 2");
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/PublicPurse", "wait 2");
             host.WaitForScreen("Tax \"10%\"", "Wood \"500\"", "Carriages \"2 / 2\"", "Tab2Text \"INQUIRY_RES\"");
             host.Do(request);
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 164 "); i++) System.Threading.Thread.Sleep(500);
@@ -227,16 +225,18 @@ namespace Feudals2.Tests
             Assert.Contains("getter 165 9 {\"food\":0,\"wood\":100,\"stone\":0,\"iron\":0,\"silver\":0} ", log);
         }
 
-        // F10 a member's war overview: the clan's attacks (2197), the clan halls' positions while the clan hall is not known
+        // F10 a member's war overview: the clan's attacks (2197), the clan halls' positions while the clan has no hall
         // (2201), the attacks on the clan (2198) with an army's details, all the clan's attacks (2199); once the clan's info gave
         // its hall, the attacks on the hall (2200), hidden by the hall's low watchtower level.
         [Fact]
         public void WatchTheClanWars()
         {
+            string clan = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2181.json"));
             using var run = new ProgramRun(new Dictionary<string, string>
             {
                 ["2010.json"] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
-                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Iron Wolves\", ")
+                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Iron Wolves\", "),
+                ["2181.json"] = clan.Replace("\"citadel_id\": 50, ", "")
             });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Armies", "wait 2");
@@ -247,6 +247,7 @@ namespace Feudals2.Tests
             host.WaitForScreen("Name \"Robber<Silent Order>\"", "Deffencer \"Hilda\"", "Coord \"40, 40\"", "User1Clan \"Silent Order\"", "MissionType \"MASSACRE\"");
             host.Do("click UI Root/ArmyMovementDetail/Close", "wait 1", "click UI Root/Header4/Tab3", "wait 2");
             host.WaitForScreen("ClanAttacks", "Name \"Wolfgang\"");
+            File.WriteAllText(Path.Combine(run.Data, "2181.json"), clan);
             host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back", "wait 1",
                 "click UI Root/CategoryClan/Armies", "wait 2", "click UI Root/Header4/Tab4", "wait 2");
             host.WaitForScreen("ClanAttacksOnClanhall", "Name \"??? <???>\"", "Army \"???\"");
@@ -271,8 +272,7 @@ namespace Feudals2.Tests
                     " {\"user_id\": 12, \"clan_id\": 5, \"user_name\": \"Otto\", \"rang\": 5, \"post\": 1, \"battle_role\": 1}]}"
             });
             var host = run.StartHost();
-            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back", "wait 1",
-                "click UI Root/CategoryClan/Clanlist", "wait 2", "click UI Root/ClanList/12", "wait 1");
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Clanlist", "wait 2", "click UI Root/ClanList/12", "wait 1");
             host.WaitForScreen("PostX \"Treasurer\"", "[RankDown]");
             host.Do("click UI Root/ClanList/12/RankDown", "wait 1");
             host.WaitForScreen("Label \"RANG_DOWN_EXPLICATION\"");
@@ -305,8 +305,7 @@ namespace Feudals2.Tests
                 ["2182.json"] = "{\"mass\": [{\"user_id\": 1, \"clan_id\": 5, \"user_name\": \"Player\", \"rang\": 10, \"battle_role\": 1}]}"
             });
             var host = run.StartHost();
-            string[] rituals = { "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back", "wait 1",
-                "click UI Root/CategoryClan/Sciences", "wait 2", "click UI Root/Header3/Tab2", "wait 2" };
+            string[] rituals = { "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/Sciences", "wait 2", "click UI Root/Header3/Tab2", "wait 2" };
             host.Do(rituals);
             host.WaitForScreen("Name \"War cry\"", "Restriction \"NOT_ENOUGH_RESOURSE\"");
             File.WriteAllText(Path.Combine(run.Data, "2013.json"), File.ReadAllText(Path.Combine(run.Data, "2013.json"))
@@ -347,7 +346,6 @@ namespace Feudals2.Tests
             host.Do("click UI Root/ClanHelp/1/Help", "wait 2");
             host.WaitForScreen("Title \"REINFORCEMENT\"");
             host.Do("click UI Root/SendArmyChooseUnitsHeader/Close", "wait 1", "click UI Root/ViewportRight/Clan", "wait 2",
-                "click UI Root/CategoryClan/Clanlist", "wait 2", "click UI Root/Header1/Back", "wait 1",   // the members (2182)
                 "click UI Root/CategoryClan/Help", "wait 2", "click UI Root/Header3/Tab3", "wait 2");
             host.WaitForScreen("Name \"Hilda\"", "City \"Hilda's Hold (52:50)\"");
             host.Do("click UI Root/ClanHelpRes/9/Help", "wait 2", "slide UI Root/SendRes/WoodCard 0.5", "wait 1", "click UI Root/SendRes/Button", "wait 2");
