@@ -125,6 +125,7 @@ namespace feudals2 {
 				city.text = userInfo.name + ", " + userInfo.cellCoordinates.x + ":" + userInfo.cellCoordinates.y;
 			}
 			
+			chosenFood.text = chosenWood.text = chosenStone.text = chosenIron.text = chosenSilver.text = "0";
 			initSelectedCount();
 					
 			foodScrollLabel.setOnChangeScrollBar(new IChangePublicPurseRequestScrollBar(this, foodCard));

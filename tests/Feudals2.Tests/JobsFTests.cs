@@ -177,8 +177,8 @@ namespace Feudals2.Tests
             Assert.Contains("getter 22 5 1 {\"crystal\":\"", log);
         }
 
-        // F9 the treasury of the clan hall: as a plain member a request for resources (each slider moved: the stand-in scene's
-        // labels start empty) is sent (164), without the hall's treasury it gets its message; as the leader the tax slider
+        // F9 the treasury of the clan hall: as a plain member a request for resources (two of the five sliders moved) is
+        // sent (164), without the hall's treasury it gets its message; as the leader the tax slider
         // gives 15% (156) and the purse delivers Hilda the wood she asked for (2194, 165).
         [Fact]
         public void KeepTheClanPurse()
@@ -196,14 +196,14 @@ namespace Feudals2.Tests
                 ["2013.json"] = hall.Replace("500050}", "500050}, {\"city_building_id\": 94502, \"building_id\": 94361, \"level\": 1, \"location_id\": 3610361}")
             });
             var host = run.StartHost();
-            string[] request = { "click UI Root/Header3/Tab2", "wait 2", "slide PublicPurseRequest/FoodCard 0.01", "slide PublicPurseRequest/WoodCard 0.01",
-                "slide PublicPurseRequest/IronCard 0.01", "slide PublicPurseRequest/SilverCard 0.1", "slide PublicPurseRequest/StoneCard 0.5", "wait 1",
+            string[] request = { "click UI Root/Header3/Tab2", "wait 2", "slide PublicPurseRequest/WoodCard 0.01",
+                "slide PublicPurseRequest/StoneCard 0.5", "wait 1",
                 "click UI Root/PublicPurseRequest/Request", "wait 2" };
             host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/PublicPurse", "wait 2");
             host.WaitForScreen("Tax \"10%\"", "Wood \"500\"", "Carriages \"2 / 2\"", "Tab2Text \"INQUIRY_RES\"");
             host.Do(request);
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 164 "); i++) System.Threading.Thread.Sleep(500);
-            Assert.Contains("getter 164 5 {\"food\":8,\"wood\":5,\"stone\":300,\"iron\":7,\"silver\":9} ", run.ServerLog);
+            Assert.Contains("getter 164 5 {\"food\":0,\"wood\":5,\"stone\":300,\"iron\":0,\"silver\":0} ", run.ServerLog);
 
             File.WriteAllText(Path.Combine(run.Data, "2013.json"), hall);
             host.Do("click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/PublicPurse", "wait 2");
