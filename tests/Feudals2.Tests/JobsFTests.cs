@@ -60,7 +60,8 @@ namespace Feudals2.Tests
             // F3-F5 as the clan's leader (the login frame with the clan, 2181 with the user as leader, 2182 with rank X):
         // the description (147), privacy (161), rename: too few crystals for the item, then with the
         // item (144); news: an empty text sends nothing, a text is added (146), one deleted (166); members: rank up (149),
-        // battle role (155); F6 a union science: too little silver in the clan hall, then started (81); disband (141), the city again.
+        // battle role (155); F6 a union science: too little silver in the clan hall, then started (81),
+        // among the rituals (2342); disband (141), the city again.
         [Fact]
         public void LeadAClan()
         {
@@ -102,7 +103,9 @@ namespace Feudals2.Tests
                 .Replace("\"store_silver\": 90", "\"store_silver\": 5000"));
             host.Do("click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/Sciences", "wait 2",
                 "click UI Root/ClanSciences/unionScience501/StudyButton", "wait 2", "click UI Root/ViewportRight/Clan",
-                "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/ClanInfo/More",
+                "wait 1", "click UI Root/CategoryClan/Sciences", "wait 2", "click UI Root/Header3/Tab2", "wait 2");
+            host.WaitForScreen("Name \"War cry\"", "CostIcons sprite ic_blood");   // studied (2342): among the rituals
+            host.Do("click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/ClanInfo/More",
                 "click UI Root/ClanInfo/PopupLeader/DisbandClan", "wait 1");
             host.WaitForScreen("Button2Text \"DISBAND_CLAN\"");
             host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 2");
