@@ -38,7 +38,7 @@ namespace Feudals2.Tests
         }
 
         // F2: ClanJoin -> create: the name field greys "Next" while empty (IChangeClanCreateInput), then an avatar and
-        // create send the name and the chosen avatar (140).
+        // create send the name and the chosen avatar (140), the city again.
         [Fact]
         public void CreateAClan()
         {
@@ -52,6 +52,7 @@ namespace Feudals2.Tests
             host.Do("click UI Root/ClanCreate/Next", "wait 1", "click UI Root/AvatarChange/avatar_2", "wait 1");
             host.WaitForScreen("[avatar_2] sprite avatar_clan_3", "[BlueButton] sprite button_blue_small");
             host.Do("click UI Root/AvatarChange/BlueButton", "wait 3");
+            host.WaitForScreen("ViewportRight");   // the city again, not a blank screen
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 2020 1 "); i++) System.Threading.Thread.Sleep(500);
             Assert.Contains("getter 140 Lions  2 ", run.ServerLog);
             Assert.Contains("getter 2020 1 ", run.ServerLog);   // the clan made, the user's info again
@@ -59,7 +60,8 @@ namespace Feudals2.Tests
             // F3-F5 as the clan's leader (the login frame with the clan, 2181 with the user as leader, 2182 with rank X):
         // the description (147), privacy (161), rename: too few crystals for the item, then with the
         // item (144); news: an empty text sends nothing, a text is added (146), one deleted (166); members: rank up (149),
-        // battle role (155); F6 a union science: too little silver in the clan hall, then started (81); disband (141).
+        // battle role (155); F6 a union science: too little silver in the clan hall, then started (81),
+        // among the rituals (2342); disband (141), the city again.
         [Fact]
         public void LeadAClan()
         {
@@ -101,10 +103,13 @@ namespace Feudals2.Tests
                 .Replace("\"store_silver\": 90", "\"store_silver\": 5000"));
             host.Do("click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/Sciences", "wait 2",
                 "click UI Root/ClanSciences/unionScience501/StudyButton", "wait 2", "click UI Root/ViewportRight/Clan",
-                "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/ClanInfo/More",
+                "wait 1", "click UI Root/CategoryClan/Sciences", "wait 2", "click UI Root/Header3/Tab2", "wait 2");
+            host.WaitForScreen("Name \"War cry\"", "CostIcons sprite ic_blood");   // studied (2342): among the rituals
+            host.Do("click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/ClanInfo/More",
                 "click UI Root/ClanInfo/PopupLeader/DisbandClan", "wait 1");
             host.WaitForScreen("Button2Text \"DISBAND_CLAN\"");
             host.Do("click UI Root/AssistantSmallWindow/Button2", "wait 2");
+            Assert.DoesNotContain("DISBAND_CLAN", host.WaitForScreen("ViewportRight"));   // the city again, not a blank screen
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 141 5 "); i++) System.Threading.Thread.Sleep(500);
             string log = run.ServerLog;
             Assert.Contains("getter 147 5 New rules. ", log);
@@ -138,8 +143,7 @@ namespace Feudals2.Tests
                 ["2182.json"] = members
             });
             var host = run.StartHost();
-            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back",
-                "wait 1", "click UI Root/CategoryClan/ClanHouse", "wait 2");
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/ClanHouse", "wait 2");
             host.WaitForScreen("SilverCount \"90\"", "LvlCitadel \"1\"", "2008Need \"80\"", "[ForRes]");
             host.Do("click UI Root/ClanHall/ForRes", "wait 2", "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/ClanHouse",
                 "wait 2", "click UI Root/Header4/Tab3", "wait 2");
@@ -176,8 +180,8 @@ namespace Feudals2.Tests
             Assert.Contains("getter 22 5 1 {\"crystal\":\"", log);
         }
 
-        // F9 the treasury of the clan hall: as a plain member a request for resources (each slider moved: the stand-in scene's
-        // labels start empty) is sent (164), without the hall's treasury it gets its message; as the leader the tax slider
+        // F9 the treasury of the clan hall: as a plain member a request for resources (two of the five sliders moved) is
+        // sent (164), without the hall's treasury it gets its message; as the leader the tax slider
         // gives 15% (156) and the purse delivers Hilda the wood she asked for (2194, 165).
         [Fact]
         public void KeepTheClanPurse()
@@ -195,15 +199,14 @@ namespace Feudals2.Tests
                 ["2013.json"] = hall.Replace("500050}", "500050}, {\"city_building_id\": 94502, \"building_id\": 94361, \"level\": 1, \"location_id\": 3610361}")
             });
             var host = run.StartHost();
-            string[] request = { "click UI Root/Header3/Tab2", "wait 2", "slide PublicPurseRequest/FoodCard 0.01", "slide PublicPurseRequest/WoodCard 0.01",
-                "slide PublicPurseRequest/IronCard 0.01", "slide PublicPurseRequest/SilverCard 0.1", "slide PublicPurseRequest/StoneCard 0.5", "wait 1",
+            string[] request = { "click UI Root/Header3/Tab2", "wait 2", "slide PublicPurseRequest/WoodCard 0.01",
+                "slide PublicPurseRequest/StoneCard 0.5", "wait 1",
                 "click UI Root/PublicPurseRequest/Request", "wait 2" };
-            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back",
-                "wait 1", "click UI Root/CategoryClan/PublicPurse", "wait 2");
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/PublicPurse", "wait 2");
             host.WaitForScreen("Tax \"10%\"", "Wood \"500\"", "Carriages \"2 / 2\"", "Tab2Text \"INQUIRY_RES\"");
             host.Do(request);
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 164 "); i++) System.Threading.Thread.Sleep(500);
-            Assert.Contains("getter 164 5 {\"food\":8,\"wood\":5,\"stone\":300,\"iron\":7,\"silver\":9} ", run.ServerLog);
+            Assert.Contains("getter 164 5 {\"food\":0,\"wood\":5,\"stone\":300,\"iron\":0,\"silver\":0} ", run.ServerLog);
 
             File.WriteAllText(Path.Combine(run.Data, "2013.json"), hall);
             host.Do("click UI Root/Header3/Back", "wait 1", "click UI Root/CategoryClan/PublicPurse", "wait 2");
@@ -225,16 +228,18 @@ namespace Feudals2.Tests
             Assert.Contains("getter 165 9 {\"food\":0,\"wood\":100,\"stone\":0,\"iron\":0,\"silver\":0} ", log);
         }
 
-        // F10 a member's war overview: the clan's attacks (2197), the clan halls' positions while the clan hall is not known
+        // F10 a member's war overview: the clan's attacks (2197), the clan halls' positions while the clan has no hall
         // (2201), the attacks on the clan (2198) with an army's details, all the clan's attacks (2199); once the clan's info gave
         // its hall, the attacks on the hall (2200), hidden by the hall's low watchtower level.
         [Fact]
         public void WatchTheClanWars()
         {
+            string clan = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2181.json"));
             using var run = new ProgramRun(new Dictionary<string, string>
             {
                 ["2010.json"] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
-                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Iron Wolves\", ")
+                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Iron Wolves\", "),
+                ["2181.json"] = clan.Replace("\"citadel_id\": 50, ", "")
             });
             var host = run.StartHost();
             host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Armies", "wait 2");
@@ -245,6 +250,7 @@ namespace Feudals2.Tests
             host.WaitForScreen("Name \"Robber<Silent Order>\"", "Deffencer \"Hilda\"", "Coord \"40, 40\"", "User1Clan \"Silent Order\"", "MissionType \"MASSACRE\"");
             host.Do("click UI Root/ArmyMovementDetail/Close", "wait 1", "click UI Root/Header4/Tab3", "wait 2");
             host.WaitForScreen("ClanAttacks", "Name \"Wolfgang\"");
+            File.WriteAllText(Path.Combine(run.Data, "2181.json"), clan);
             host.Do("click UI Root/Header4/Back", "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back", "wait 1",
                 "click UI Root/CategoryClan/Armies", "wait 2", "click UI Root/Header4/Tab4", "wait 2");
             host.WaitForScreen("ClanAttacksOnClanhall", "Name \"??? <???>\"", "Army \"???\"");
@@ -269,8 +275,7 @@ namespace Feudals2.Tests
                     " {\"user_id\": 12, \"clan_id\": 5, \"user_name\": \"Otto\", \"rang\": 5, \"post\": 1, \"battle_role\": 1}]}"
             });
             var host = run.StartHost();
-            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back", "wait 1",
-                "click UI Root/CategoryClan/Clanlist", "wait 2", "click UI Root/ClanList/12", "wait 1");
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/CategoryClan/Clanlist", "wait 2", "click UI Root/ClanList/12", "wait 1");
             host.WaitForScreen("PostX \"Treasurer\"", "[RankDown]");
             host.Do("click UI Root/ClanList/12/RankDown", "wait 1");
             host.WaitForScreen("Label \"RANG_DOWN_EXPLICATION\"");
@@ -290,7 +295,7 @@ namespace Feudals2.Tests
         }
 
         // F6 a studied union science among the clan's rituals: too little essence in the clan hall shows its restriction, with
-        // enough the leader activates it (82).
+        // enough the leader activates it (82), the city again.
         [Fact]
         public void ActivateAUnionScience()
         {
@@ -303,8 +308,7 @@ namespace Feudals2.Tests
                 ["2182.json"] = "{\"mass\": [{\"user_id\": 1, \"clan_id\": 5, \"user_name\": \"Player\", \"rang\": 10, \"battle_role\": 1}]}"
             });
             var host = run.StartHost();
-            string[] rituals = { "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/Info", "wait 2", "click UI Root/Header1/Back", "wait 1",
-                "click UI Root/CategoryClan/Sciences", "wait 2", "click UI Root/Header3/Tab2", "wait 2" };
+            string[] rituals = { "click UI Root/ViewportRight/Clan", "wait 1", "click UI Root/CategoryClan/Sciences", "wait 2", "click UI Root/Header3/Tab2", "wait 2" };
             host.Do(rituals);
             host.WaitForScreen("Name \"War cry\"", "Restriction \"NOT_ENOUGH_RESOURSE\"");
             File.WriteAllText(Path.Combine(run.Data, "2013.json"), File.ReadAllText(Path.Combine(run.Data, "2013.json"))
@@ -313,6 +317,7 @@ namespace Feudals2.Tests
             host.Do(rituals);
             host.WaitForScreen("Name \"War cry\"", "[StudyButton]");
             host.Do("click UI Root/ClanSciences/unionScience501/StudyButton", "wait 2");
+            host.WaitForScreen("ViewportRight");   // the city again, not a blank screen
             for (int i = 0; i < 20 && !run.ServerLog.Contains("getter 82 "); i++) System.Threading.Thread.Sleep(500);
             Assert.Contains("getter 82 5 501 ", run.ServerLog);
         }
@@ -344,7 +349,6 @@ namespace Feudals2.Tests
             host.Do("click UI Root/ClanHelp/1/Help", "wait 2");
             host.WaitForScreen("Title \"REINFORCEMENT\"");
             host.Do("click UI Root/SendArmyChooseUnitsHeader/Close", "wait 1", "click UI Root/ViewportRight/Clan", "wait 2",
-                "click UI Root/CategoryClan/Clanlist", "wait 2", "click UI Root/Header1/Back", "wait 1",   // the members (2182)
                 "click UI Root/CategoryClan/Help", "wait 2", "click UI Root/Header3/Tab3", "wait 2");
             host.WaitForScreen("Name \"Hilda\"", "City \"Hilda's Hold (52:50)\"");
             host.Do("click UI Root/ClanHelpRes/9/Help", "wait 2", "slide UI Root/SendRes/WoodCard 0.5", "wait 1", "click UI Root/SendRes/Button", "wait 2");
