@@ -96,7 +96,7 @@ namespace Feudals2.Tests
             public bool Quit()
             {
                 Do("quit");
-                return host.WaitForExit(20000);
+                return Ended();
             }
 
             // Waits (at most 20 s) for the program to end by itself, as one of its own clicks may end it.
