@@ -89,8 +89,10 @@ namespace feudals2
         // (times in seconds); the buildings of the queue show their construction
         public static void updateBuildingQueueFromJSON(JSONObject jso, City city)
         {
+            if (jso == null)
+                return; // a building list without its queue: the city keeps the queue it holds
             city.buildingQueue.Clear();
-            if (jso != null && jso.has("mass"))
+            if (jso.has("mass"))
             {
                 JSONArray arr = jso.getJSONArray("mass");
                 for (int i = 0; i < arr.length(); i++)

@@ -64,15 +64,18 @@ namespace Feudals2.Tests
             host.WaitForScreen("Description \"Finishes a construction one hour sooner.\"", "[Buy_1]", "Cost \"10\"");
             host.Do("click UI Root/Accelerate/Buy_1");
             WaitForLog(run, "getter 52 1 5 1 1");
-            // it then ends within the free minutes: the card's FREE asks 56 for it, then the queue (empty) and the buildings (2042)
+            // it then ends within the free minutes, the farm's upgrade (queue 6) behind it: the card's FREE asks 56 for it, then the
+            // queue (the farm's alone) and the buildings (2042), and the farm's upgrade stays in the window
+            string farm = "{\"id\": 6, \"location_id\": 620040, \"start_time\": 1500000000, \"finish_time\": 1500036000, \"building_id\": 22}";
             run.Push("done", QueuePush("{\"id\": 5, \"location_id\": " + location +
-                ", \"start_time\": 1500000000, \"finish_time\": 1500000120, \"building_id\": 11}"));
+                ", \"start_time\": 1500000000, \"finish_time\": 1500000120, \"building_id\": 11}, " + farm));
+            File.WriteAllText(Path.Combine(run.Data, "2063.json"), "{\"mass\": {\"city_id\": 1, \"mass\": [" + farm + "]}}");
             host.Do("wait 2", "click UI Root/ViewportBottom/Build");
-            host.WaitForScreen("Label \"FREE\"");
-            host.Do("click UI Root/ProgressAgregator/Accelerate");
+            host.WaitForScreen("Label \"FREE\"", "BuildProgress620040");
+            host.Do("click UI Root/ProgressAgregator/Scroll View/BuildProgress" + location + "/Accelerate");
             WaitForLog(run, "getter 56 5[\\s\\S]*getter 2063 1[\\s\\S]*getter 2042 1");
             host.Do("wait 2", "click UI Root/ProgressAgregator/NullWindow", "wait 1", "click UI Root/ViewportBottom/Build");
-            host.WaitForScreen("NoProgress \"NOTHING_BUILD\"");
+            host.WaitForScreen("BuildProgress620040", "\"Farm (2 LEVEL)\"");
 
             // B9: the resources window (its title with the wood and its store) with the sawmill's production (the buildings 2042 gave);
             // the websocket's needUpdateResources asks 2041 again and the HUD shows its answer
