@@ -417,8 +417,9 @@ public class API : MonoBehaviour {
             ControlHelper.showBackground();
         }
 
-        Loadscreen.SetActive(showLoadscreen);
-        if(flagProgress) {
+        if (null != Loadscreen)
+            Loadscreen.SetActive(showLoadscreen);
+        if(flagProgress && getSceneControls()) {
             Progress.passed = Progress.full * 0.65f;
             flagProgress = false;
         }
