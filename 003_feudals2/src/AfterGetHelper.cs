@@ -319,9 +319,10 @@ namespace feudals2
 						} else {
 							e = new QuestEvent (QuestConstants.EVENT_TYPE_COMPLETE, QuestConstants.COMPLETE_MAIN, qid.ToString (), "2");
 						}
+						
+						QuestEventHandler.handleEvent (e);
 					}
 					
-					QuestEventHandler.handleEvent (e);
 					GameState.serverQuestToCheck.Clear ();
 				}
 			}
@@ -1045,6 +1046,7 @@ namespace feudals2
 					for (int i = 0; i < arr.length (); i++) {
 						JSONObject jb = arr.getJSONObject (i);
 						TradeLot lot = new TradeLot (jb);
+						GameState.tradeLots.Add (lot);
 					}
 				}
 			}
@@ -2569,7 +2571,7 @@ namespace feudals2
 					MapObject mo = IDrawableObjectCollection.getMapObject (Garbage.nameType [garb.type - 1]);
 					
 					if (mo == null) {
-						continue;
+						break;
 					}
 					
 					mo.type = MapObject.GAR;
