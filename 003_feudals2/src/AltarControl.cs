@@ -459,7 +459,7 @@ namespace feudals2
                         desc += String.Format(bonusType.descriptionPercents, descPercent);
                     }
 
-                    damnation.text = desc;
+                    damnation.text += desc + "\n\n";
                 }
             }
         }
