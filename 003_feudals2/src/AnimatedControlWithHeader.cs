@@ -109,7 +109,7 @@ namespace feudals2 {
           break;
         case SHOW_MOVE_TO_RIGHT: 
           NGUITools.SetActive(window.header, true);
-          TweenPosition.Begin(window.cntrl, GameState.windowAnimDuration, new Vector3(2048f, GameState.windowPositionY));
+          TweenPosition.Begin(window.cntrl, GameState.windowAnimDuration, new Vector3(0f, GameState.windowPositionY));
           break;
       }
       API.mainThread.StartCoroutine(endShowAnimation(window, showType));
