@@ -94,7 +94,7 @@ public class AnimatedMove : MonoBehaviour
                     {
                         this.startX = base.transform.localPosition.x;
                         int directionInt = direction == Direction.Right ? 1 : -1;
-                        this.stopX = directionInt * (base.transform.localPosition.x + pixelsCount);
+                        this.stopX = base.transform.localPosition.x + directionInt * pixelsCount;
                         this.startY = this.stopY = base.transform.localPosition.y;
 
 
@@ -103,7 +103,7 @@ public class AnimatedMove : MonoBehaviour
                     {
                         this.startY = base.transform.localPosition.y;
                         int directionInt = direction == Direction.Up ? 1 : -1;
-                        this.stopY = directionInt*(base.transform.localPosition.y + pixelsCount);
+                        this.stopY = base.transform.localPosition.y + directionInt * pixelsCount;
                         this.startX = this.stopX = base.transform.localPosition.x;
 
                     }
@@ -112,7 +112,7 @@ public class AnimatedMove : MonoBehaviour
                     if (direction == Direction.Left || direction == Direction.Right)
                     {
                         pixelsCount = ControlConstants.interfaceRes.x / 2 + vectorSize.x/2;
-                        int directionInt = direction == Direction.Right ? 1 : -1;
+                        int directionInt = direction == Direction.Left ? 1 : -1;
                         this.startX = directionInt * pixelsCount;
                         this.stopX = 0;    
                         this.startY = this.stopY = base.transform.localPosition.y;
