@@ -347,7 +347,7 @@ namespace feudals2
 
                         foreach (var element in GameState.currentCity.buildingQueue)
                         {
-                            Int32 locationId = (int)(currentBuilding.position.x * 10000f + currentBuilding.position.y);
+                            Int32 locationId = CommonHelper.getBuildingLocationId(currentBuilding);
                             if (locationId == element.locationId)
                             {
                                 if (element.startTime == 0L)
@@ -621,6 +621,7 @@ namespace feudals2
                         ControlCollection.setOnClick(this.forResButton, positiveClickForBank);
                     }
 
+                    if (GameState.currentCity.resourceEnough(nextBuilding) && GameState.currentUser.moneyEnough(countBuildQueue))
                     ControlCollection.setOnClick(this.forResButton, new IOpenAssistantSmallClick(
                           queueIsFull,
                           TextConstants.ADD(),
@@ -630,6 +631,7 @@ namespace feudals2
                           true
                       ));
 
+                    if (GameState.currentUser.moneyEnough(crystals + countBuildQueue))
                     ControlCollection.setOnClick(this.forGoldButton, new IOpenAssistantSmallClick(
                         queueIsFull,
                         TextConstants.ADD(),
