@@ -26,6 +26,8 @@ namespace feudals2
 			r = 0;
 			if (unit.animationCycle == 1)
 			{
+				if (Math.Abs(unit.position.x - Math.Round((double)unit.position.x)) + Math.Abs(unit.position.y - Math.Round((double)unit.position.y)) < 0.02)
+					return;
 			}
 			else
 			{
