@@ -1111,7 +1111,7 @@ namespace feudals2
 		
 		public virtual void buildRoom(Room room, int floor)
 		{
-			Room prevRoom = rooms[floor];
+			Room prevRoom = rooms.ContainsKey(floor) ? rooms[floor] : null;
 			if (prevRoom == null)
 			{
 				MapObject mo = IDrawableObjectCollection.getMapObject(room.binName);
@@ -1124,11 +1124,11 @@ namespace feudals2
 			{
 				if (prevRoom.type == EMPTY_ROOM_TYPE)
 				{
-					rooms.Add(floor, room);
+					rooms[floor] = room;
 				}
 				else if (prevRoom.type == room.type)
 				{
-					rooms.Add(floor, room);
+					rooms[floor] = room;
 				}
 			}
 		}
@@ -1491,7 +1491,7 @@ namespace feudals2
 				long made = jso.getLong("made");
 				Room newRoom = new Room(id);
 				bool prevBldgExists = this.rooms.ContainsKey(type);
-				this.rooms.Add(type, newRoom);
+				this.rooms[type] = newRoom;
 				VisibleMap.instance().objects.canAddRoom = false;
 				foreach (KeyValuePair<Room, GameEvent> roomProd in this.roomEvents)
 				{
