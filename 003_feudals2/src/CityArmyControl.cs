@@ -199,6 +199,7 @@ namespace feudals2
 
 
             System.Collections.Generic.Dictionary<int, Troop> finalTroops = new System.Collections.Generic.Dictionary<int, Troop>();
+            System.Collections.Generic.Dictionary<int, int> totalCounts = new System.Collections.Generic.Dictionary<int, int>();
 
             Troop value;
             if (viewMode == 2)
@@ -212,11 +213,12 @@ namespace feudals2
                     {
                         if (finalTroops.TryGetValue(troop.troopInfo.id, out value))
                         {
-                            value.count = value.count + troop.count;
+                            totalCounts[troop.troopInfo.id] = totalCounts[troop.troopInfo.id] + troop.count;
                         }
                         else
                         {
                             finalTroops.Add(troop.troopInfo.id, troop);
+                            totalCounts.Add(troop.troopInfo.id, troop.count);
                         }
 
                     }
@@ -226,10 +228,11 @@ namespace feudals2
             {
                 if (finalTroops.TryGetValue(troop.troopInfo.id, out value))
                 {
-                    value.count = value.count + troop.count;
+                    totalCounts[troop.troopInfo.id] = totalCounts[troop.troopInfo.id] + troop.count;
                 }
                 else {
                     finalTroops.Add(troop.troopInfo.id, troop);
+                    totalCounts.Add(troop.troopInfo.id, troop.count);
                 }
             }
 
@@ -243,6 +246,8 @@ namespace feudals2
                     continue;
 
                 unitsCount++;
+                var ownCount = troop.count;
+                troop.count = totalCounts[troop.troopInfo.id];
 
                 GameObject card = createCard(troop);      //Создается карточка юнита
                 GameObject instCard = NGUITools.AddChildWithoutInstantiating(gridGo, card);
@@ -256,6 +261,7 @@ namespace feudals2
                 atkPoints += troop.troopInfo.attack * troop.count;
                 defPoints += (troop.troopInfo.defenceArch + troop.troopInfo.defenceCavalry + troop.troopInfo.defenceInfantry + troop.troopInfo.defenceMage) * troop.count;
                 upkeepPoints += troop.troopInfo.upkeep * troop.count;
+                troop.count = ownCount;
             }
 
             if (unitsCount == 0)
