@@ -491,7 +491,7 @@ namespace feudals2 {
                 if (!jsoMember.isNull("online")) {
                     isOnline = jsoMember.getInt("online") == 1;
                 } else {
-                    masterId = -1;
+                    isOnline = false;
                 }
 
                 if (!jsoMember.isNull("send_food")) {
