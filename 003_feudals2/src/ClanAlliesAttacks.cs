@@ -136,6 +136,12 @@ namespace feudals2
 			}
 			
 			int pageNumbers = attacksNum / REC_ON_PAGE + endIndex;
+			
+			if(page > pageNumbers)
+			{
+				page = pageNumbers;
+			}
+			
 			int lastShowedOnPage = REC_ON_PAGE;
 			
 			if(attacksNum < page * REC_ON_PAGE)
