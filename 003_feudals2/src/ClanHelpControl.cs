@@ -135,6 +135,7 @@ namespace feudals2
                 {
                     GameObject card = createCard(row.cityName, row.userName, row.unitCanStand, row.cityId, row.userId);
                     slider.addBlock(card, num.ToString());
+                    num++;
                 }
             }
             scrollView.ResetPosition();
