@@ -31,8 +31,8 @@ namespace feudals2
 			{
 				name.text = GameState.currentUser.clan.name;
 				ControlCollection.setOnClick(okBtn, new ICloseClick(this, true));
-				description.text = string.Format(TextConstants.LEADER_CLAN_COLON() + " " + GameState.currentUser.clan.leaderName + "\n"
-                                + TextConstants.MEMBER_COUNT_CLAN() + "\n" +  TextConstants.CLAN_CITADEL_COLON() + " " + GameState.currentUser.clanHall.name, GameState.currentUser.clan.members.Count);
+				description.text = string.Format(TextConstants.LEADER_CLAN_COLON() + " {1}\n"
+                                + TextConstants.MEMBER_COUNT_CLAN() + "\n" +  TextConstants.CLAN_CITADEL_COLON() + " {2}", GameState.currentUser.clan.members.Count, GameState.currentUser.clan.leaderName, GameState.currentUser.clanHall.name);
 			}
 		}
 		
