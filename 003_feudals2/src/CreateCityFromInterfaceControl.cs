@@ -166,7 +166,7 @@ namespace feudals2
 				haveSilver.color = CommonHelper.convertColor(018, 122, 032);
 			}
 
-			if (GameState.currentUser.culture < (GameState.cultureCityCounts [GameState.currentUser.cityList.Count + 1]))
+			if (!GameState.cultureCityCounts.ContainsKey(GameState.currentUser.cityList.Count + 1) || GameState.currentUser.culture < (GameState.cultureCityCounts [GameState.currentUser.cityList.Count + 1]))
 			{
 				cultureCount.color = CommonHelper.convertColor (255, 000, 000);
 				canBuild = false;
@@ -181,7 +181,7 @@ namespace feudals2
 		{			
 			towerLVL.text = GameState.currentCity.mainBuilding.buildingLevel + " " + TextConstants.LVL();
 			
-			if (GameState.currentUser.cityList.Count >= GameState.cultureCityCounts.Last().Value) 
+			if (GameState.currentUser.cityList.Count >= GameState.cultureCityCounts.Last().Key) 
 			{
 				canBuild = false;
 			}
