@@ -435,7 +435,7 @@ namespace feudals2
 
         #region REPORT SQL Queries
 
-        internal const string SELECT_LAST_REPORT = "SELECT min(_id) AS max_id FROM report";
+        internal const string SELECT_LAST_REPORT = "SELECT max(_id) AS max_id FROM report";
 
         internal const string SELECT_ALL_REPORT = "SELECT _id, type, time, message, user_id, read, data, detail " +
             " FROM report ORDER BY _id DESC";
