@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 
 namespace feudals2
@@ -37,7 +38,7 @@ namespace feudals2
             float minY = Math.Min(Y1, Y2);
             float maxY = Math.Max(Y1, Y2);
 
-            string s = string.Format("SELECT _id, pos, object_name, is_hidden, inverted FROM map_complex " +
+            string s = string.Format(CultureInfo.InvariantCulture, "SELECT _id, pos, object_name, is_hidden, inverted FROM map_complex " +
                                        "WHERE ((pos % 10000) BETWEEN {0} AND {1}) AND ((pos / 10000) BETWEEN {2} AND {3});",
                 minX, maxX, minY, maxY);
 
@@ -72,7 +73,7 @@ namespace feudals2
             float minY = Math.Min(Y1, Y2);
             float maxY = Math.Max(Y1, Y2);
 
-            string s = string.Format("SELECT _id, x, y, image, inverted FROM map_pixel " +
+            string s = string.Format(CultureInfo.InvariantCulture, "SELECT _id, x, y, image, inverted FROM map_pixel " +
                 "WHERE (x BETWEEN {0} AND {1}) AND (y BETWEEN {2} AND {3});", minX, maxX, minY, maxY);
 
             Log.d("getMapPixelObjects", "" + s);
