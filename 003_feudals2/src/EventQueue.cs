@@ -66,7 +66,15 @@ namespace feudals2
                 }
                 if (messageDictionary.ContainsKey(item.finishTime))
                 {
-                    messageDictionary.Remove(item.finishTime);
+                    Queue<GameEvent> queue = new Queue<GameEvent>(messageDictionary[item.finishTime].Where(e => e != item));
+                    if (queue.Count > 0)
+                    {
+                        messageDictionary[item.finishTime] = queue;
+                    }
+                    else
+                    {
+                        messageDictionary.Remove(item.finishTime);
+                    }
                 }
             }
         }
