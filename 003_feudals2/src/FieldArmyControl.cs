@@ -133,6 +133,9 @@ namespace feudals2
 						
 						ControlCollection.setOnClick(reinforceButt, new IFieldCaptureClick(0, fieldCityId));
 						ControlCollection.setOnClick(withdrawButt, new IArmyReturnClick(armyIds, withdrawButt));
+					} else {
+						NGUITools.SetActive(reinforceButt, false);
+						NGUITools.SetActive(withdrawButt, false);
 					}
 				} else if (GameState.field.need_reconnoitre || (GameState.field.ownerUserId == -1)){
 					NGUITools.SetActive(statusBar, false);
