@@ -131,6 +131,7 @@ namespace feudals2
 				progressTime.start();
 				
 				NGUITools.SetActive(footer, true);
+				NGUITools.SetActive(btnCapture, GameState.field.can_attack || (GameState.field.isMine && GameState.field.can_send_reinforce));
 				
 				if (GameState.field.can_attack) {
 					textBtnCapture.text = TextConstants.CAPTURE_UPPER();
