@@ -18,7 +18,7 @@ namespace feudals2 {
 			ControlHelper.hideAllControls();
             AvatarChangeControl control = (AvatarChangeControl)ControlCollection.getInstance().getNamedControl("AvatarChange");
 			string inputText;
-			if (input == string.Empty) {
+			if (input == string.Empty && cntrl != null) {
 				inputText = cntrl.getInput();
 			} else {
 				inputText = input;
