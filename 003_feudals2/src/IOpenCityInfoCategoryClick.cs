@@ -13,7 +13,7 @@ namespace feudals2 {
 		
 		public void onClick() {            
 			CityInfoCategoryControl cntrl = (CityInfoCategoryControl)ControlCollection.getInstance().getNamedControl("CityInfoCategory");
-			cntrl.show(this, parentClick, 1, showType);
+			cntrl.show(this, parentClick, category, showType);
 			cntrl.update();
 		}
 	}
