@@ -15,10 +15,12 @@ namespace feudals2
 
         public void onClick()
         {
-            if (progressBar != null)
+            if (progressBar == null)
             {
-                progressBar.value += delta;
+                return;
             }
+
+            progressBar.value += delta;
 
             if (progressBar.value < 0)
             {
