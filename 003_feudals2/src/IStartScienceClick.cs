@@ -37,6 +37,7 @@ namespace feudals2
             else if (forGold == 0 && !GameState.currentCity.resourceEnough(science))
             {
                 Log.e("Нет ресурсов");
+                return;
             }
 
             Action_WRAPPER_SCIENCE_START.create(university.id, science.id, forGold);
