@@ -129,6 +129,7 @@ namespace feudals2
 			{
 				buildingIndicator.destroy();
 			}
+			buildingIndicators.Clear();
 		}
 
 		public static void removeAllArrowIndicators()
@@ -299,6 +300,7 @@ namespace feudals2
 				float num2 = 0f;
 				bool flag5 = false;
 				bool flag6 = false;
+				bool flag7 = false;
 				string @default = "indicator_progress_red";
 				IClick click = null;
 				string text = string.Empty;
@@ -307,6 +309,7 @@ namespace feudals2
 					flag3 = false;
 					flag = false;
 					flag2 = false;
+					flag7 = true;
 					int type = 2;
 					NGUITools.SetActive(controlChildByName4, false);
 					NGUITools.SetActive(controlChildByName3, true);
@@ -467,13 +470,13 @@ namespace feudals2
 					flag = true;
 					flag5 = false;
 				}
-				NGUITools.SetActive(controlChildByName3, false);
+				NGUITools.SetActive(controlChildByName3, flag7);
 				NGUITools.SetActive(controlChildByName4, false);
-				NGUITools.SetActive(controlChildByName8, false);
+				NGUITools.SetActive(controlChildByName8, flag7);
 				NGUITools.SetActive(controlChildByName6, false);
 				NGUITools.SetActive(controlChildByName7, false);
 				NGUITools.SetActive(component2.gameObject, false);
-				NGUITools.SetActive(component3.gameObject, true);
+				NGUITools.SetActive(component3.gameObject, !flag7);
 				component3.text = building.buildingLevel.ToString();
 				if (flag)
 				{
@@ -511,7 +514,7 @@ namespace feudals2
 					NGUITools.SetActive(controlChildByName, flag2);
 					NGUITools.SetActive(controlChildByName2, flag4);
 					NGUITools.SetActive(controlChildByName3, true);
-					NGUITools.SetActive(component3.gameObject, true);
+					NGUITools.SetActive(component3.gameObject, !flag7);
 				}
 				NGUITools.SetActive(control, GameState.showBuildingIndicator || flag || flag2);
 			}
