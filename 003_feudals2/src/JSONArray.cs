@@ -82,7 +82,7 @@ namespace feudals2 {
 		public float getFloat(int index) {
 			if (index >= 0 && obj.Count > index) {
 				if (obj[index].IsString) {
-					return float.Parse(obj[index].str);
+					return float.Parse(obj[index].str, System.Globalization.CultureInfo.InvariantCulture);
 				} else {
 					return (float)obj[index].n;
 				}
