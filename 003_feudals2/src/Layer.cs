@@ -109,7 +109,7 @@ namespace feudals2
         {
             get
             {
-                return (int)(framesCount / frameRate * 1000);
+                return (int)(frames.Count / frameRate * 1000);
             }
         }
 
