@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 using UnityEngine;
 
@@ -174,13 +175,18 @@ namespace feudals2
 
 				for (int i = SceneNames.Length - 1; i >= 0; i--)
 				{
-					foreach (int id in TileObjects[i].Keys)
+					foreach (int id in TileObjects[i].Keys.ToArray())
 					{
 						if(FixedtimeDrawRoutines.NeedBreak())
 						{
 							yield break;
 						}
 					
+						if (!TileObjects[i].Contains(id))
+						{
+							continue;
+						}
+
 						LightMapTileObject LMTObject = TileObjects[i][id];
 						int refCnt = TileObjectsRefCounts[i].Contains(id) ? TileObjectsRefCounts[i][id].Count: 0;
 						if (!LMTObject.addedToScene && refCnt > 0)
