@@ -63,7 +63,7 @@ namespace feudals2
             base.update();
 
             int firstPage = 1;
-            int lastPage = GameState.listOfClan.Count / REC_ON_PAGE + 1;
+            int lastPage = (GameState.listOfClan.Count - 1) / REC_ON_PAGE + 1;
 
             ControlCollection.setOnClick(prev, new IOpenListOfClansClick(parentClick, -1, 
                                                         (page - 1) < firstPage ? firstPage : (page - 1), 12));
@@ -77,7 +77,7 @@ namespace feudals2
             int num;
             if (page == lastPage)
             {
-                num = GameState.listOfClan.Count % ListOfClanControl.REC_ON_PAGE;
+                num = GameState.listOfClan.Count - (page - 1) * ListOfClanControl.REC_ON_PAGE;
             }
             else
             {
