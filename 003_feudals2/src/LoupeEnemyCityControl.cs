@@ -114,7 +114,7 @@ namespace feudals2
             }
             else
             {
-                switch (tileObj.immortalExpire)
+                switch (tileObj.immortalType)
                 {
                     case 0:
                         ControlCollection.setOnClick(scoutBtn, new ICloseClick(this,
@@ -130,6 +130,9 @@ namespace feudals2
                         break;
 
                     case 1:
+                        ControlCollection.setOnClick(scoutBtn, new ICloseClick(this,
+                            new IOpenSendArmyUnitsClick(null, Constants.FEUDAL_ACTION_SCOUTING, tileObj.objectId), false));
+
                         if (tileObj.immortalExpire >= ServerTimer.CurrentServerTimeInSecond)
                         {
                             IClick yesClick = new IOpenAssistantSmallClick(TextConstants.DROP_IMMORTAL_EXPL(),
