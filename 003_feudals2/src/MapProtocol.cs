@@ -154,7 +154,17 @@ public class MapProtocol
 	{
 		if(resp != null)
 		{
-			Com.synelix.proto.WorldMapAnswer protocolProto = Com.synelix.proto.WorldMapAnswer.fromByteArray(resp.Data);
+			Com.synelix.proto.WorldMapAnswer protocolProto;
+			try
+			{
+				protocolProto = Com.synelix.proto.WorldMapAnswer.fromByteArray(resp.Data);
+			}
+			catch (System.Exception e)
+			{
+				Log.w("MapProtocol.OnGetTileData. Response could not be parsed: " + e.Message);
+				flagGetTileDataActive = false;
+				return;
+			}
 			if(info == null)
 			{
 				foreach(Com.synelix.proto.WorldMapIntStringDict imageName in protocolProto.ImageNames)
