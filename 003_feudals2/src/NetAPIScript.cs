@@ -27,7 +27,7 @@ public class NetAPIScript
             StringBuilder stringBuilder = new StringBuilder();
             foreach (KeyValuePair<string, string> keyValuePair in getParams)
             {
-                stringBuilder.Append(string.Format("{0}={1}&", keyValuePair.Key, keyValuePair.Value));
+                stringBuilder.Append(string.Format("{0}={1}&", Uri.EscapeDataString(keyValuePair.Key), Uri.EscapeDataString(keyValuePair.Value ?? string.Empty)));
             }
 
             url += "?" + stringBuilder.ToString();
