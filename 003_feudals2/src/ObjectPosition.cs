@@ -213,6 +213,7 @@ namespace feudals2
         private void updateRMOFromLayer(IList<Layer> layers)
         {
             removeFromScene();
+            isRFramesInCollection = true;
 
             if (layers.Count > 0)
             {
@@ -473,6 +474,7 @@ namespace feudals2
 				if (objectAtributes != null && !objectAtributes.canRotate) {
 					return;
 				}
+				invertedObject = true;
         		
         		if(isBindedToGrid){
         			IsometricHelper.tileFToPixelF(position.x, position.y, ref pixelsPosition);
@@ -528,6 +530,7 @@ namespace feudals2
 				if (objectAtributes != null && !objectAtributes.canRotate) {
 					return;
 				}
+				invertedObject = false;
         		
         		if(isBindedToGrid){
         			IsometricHelper.tileFToPixelF(position.x, position.y, ref pixelsPosition);
@@ -772,8 +775,10 @@ namespace feudals2
 				return -1;
 			} else if(this.GetHashCode() > obj.GetHashCode()) {
 				return 1;
-			} else {
+			} else if(this.GetHashCode() < obj.GetHashCode()) {
 				return -1;
+			} else {
+				return 0;
 			}
 		}
 		
@@ -828,8 +833,10 @@ namespace feudals2
 				return -1;
 			} else if(x.GetHashCode() > y.GetHashCode()) {
 				return 1;
-			} else {
+			} else if(x.GetHashCode() < y.GetHashCode()) {
 				return -1;
+			} else {
+				return 0;
 			}
         }
     }
