@@ -416,6 +416,7 @@ namespace feudals2
 				GameState.forceGridRebuild = true;
 				foreach (AnimatedObjectPosition obj in charactersToDelete)
 				{
+					characters.Remove(obj);
 					removeObject(obj);
 				}
 				charactersToDelete.Clear();
