@@ -30,7 +30,7 @@ class Ortho2dCamera : MonoBehaviour
 
     void SetUniform()
     {
-        float size = (camera.pixelHeight / 2) * (1 / zoom);
+        float size = (camera.pixelHeight / 2f) * (1 / zoom);
         if (size != camera.orthographicSize)
         {
             camera.orthographicSize = size;
