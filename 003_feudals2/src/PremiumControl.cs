@@ -402,7 +402,7 @@ namespace feudals2 {
 				scrollView.SetDragAmount(1.0f, 1.0f, false);
 				float endY						= scrollView.transform.localPosition.y;
 				float allOffsetY				= endY - startY;
-				float dragAmount				= (currentOffset - startY) / allOffsetY;
+				float dragAmount				= allOffsetY != 0.0f ? (currentOffset - startY) / allOffsetY : 0.0f;
 				scrollView.SetDragAmount(dragAmount, dragAmount, false);
 			}
 			
