@@ -171,7 +171,7 @@ namespace feudals2
             }
 
             tax.text = GameState.currentUser.clan.tax + "%";
-            scrollBar.GetComponent<UISlider>().value = GameState.currentUser.clan.tax / (MAX_COUNT + 1);
+            scrollBar.GetComponent<UISlider>().value = GameState.currentUser.clan.tax / (MAX_COUNT + MIN_COUNT);
             scrollBar.GetComponent<UISlider>().enabled = true;
 
             setFooter();
