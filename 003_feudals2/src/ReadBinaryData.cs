@@ -68,6 +68,7 @@ public class ReadBinaryData
         }
 
         var data = new byte[Size];
+        Array.Copy(mData, mOffset, data, 0, Size);
 
         return data;
     }
@@ -89,7 +90,7 @@ public class ReadBinaryData
     {
         if (pos < maxSize)
         {
-            ptr = mOffset + pos;
+            ptr = pos;
         }
     }
 
