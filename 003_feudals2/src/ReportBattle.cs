@@ -522,8 +522,8 @@ namespace feudals2
                     break;
                 }
                 rep.destructions.Remove(destroy);
-                previousLevel += destruction.previousLevel;
-                newLevel += destruction.newLevel;
+                previousLevel = destroy != null ? previousLevel : destruction.previousLevel;
+                newLevel = destruction.newLevel;
                 rep.destructions.Add(new ReportBattleDestruction(destruction.battleId, destruction.buildingType, previousLevel, newLevel));
             }
             return rep;
