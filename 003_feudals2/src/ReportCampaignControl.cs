@@ -258,7 +258,7 @@ namespace feudals2 {
                 slider.addBlock(titleBlock, "title");
             }
 
-            if (battleReport == null && report.battleDetails == null)
+            if (battleReport == null || report.battleDetails == null)
                 return;
 
 
