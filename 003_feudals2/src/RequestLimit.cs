@@ -82,10 +82,10 @@ namespace feudals2
                     result = false; // check last command OR
                     Log.w("RequestLimit", String.Format("limit1 {0} <= {1}", currentTime - requestTimes[requestTimesIndex], requestRateLimit/2f));
                 }
-                if ((currentTime - requestTimes[requestTimesIndex == 2 ? 0 : requestTimesIndex + 1])/4 <= requestRateLimit)
+                if ((currentTime - requestTimes[requestTimesIndex == 2 ? 0 : requestTimesIndex + 1])/3 <= requestRateLimit)
                 {
                     result = false; // check last 4 commands
-                    Log.w("RequestLimit", String.Format("limit2 {0} <= {1}", (currentTime - requestTimes[requestTimesIndex == 2 ? 0 : requestTimesIndex + 1])/4, requestRateLimit));
+                    Log.w("RequestLimit", String.Format("limit2 {0} <= {1}", (currentTime - requestTimes[requestTimesIndex == 2 ? 0 : requestTimesIndex + 1])/3, requestRateLimit));
                 }    
             }
 
