@@ -139,7 +139,8 @@ namespace feudals2
 			if (inCity == 1)
 			{
 				roomForRestrictions = room.NextLevel;
-				levelBarText.text = TextConstants.UPGRADE_TO() + " " + room.NextLevel.level + " " + TextConstants.LVL();
+				if (roomForRestrictions != null)
+					levelBarText.text = TextConstants.UPGRADE_TO() + " " + room.NextLevel.level + " " + TextConstants.LVL();
 			}
 			else
 			{
@@ -147,7 +148,15 @@ namespace feudals2
 				levelBarText.text = TextConstants.BUILD();
 			}
 
-			if (checkQueue(roomForRestrictions) == false) 
+			if (roomForRestrictions == null)
+			{
+				NGUITools.SetActive(forGoldBtn, false);
+				NGUITools.SetActive(forResBtn, false);
+				NGUITools.SetActive(footerRestriction, false);
+				NGUITools.SetActive(ControlCollection.getControlChildByName(roomImage, "Lock"), false);
+				ControlCollection.setLockControlGray(roomImage, false);
+			}
+			else if (checkQueue(roomForRestrictions) == false) 
 			{
 				if (setRestrictionView(roomForRestrictions, inCity))
 				{
