@@ -42,11 +42,11 @@ public class RunningWindow : MonoBehaviour
                 {
                     if (passed > full * 0.99f)
                     {
-                        width = size.x * -0.01f;
+                        width = showFlag ? size.x * -0.01f : -size.x;
                     }
                     else
                     {
-                        width = size.x * ((passed / full) - 1f);
+                        width = showFlag ? size.x * ((passed / full) - 1f) : size.x * -(passed / full);
                     }
                     gameObject.transform.localPosition = new Vector2(width, gameObject.transform.localPosition.y);
                 }
@@ -57,12 +57,14 @@ public class RunningWindow : MonoBehaviour
     public void show()
     {
         showFlag = true;
+        passed = 0f;
         run = true;        
     }
 
     public void hide()
     {
         showFlag = false;
+        passed = 0f;
         run = true;
     }
 }
