@@ -232,7 +232,7 @@ namespace feudals2 {
 				float down = this.scrollView.transform.localPosition.y;
 				
 				float dist = down - up;
-				float value = (currentOffset - up) / dist;
+				float value = dist != 0f ? (currentOffset - up) / dist : 0f;
 				
 				scrollView.SetDragAmount(value, value, false);
 			}
