@@ -114,6 +114,14 @@ namespace feudals2
 					ControlCollection.setOnClick(this.attackButton, new IOpenAssistantSmallClick(TextConstants.TO_LOW_LEVEL_MAIN_BUILDING(), 
 							    TextConstants.OK(), new ICloseClick(assistant, false)));
 				}
+				else if (this.isClanHall && GameState.targetCity.lastCaptureTime + 60 * 60 * 24 > ServerTimer.CurrentServerTimeInSecond)
+				{
+					AssistantSmallControl assistant = (AssistantSmallControl)ControlCollection.getInstance().getNamedControl("AssistantSmallWindow");
+					ControlCollection.setOnClick(this.nextButton, new ICloseClick(this, new IOpenAssistantSmallClick(TextConstants.CLANHALL_TIMEOUT(), 
+					                                                                           TextConstants.CLOSE(), new ICloseClick(assistant))));
+					ControlCollection.setOnClick(this.attackButton, new ICloseClick(this, new IOpenAssistantSmallClick(TextConstants.CLANHALL_TIMEOUT(), 
+					                                                                           TextConstants.CLOSE(), new ICloseClick(assistant))));
+				}
 				else
 				{
 					ControlCollection.setOnClick(this.nextButton, new ICloseClick(null, new IOpenSendArmyUnitsClick(this.myClick, MissionInfo.ATTACK_TYPE_MILITARY), false));
