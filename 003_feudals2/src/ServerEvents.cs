@@ -183,7 +183,7 @@ namespace feudals2
         public void cb_SELF_BUILDING_START(object sender, ServerEventNotification notification)
         {
             int cityId = notification.Note.getParams()[0];
-            if (cityId == GameState.currentUser.clanHall.id)
+            if (GameState.currentUser.clanHall != null && cityId == GameState.currentUser.clanHall.id)
             {
                 PostHelper.getTotalClanHall(GameState.currentUser.clanHall.id);
             }
@@ -361,13 +361,16 @@ namespace feudals2
             int cityId = notificationData.getInt("cityId");
             int userId = notificationData.isNull("cityOwner") ? -1 : notificationData.getInt("cityOwner");
 
-            if (GameState.currentUser.cityList[userId].slot1 == -1)
+            if (GameState.currentUser.cityList.ContainsKey(userId))
             {
-                GameState.currentUser.cityList[userId].slot1 = cityId;
-            }
-            else
-            {
-                GameState.currentUser.cityList[userId].slot2 = cityId;
+                if (GameState.currentUser.cityList[userId].slot1 == -1)
+                {
+                    GameState.currentUser.cityList[userId].slot1 = cityId;
+                }
+                else
+                {
+                    GameState.currentUser.cityList[userId].slot2 = cityId;
+                }
             }
 
             PostHelper.getCityList(GameState.currentUser.id);
