@@ -141,6 +141,9 @@ namespace Com.synelix.proto
 
     public T build() { return m.Copy(); }
 
+    // Reads the other message over this one: its set fields replace, its repeated fields add, as protobuf merges.
+    public B mergeFrom(T other) { m.ReadFrom(new MemoryStream(other.toByteArray())); return (B)this; }
+
     protected B Set(object value, [CallerMemberName] string name = null) { m.Put(value, name); return (B)this; }
     protected B Add(object value, [CallerMemberName] string name = null) { m.Append(value, name); return (B)this; }
     protected B Clear([CallerMemberName] string name = null) { m.Put(null, name); return (B)this; }

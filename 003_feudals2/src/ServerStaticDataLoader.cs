@@ -16,7 +16,7 @@ namespace feudals2
 		internal virtual void mergeBuilder (Com.synelix.proto.DataPack p)
 		{
 			lock (builder) {
-				builder = p.toBuilder ();
+				builder.mergeFrom (p);
 			}
 		}
 
