@@ -77,7 +77,7 @@ namespace feudals2
 		/// <param name="currentServerTime">Current server time.</param>
 		public static void initTimeShift(long currentServerTime)
 		{
-			if (currentServerTime > 1402470723000 && currentServerTime < 1502470723000)
+			if (currentServerTime > 1402470723000)
 			{
 				timeShiftToSystemTime = currentServerTime - systemTimer.ElapsedMilliseconds;
 			}
