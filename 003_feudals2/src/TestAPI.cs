@@ -455,7 +455,7 @@ public class TestAPI : MonoBehaviour {
 		Dictionary<string, string> response = new Dictionary<string, string>();
 			string[] inputs = Application.srcValue.Split('?');
 			string[] parameter;
-			if (Application.srcValue.IndexOf("?") >= 0 && Application.srcValue.IndexOf("&") > 0) {
+			if (Application.srcValue.IndexOf("?") >= 0) {
 				inputs = inputs[1].Split('&');
 				foreach (var input in inputs) {
 					if (input.IndexOf("=") < 0)
@@ -471,6 +471,8 @@ public class TestAPI : MonoBehaviour {
 	}
 
     private static SystemLanguage GetApplicationSystemLanguage() {
+        if (Application.platform != RuntimePlatform.Android)
+            return Application.systemLanguage;
         AndroidJavaClass localeClass = new AndroidJavaClass("java/util/Locale");
         AndroidJavaObject localeObject = localeClass.CallStatic<AndroidJavaObject>("getDefault");
         AndroidJavaObject usObject = localeClass.GetStatic<AndroidJavaObject>("US");

@@ -8,6 +8,8 @@ namespace UnityEngine
     {
         public static bool runInBackground;
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        // the machine's language from LANG: Russian for ru, else English
+        public static SystemLanguage systemLanguage { get { return (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ru") ? SystemLanguage.Russian : SystemLanguage.English; } }
 
         // UNITY_PERSISTENT_DATA_PATH, else ~/.local/share/Feudals2; read at each call, made if missing
         public static string persistentDataPath
