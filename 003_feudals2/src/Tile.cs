@@ -15,6 +15,7 @@ namespace feudals2 {
 
         public int locationNum;
         private Rhombus romb;
+        private Color rombColor;
         public volatile bool canBuild = true;
         public List<ObjectPosition> settledObject = new List<ObjectPosition>();
 
@@ -54,8 +55,9 @@ namespace feudals2 {
         }
 
         public virtual void draw(Color color) {
-            if (romb == null) {
+            if (romb == null || rombColor != color) {
                 romb = new Rhombus(this.positionX, this.positionY, color);
+                rombColor = color;
             }
             romb.draw();
         }
