@@ -117,6 +117,11 @@ namespace feudals2{
 						about.text = GameState.targetUser.About;
 						about.GetComponent<UIInput>().value = GameState.targetUser.About;
 					}
+					else
+					{
+						about.text = string.Empty;
+						about.GetComponent<UIInput>().value = string.Empty;
+					}
 					if(GameState.targetUser.clan!=null)
 					{
 						clan.text = string.Empty + GameState.targetUser.clan.name;
