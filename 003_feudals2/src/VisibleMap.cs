@@ -92,6 +92,7 @@ namespace feudals2
 			    ReadBinaryData stream = AssetsWrapper.getDataReader(filename);
 			    mapTileSize.x=stream.ReadInt();
 			    mapTileSize.y=stream.ReadInt();
+			    tiles = new Tile[mapTileSize.x, mapTileSize.y];
 			    startTilePoint.x=stream.ReadInt();
 			    startTilePoint.y=stream.ReadInt();
 
@@ -461,7 +462,7 @@ namespace feudals2
 			    	    	    if ((currentAction == UserAction.TAP) && (touches.Length < 2)) {
 			    	    		    if ((ServerTimer.getCurrentServerTime() - startActionTime) > tapTimeout
 			    	    		        && (SurfaceView.getDistance(startActionPosition, actionPosition) > tapRadius)) {
-			    	    			    if (GameState.gameMode == 1 && map.startMove(startActionPosition)) {
+			    	    			    if (GameState.gameMode == 1 && map.startMove(ScreenHelper.screenCoordsToMapCoords(startActionPosition))) {
 			    	    				    currentAction = UserAction.MOVE;
 			    	    			    } else {
 			    	    				    if (touches.Length < 2) {
