@@ -695,7 +695,7 @@ namespace feudals2
 									int lastLoupeType = LoupeType.NONE;
 									int cityId = (WorldMap.getTile (tile.x, tile.y).objectId);
 									int clanId = (WorldMap.getTile (tile.x, tile.y).clanId);
-									if (cityId >= 0) {
+									if (cityId > 0) {
 										isOnCity = true;
 										ScreenHelper.changeMaxScale (ScreenHelper.ViewportCenter);
 										GameState.targetCityId = cityId;
