@@ -33,7 +33,10 @@ namespace feudals2
             {
                 mobj = IDrawableObjectCollection.getMapObjectFromImage(image + ".png");
             }
-            this.img = new ObjectPosition(this.mobj, new Vector3(this.x, -this.y), 0, false, false, true);
+            if (this.mobj != null)
+            {
+                this.img = new ObjectPosition(this.mobj, new Vector3(this.x, -this.y), 0, false, false, true);
+            }
 
             this.inverted = inverted;
             this.pixelObject = true;
@@ -67,9 +70,12 @@ namespace feudals2
             this.pixelObject = false;
 
             this.coords = IsometricHelper.tileFToPixelF(this.x, this.y);
-            this.coords.x -= this.mobj.offset.x;
-            this.coords.y += this.mobj.offset.y;
-            this.img = new ObjectPosition(this.mobj, new Vector3(this.x, this.y), 1, true, false, true);
+            if (this.mobj != null)
+            {
+                this.coords.x -= this.mobj.offset.x;
+                this.coords.y += this.mobj.offset.y;
+                this.img = new ObjectPosition(this.mobj, new Vector3(this.x, this.y), 1, true, false, true);
+            }
         }
 
         public void draw()
@@ -96,7 +102,7 @@ namespace feudals2
         {
             Rectangle R = ScreenHelper.MapViewport;
 
-            if (((this.coords.x + this.img.baseObject.size.x) > R.left)
+            if ((this.img != null) && ((this.coords.x + this.img.baseObject.size.x) > R.left)
                 && (this.coords.x < R.right)
                 && ((this.coords.y - this.img.baseObject.size.y) < R.top)
                 && (this.coords.y > R.bottom))
