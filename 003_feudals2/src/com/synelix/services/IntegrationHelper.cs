@@ -252,11 +252,11 @@ namespace com.synelix.services
 		{
 			String twitterString = string.Format(TextConstants.TW_WIN_REPORT(), opponentName);
 			
-			if(doPost(Social.NameEnum.FACEBOOK))
+			if(fb && doPost(Social.NameEnum.FACEBOOK))
 			{
 				FacebookHelper.loginAndSend(FacebookHelper.POST_ACTION_PATH_WIN, FacebookHelper.POST_OBJECT_OPPONENT, opponentName, (FacebookHelper.FB_ICONS_URL + "s_icon_victory") + FacebookHelper.FB_ICONS_FORMAT, twitterString);
 			}
-			if(doPost(Social.NameEnum.TWITTER))
+			if(tw && doPost(Social.NameEnum.TWITTER))
 			{
 				TwitterHelper.loginAndSend(twitterString + " ", string.Empty);
 			}
@@ -266,11 +266,11 @@ namespace com.synelix.services
 		{
 			String twitterString = string.Format(TextConstants.TW_LOSE_REPORT(), opponentName);
 			
-			if(doPost(Social.NameEnum.FACEBOOK))
+			if(fb && doPost(Social.NameEnum.FACEBOOK))
 			{
 				FacebookHelper.loginAndSend(FacebookHelper.POST_ACTION_PATH_LOSE, FacebookHelper.POST_OBJECT_OPPONENT, opponentName, (FacebookHelper.FB_ICONS_URL + "s_icon_defeat") + FacebookHelper.FB_ICONS_FORMAT, twitterString);
 			}
-			if(doPost(Social.NameEnum.TWITTER))
+			if(tw && doPost(Social.NameEnum.TWITTER))
 			{
 				TwitterHelper.loginAndSend(twitterString + " ", string.Empty);
 			}
