@@ -121,11 +121,15 @@ namespace feudals2
 			this.costFood = bin.costFood;
 			this.costStone = bin.costStone;
 			this.costGold = bin.costGold;
+			this.costSilver = bin.costSilver;
 			this.productivityAmount = bin.productivityAmount;
 			this.image = bin.image;
 			this.imageBig = bin.imageBig;
 			this.image_pressed = bin.image_pressed;
 			this.description = bin.description;
+			this.description_param = bin.description_param;
+			this.description2 = bin.description2;
+			this.restrictions = new List<Restriction>(bin.restrictions);
 			this.group_type = bin.group_type;
 			this.state = 0;
 
