@@ -119,6 +119,9 @@ namespace feudals2 {
             int fullPages = totalArmiesCount / REC_ON_PAGE;
             int additionalPage = (totalArmiesCount % REC_ON_PAGE > 0 || totalArmiesCount == 0 ? 1 : 0);
 			int pagesCount = fullPages + additionalPage;
+			if (page > pagesCount) {
+				page = pagesCount;
+			}
 
 			int recsOnPage = REC_ON_PAGE;
 			if (totalArmiesCount < page * REC_ON_PAGE) {
