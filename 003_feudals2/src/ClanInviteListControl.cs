@@ -74,7 +74,7 @@ namespace feudals2
             base.update();
             
             int page_first = 1;
-            int page_last = GameState.currentUser.clan.clanInvites.Count / REC_ON_PAGE + 1;
+            int page_last = (GameState.currentUser.clan.clanInvites.Count - 1) / REC_ON_PAGE + 1;
 
             ControlCollection.setOnClick(prev, new IOpenClanInviteListClick(parentClick, -1, page-1 < page_first ? page_first : page-1, 12));
             ControlCollection.setOnClick(next, new IOpenClanInviteListClick(parentClick, -1, page+1 > page_last ? page_last : page+1, 12));
@@ -85,7 +85,7 @@ namespace feudals2
             int invitesCount;
             if (page == page_last)
             {
-                invitesCount = GameState.currentUser.clan.clanInvites.Count % REC_ON_PAGE;
+                invitesCount = GameState.currentUser.clan.clanInvites.Count - (page - 1) * REC_ON_PAGE;
             }
             else
             {
