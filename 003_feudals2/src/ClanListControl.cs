@@ -99,7 +99,7 @@ namespace feudals2
 			base.update();
 			
 			int minPage = 1;
-			int maxPage = GameState.currentUser.clan.members.Count / REC_ON_PAGE + 1;
+			int maxPage = (GameState.currentUser.clan.members.Count - 1) / REC_ON_PAGE + 1;
 			ControlCollection.setOnClick(prev, new IOpenClanListClick(parentClick, -1, page - 1 < minPage ? minPage : page - 1, 12, popaptype, clanPost));
 			ControlCollection.setOnClick(next, new IOpenClanListClick(parentClick, -1, page + 1 > maxPage ? maxPage : page + 1, 12, popaptype, clanPost));
 			ControlCollection.setOnClick(toFirst, new IOpenClanListClick(parentClick, -1, minPage, 12, popaptype, clanPost));
@@ -108,7 +108,7 @@ namespace feudals2
 			
 			int count;
 			if (page == maxPage)
-				count = GameState.currentUser.clan.members.Count % REC_ON_PAGE;
+				count = GameState.currentUser.clan.members.Count - (page - 1) * REC_ON_PAGE;
 			else 
 				count = REC_ON_PAGE;
 			
