@@ -92,7 +92,7 @@ namespace feudals2 {
 		public double getDouble(int index) {
 			if (index >= 0 && obj.Count > index) {
 				if (obj[index].IsString) {
-					return double.Parse(obj[index].str);
+					return double.Parse(obj[index].str, System.Globalization.CultureInfo.InvariantCulture);
 				} else {
 					return obj[index].n;
 				}
