@@ -578,9 +578,10 @@ public class LightMapPixelObject
         private IEnumerator stepDraw()
         {
             int added = 0, activated = 0, deactivated = 0;
-            foreach (var id in PixelObjects.Keys)
+            foreach (var id in new List<int>(PixelObjects.Keys))
             {
                 if(FixedtimeDrawRoutines.NeedBreak()) yield break;
+                if (!PixelObjects.ContainsKey(id)) continue;
                 var lMPO = PixelObjects[id];
                 int refCnt = PixelObjectsRefCounts.Contains(id) ? PixelObjectsRefCounts[id].Count : 0;
                 
