@@ -546,7 +546,7 @@ namespace feudals2
 									    int loupeType = 0;
 									    CommonHelper.moveViewportToTile(tile.positionX, tile.positionY);
 									    int tmpCityId = WorldMap.getTile(worldMapTilePoint.x, worldMapTilePoint.y).objectId;
-									    if (tmpCityId >= 0) {
+									    if (tmpCityId > 0) {
 										    citySelect = true;
 										    ScreenHelper.changeCurrentScale(1, ScreenHelper.ViewportCenter);
 										    GameState.targetCityId = tmpCityId;
