@@ -632,7 +632,7 @@ namespace feudals2
 				if ((GameState.gameMode == GameMode.FORTRESS_BUILDING) || ((GameState.gameFogMode != 4) && (GameState.gameFogMode != 3))) {
 					if ((currentAction == UserAction.TAP) && (touches.Length < 2)) {
 						if (((ServerTimer.getCurrentServerTime () - startActionTime) > tapTimeout) && (SurfaceView.getDistance (startActionPosition, currentCoords) > tapRadius)) {
-							if ((GameState.gameMode == GameMode.FORTRESS_BUILDING) && (map.startMove (startActionPosition))) {
+							if ((GameState.gameMode == GameMode.FORTRESS_BUILDING) && (map.startMove (ScreenHelper.screenCoordsToMapCoords (startActionPosition)))) {
 								currentAction = UserAction.MOVE;
 							} else if (touches.Length < 2) {
 								currentAction = UserAction.SCROLL;
