@@ -217,7 +217,7 @@ namespace feudals2
                 float endY = scrollView.gameObject.transform.localPosition.y;
 
                 float a = endY - beginY;
-                float c = (currentOffset - beginY) / a;
+                float c = a != 0 ? (currentOffset - beginY) / a : 0;
                 scrollView.SetDragAmount(c, c, false);
             }
         }
