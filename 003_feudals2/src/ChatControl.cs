@@ -385,7 +385,7 @@ namespace feudals2
 					
 					float diff = max - min;
 					
-					float samples = (currentOffset - min) / diff;
+					float samples = diff != 0 ? (currentOffset - min) / diff : 0;
 
 					scrollView.SetDragAmount(samples, samples, false);
 				}
