@@ -336,7 +336,8 @@ namespace feudals2
 			if(stateRoom == ConstType.ROOM_STATE_BUILD)
 			{
 				rinc = room.NextLevel;		
-				levelBarText.text = TextConstants.UPGRADE_TO() + " " + room.NextLevel.level + " " + TextConstants.LVL();
+				if(rinc != null)
+					levelBarText.text = TextConstants.UPGRADE_TO() + " " + room.NextLevel.level + " " + TextConstants.LVL();
 			}
 			else
 			{
@@ -344,7 +345,13 @@ namespace feudals2
 				levelBarText.text = TextConstants.BUILD();
 			}
 			
-			if(checkQueue(rinc)){}
+			if(rinc == null)
+			{
+				NGUITools.SetActive(forGoldBtn, false);
+				NGUITools.SetActive(forResBtn, false);
+				NGUITools.SetActive(footerRestriction, false);
+			}
+			else if(checkQueue(rinc)){}
 			else if(setRestrictionView(rinc) == true)
 			{
 				forGoldCost.text = rinc.costGold.ToString();
