@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Feudals2.Tests
 {
-    // Jobs G and H (issue 19): the market, the bank and billing, premium items, promotions and the bonuses,
+    // Jobs G and H: the market, the bank and billing, premium items, promotions and the bonuses,
     // run from the start through host/ against the server's stand-in with its shipped data.
     [Collection("PostWorker")]
     public class JobsGHTests
