@@ -92,6 +92,23 @@ namespace Feudals2.Tests
         // the typed name, then the city's name (2056: the HUD and the city's info show it) and list (2021). B7: a castle room and its
         // bonus; B11: a respect contract, then running; B8: a science. B12: the city's info switches to the second city (2011 4), whose
         // HUD stays. B7 again: a city that already has the room logs in.
+        // B3 behind a building in the queue, with 10 wood, less than the sawmill's upgrade asks: "for resources" says so,
+        // it offers no paid place in the queue.
+        [Fact]
+        public void UpgradesWithTooFewResourcesBehindTheQueue()
+        {
+            var files = new Dictionary<string, string>();
+            foreach (string name in new[] { "2010.json", "2011.json" })
+                files[name] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", name))
+                    .Replace("\"store_wood\": 1234", "\"store_wood\": 10");
+            using var run = new ProgramRun(files);
+            var host = run.StartHost();
+            run.Push("queue", QueuePush("{\"id\": 6, \"location_id\": 620040, \"start_time\": 1500000000, \"finish_time\": 1500036000, \"building_id\": 22}"));
+            host.Do("wait 2", "click UI Root/ViewportRight/Constr", "wait 1", "click UI Root/BuildingCategory/Agregator", "wait 1",
+                "click UI Root/BuildingAgregator/ForResButtonSmall", "wait 1");
+            host.WaitForScreen("NOT_ENOUGH_RES_GO_TO_PREMIUM");
+        }
+
         [Fact]
         public void ShowsCityInfoRenamesTheCityAndBuildsARoom()
         {

@@ -44,6 +44,20 @@ namespace Feudals2.Tests
             Assert.Contains("getter 120 1 2 2 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", log);
             Assert.Contains("getter 2160 1", log);
         }
+        // D1 under the rival's immortality (type 1, until after the server's now): Attack first asks whether to drop it.
+        [Fact]
+        public void AttackTheRivalUnderImmortality()
+        {
+            string data = Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data");
+            using var run = new ProgramRun(new Dictionary<string, string> { ["map.json"] = File.ReadAllText(Path.Combine(data, "map.json"))
+                .Replace("\"CityUserId\": 2, ", "\"CityUserId\": 2, \"UserImmortalType\": 1, \"UserImmortalExpire\": 1600000000, ") });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 768 296", "wait 1");
+            host.WaitForScreen("[Loupe46713]", "CityName \"Rival Town\"");
+            host.Do("click UI Root/Loupe46713/Attack", "wait 1");
+            host.WaitForScreen("DROP_IMMORTAL_EXPL");
+        }
+
         // D6: bookmark the rival's city from its Loupe (201 with the tile x*10000+y, the name typed over the one the window
         // proposes, the image of a level-3 city), then the marks list shows what the server keeps; go to a mark (its tile opens
         // the field's Loupe); delete a mark (200).
@@ -86,6 +100,17 @@ namespace Feudals2.Tests
             Assert.Contains("WoodCard\n    ScrollValue \"0.5\"\n    FullCount \"18926\"\n    ChosenCount \"617\"", screen);
             host.Do("click UI Root/SendRes/Button", "wait 1");
             Assert.Contains("getter 130 1 4 0 {\"food\":\"457\",\"wood\":\"617\",\"iron\":\"0\"", WaitForLog(run, "getter 130 "));
+        }
+
+        // D10, the wood slider moved twice, the second time to its end: the most is still the city's wood, within the carriages' room.
+        [Fact]
+        public void SendAllTheWoodAfterMovingItsSliderTwice()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 512 424", "wait 1", "click UI Root/Loupe2/SendRes", "wait 1",
+                "slide UI Root/SendRes/WoodCard 0.5", "wait 1", "slide UI Root/SendRes/WoodCard 1", "wait 1");
+            host.WaitForScreen("ChosenCount \"1234\"");
         }
 
         // D5: the city's army stationed in its second city (2043): defence and upkeep summed from the troops' data; recall (121).

@@ -57,6 +57,17 @@ namespace Feudals2.Tests
             Assert.Contains("getter 140 Lions  2 ", run.ServerLog);
             Assert.Contains("getter 2020 1 ", run.ServerLog);   // the clan made, the user's info again
         }
+
+        // F2 with the name left empty: "Next" only looks grey, it opens the avatars, and one chosen there shows.
+        [Fact]
+        public void ChooseAClanAvatarBeforeTheName()
+        {
+            using var run = new ProgramRun();
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Clan", "wait 2", "click UI Root/ClanJoin/createClan", "wait 1",
+                "click UI Root/ClanCreate/Next", "wait 1", "click UI Root/AvatarChange/avatar_2", "wait 1");
+            host.WaitForScreen("[avatar_2] sprite avatar_clan_3");
+        }
             // F3-F5 as the clan's leader (the login frame with the clan, 2181 with the user as leader, 2182 with rank X):
         // the description (147), privacy (161), rename: too few crystals for the item, then with the
         // item (144); news: an empty text sends nothing, a text is added (146), one deleted (166); members: rank up (149),
