@@ -154,7 +154,17 @@ public class MapProtocol
 	{
 		if(resp != null)
 		{
-			Com.synelix.proto.WorldMapAnswer protocolProto = Com.synelix.proto.WorldMapAnswer.fromByteArray(resp.Data);
+			Com.synelix.proto.WorldMapAnswer protocolProto;
+			try
+			{
+				protocolProto = Com.synelix.proto.WorldMapAnswer.fromByteArray(resp.Data);
+			}
+			catch (System.Exception e)
+			{
+				Log.w("MapProtocol.OnGetTileData. Response could not be parsed: " + e.Message);
+				flagGetTileDataActive = false;
+				return;
+			}
 			if(info == null)
 			{
 				foreach(Com.synelix.proto.WorldMapIntStringDict imageName in protocolProto.ImageNames)
@@ -568,9 +578,10 @@ public class LightMapPixelObject
         private IEnumerator stepDraw()
         {
             int added = 0, activated = 0, deactivated = 0;
-            foreach (var id in PixelObjects.Keys)
+            foreach (var id in new List<int>(PixelObjects.Keys))
             {
                 if(FixedtimeDrawRoutines.NeedBreak()) yield break;
+                if (!PixelObjects.ContainsKey(id)) continue;
                 var lMPO = PixelObjects[id];
                 int refCnt = PixelObjectsRefCounts.Contains(id) ? PixelObjectsRefCounts[id].Count : 0;
                 
