@@ -303,7 +303,7 @@ namespace feudals2
 			sre.curCount = (int)Math.Round (sre.maxCount * curVal);
 			int curCarriage = carriagesRequired ();
 			float resFreeSpace = GameState.currentCity.carriage * GameState.currentCity.CarriageCapacity - getResSumm ();
-			sre.maxCount = (int)Math.Min (resFreeSpace + sre.curCount, getStoredRes (type));
+			sre.maxCount = (int)Math.Min (resFreeSpace + sre.curCount, GameState.currentCity.getStoredResource (CommonConstants.items [type]));
 			maxFood.text = resFreeSpace.ToString ();
 			maxWood.text = resFreeSpace.ToString ();
 			maxIron.text = resFreeSpace.ToString ();
@@ -316,21 +316,6 @@ namespace feudals2
 			else
 				NGUITools.SetActive (sendButt, false);
 			carriage.text = curCarriage + " / " + GameState.currentCity.carriage;
-		}
-
-		private int getStoredRes (int type)
-		{
-			if (type == ResourceType.FOOD)
-				return GameState.currentCity.StoredFood;
-			if (type == ResourceType.STONE)
-				return GameState.currentCity.StoredStone;
-			if (type == ResourceType.WOOD)
-				return GameState.currentCity.StoredWood;
-			if (type == ResourceType.IRON)
-				return GameState.currentCity.StoredIron;
-			if (type == ResourceType.SILVER)
-				return GameState.currentCity.StoredSilver;
-			return GameState.currentCity.StoredEssence;
 		}
 
 		private float getResSumm ()
