@@ -517,7 +517,6 @@ namespace feudals2
                         continue;
                     }
                     previousLevel += destr.previousLevel;
-                    newLevel += destr.newLevel;
                     destroy = destr;
                     break;
                 }
