@@ -106,8 +106,8 @@ namespace feudals2
                             {
                                 timerMovement += (army.moveFinish - army.moveStart) / 1000;
                             }
+                            break;
                         }
-                        break;
                     }
                 }
                 if (timerMovement == -1)

@@ -216,8 +216,8 @@ public class UserBonusControl : Control
 					if(armyItem.destCityId != GameState.currentCity.id){
 						time = time + (armyItem.moveFinish - armyItem.moveStart)/1000;
 					}
+					break;
 				}
-				break;
 			}
 		}
 

@@ -217,6 +217,19 @@ namespace Feudals2.Tests
             host.WaitForScreen("CampaignLocalMap", "Point1");
         }
 
+        // The player's campaign army marches behind another's (second in its list of 2160): the point shows its march, not Attack.
+        [Fact]
+        public void CampaignPointWhileTheArmyMarchesBehindAnother()
+        {
+            using var run = new ProgramRun(new Dictionary<string, string> { ["2160.json"] =
+                "{\"mass\": [{\"id\": 7, \"user_id\": 3, \"move_start\": 1500000000, \"move_finish\": 1500000360}, {\"id\": 8, " +
+                "\"initiator_army_id\": 7, \"user_id\": 1, \"company_pvp\": 1, \"move_start\": 1500000000, \"move_finish\": 1500000360}]}" });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "click UI Root/ViewportRight/City", "wait 3", "click UI Root/ViewportRight/Quests",
+                "wait 1", "click UI Root/Header3/Tab3", "wait 2", "click UI Root/CampaignGlobalMap/Location1", "wait 1");
+            Assert.DoesNotContain("[Attack]", host.WaitForScreen("CampaignLocalMap", "PointName \"Bandit Camp\""));
+        }
+
         // D3: reinforce the own second city from its Loupe: choose the sending city, all its units; 120 mission 3 to city 4.
         // Then Rival Town as a clan-mate's city (the player and Rival in clan 5): its Loupe5 reinforces it, 120 to city 2.
         // The stand-in answers one city per getter: here 2040 of city 4 is the second city's.
