@@ -81,16 +81,16 @@ namespace feudals2
                                                                                     tileObj.userId, 
                                                                                     10)); // type - from the loupe
 
+            ControlCollection.setOnClick(cityProfileBtn, new IOpenCityInfoClick(null, 
+                                                                                cityId, 
+                                                                                10)); // type - from the loupe
+
             ObjectPosition rallyPoint = CommonHelper.getCityBuildingByType(8); // 8 - rally point
             if (rallyPoint == null)
                 ControlCollection.setOnClick(reinforceBtn, 
                                                 new IOpenNotificationClick(TextConstants.RALLY_POINT_EXCEPTION()));
             else
             {
-                ControlCollection.setOnClick(cityProfileBtn, new IOpenCityInfoClick(null, 
-                                                                                    cityId, 
-                                                                                    10)); // type - from the loupe
-
                 if (CommonHelper.canArmyAttack(new Vector3(tileObj.positionX, tileObj.positionY, 0)))
                 {
                     if (GameState.currentUser.immortalType == 1)

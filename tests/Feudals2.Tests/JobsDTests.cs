@@ -259,6 +259,22 @@ namespace Feudals2.Tests
             Assert.Contains("getter 120 1 2 3 {\"1\":{\"1\":\"12\",\"2\":\"5\",\"3\":\"8\"}}", WaitForLog(run, "getter 120 1 2 "));
         }
 
+        // Without a rally point (none in 2010, 2011, 2042) the clan-mate's Loupe5 still opens Rival Town's profile (2040 of city 2).
+        [Fact]
+        public void ClanMatesCityProfileWithoutARallyPoint()
+        {
+            string data = Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data");
+            string rallyPoint = "{\"city_building_id\": 5, \"building_id\": 81, \"level\": 1, \"city_building_location\": 400060},";
+            using var run = new ProgramRun(new Dictionary<string, string> {
+                ["2010.json"] = File.ReadAllText(Path.Combine(data, "2010.json")).Replace(rallyPoint, "").Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, "),
+                ["2011.json"] = File.ReadAllText(Path.Combine(data, "2011.json")).Replace(rallyPoint, ""),
+                ["2042.json"] = File.ReadAllText(Path.Combine(data, "2042.json")).Replace(rallyPoint, ""),
+                ["map.json"] = File.ReadAllText(Path.Combine(data, "map.json")).Replace("\"CityUserId\": 2, ", "\"CityUserId\": 2, \"UserClanId\": 5, ") });
+            var host = run.StartHost();
+            host.Do("click UI Root/ViewportRight/Map", "wait 3", "tap 768 296", "wait 1", "click UI Root/Loupe5/CityProfile", "wait 2");
+            Assert.Contains("getter 2040 2 ", WaitForLog(run, "getter 2040 2 "));
+        }
+
         // The server's log once it holds the text (at most 20 s).
         static string WaitForLog(ProgramRun run, string text)
         {
