@@ -56,7 +56,6 @@ namespace feudals2 {
 			stonel.text = GameState.quest[questId].gainStone.ToString();
 			moneyl.text = GameState.quest[questId].gainMoney.ToString();
 			woodl.text = GameState.quest[questId].gainWood.ToString();
-			moneyl.text = GameState.quest[questId].gainSilver.ToString();
 			
 			ControlCollection.setOnClick(takeRewardBtn, new IQuestTakeRewardClick(questId,this));
 		}

@@ -57,7 +57,7 @@ namespace Feudals2.Tests
             host.WaitForScreen("RecommendedQuest \"A second farm\"", "Label \"First recruits\"",
                 "Ttitle \"Train ten spearmen to guard the castle.\"", "IronRew \"60\"", "FoodRew \"120\"");
             host.Do("click UI Root/Header3/Tab2", "wait 1", "click UI Root/QuestComplete/Take_1", "wait 1");
-            host.WaitForScreen("Ttitle \"Build a second farm to feed the growing city.\"", "WoodRew \"100\"", "StoneRew \"80\"");
+            host.WaitForScreen("Ttitle \"Build a second farm to feed the growing city.\"", "WoodRew \"100\"", "StoneRew \"80\"", "MoneyRew \"2\"");
             host.Do("click UI Root/QuestTakeReward/takeBTN", "wait 2");
             host.WaitForScreen("[Take_2]");
             Assert.Contains("getter 230 1 ", run.ServerLog);
