@@ -304,9 +304,9 @@ namespace feudals2
         {
             int oldLeaderId = notification.Note.getParams()[0];
             int newLeaderId = notification.Note.getParams()[1];
-            if (oldLeaderId == GameState.currentUser.id) GameState.currentUser.clanRang = (int)ClanRang.CLAN_LEADER;
+            if (oldLeaderId == GameState.currentUser.id) GameState.currentUser.clanRang = (int)ClanRang.CLAN_LEADER - 1;
             if (newLeaderId == GameState.currentUser.id) GameState.currentUser.clanRang = (int)ClanRang.CLAN_LEADER;
-            GameState.currentUser.clan.leaderId = oldLeaderId;
+            GameState.currentUser.clan.leaderId = newLeaderId;
         }
 
         public void cb_SELF_PARTNERSHIP_CHANGE(object sender, ServerEventNotification notification)

@@ -280,6 +280,8 @@ namespace Feudals2.Tests
             {
                 ["2010.json"] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2010.json"))
                     .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Lions\", "),
+                ["2020.json"] = File.ReadAllText(Path.Combine(ProgramRun.Root, "stubs", "GameServer", "data", "2020.json"))
+                    .Replace("\"login\": \"Player\", ", "\"login\": \"Player\", \"clan_id\": 5, \"clan_name\": \"Lions\", "),
                 ["2181.json"] = "{\"id\": 5, \"name\": \"Lions\", \"leader\": 1, \"leader_name\": \"Player\", \"level\": 1, \"member_count\": 3, \"private\": 1}",
                 ["2182.json"] = "{\"mass\": [{\"user_id\": 1, \"clan_id\": 5, \"user_name\": \"Player\", \"rang\": 10, \"battle_role\": 1}," +
                     " {\"user_id\": 9, \"clan_id\": 5, \"user_name\": \"Hilda\", \"rang\": 2, \"battle_role\": 1}," +
@@ -303,6 +305,10 @@ namespace Feudals2.Tests
             string log = run.ServerLog;
             foreach (string asked in new[] { "getter 149 5 12 4 ", "getter 142 9 ", "getter 143 9 ", "getter 2188 5 ", "getter 158 5 14 ", "getter 159 5 14 " })
                 Assert.Contains(asked, log);
+            // the lead passes from the player to Hilda (CLAN_ROLE_CHANGED: the old leader, the new one): his daily helps are a rank 9's
+            run.Push("lead", "{\"Notes\": [{\"Type\": \"CLAN_ROLE_CHANGED\", \"Params\": [1, 9]}]}");
+            host.Do("wait 2", "click UI Root/Header2/Back", "wait 1", "click UI Root/CategoryClan/Help", "wait 2");
+            host.WaitForScreen("Limit \"LIMIT: 0/8\"");
         }
 
         // F6 a studied union science among the clan's rituals: too little essence in the clan hall shows its restriction, with
