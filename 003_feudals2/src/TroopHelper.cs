@@ -8,9 +8,10 @@ namespace feudals2 {
 			City city = GameState.currentUser.cityList[cityId];
 
 			addedTroop.AddRange(city.troops.Values);
-			Troop shTroop=city.troops[troopId];
+			Troop shTroop;
+			city.troops.TryGetValue(troopId, out shTroop);
 			if (shTroop == null) {
-				city.troops.Add(troopId,shTroop);
+				city.troops.Add(troopId,new Troop(troopId, count));
 			}else {
 				city.troops.Remove(shTroop.troopInfo.id);
 				shTroop.count += count;
