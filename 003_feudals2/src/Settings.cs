@@ -89,7 +89,7 @@ namespace feudals2
             set
             {
 				music = value;
-				API.instance.Soungs.VolumeSounds = (value ? 1 : 0);
+				API.instance.Soungs.VolumeBackground = (value ? 1 : 0);
                 saveSettings();
             }
         }
@@ -115,7 +115,7 @@ namespace feudals2
             set
             {
 				sound = value;
-				API.instance.Soungs.VolumeBackground = (value ? 1 : 0);
+				API.instance.Soungs.VolumeSounds = (value ? 1 : 0);
                 saveSettings();
             }
         }
